@@ -1,0 +1,62 @@
+using System;
+using System.Runtime.Remoting.Lifetime;
+using cytevan.game.world;
+
+namespace cytevan.game
+{
+  /// <summary>
+  /// Holds a value for an actor's or birth place's Tag. Only a reference to this wrapper is stored
+  /// on the object.
+  /// </summary>
+  public class LocalAppDomainTag : MarshalByRefObject
+  {
+    [NonSerialized]
+    private Object Tag;
+
+    public sealed override object InitializeLifetimeService()
+    {
+      return null;
+    }
+
+    public static object getTag(AiActor actor)
+    {
+      object o = actor.Tag;
+      // A non-null Tag of another type makes the as cast yield null, and reading its Tag then
+      // throws.
+      return o == null ? null : (o as LocalAppDomainTag).Tag;
+    }
+
+    public static void setTag(AiActor actor, object tag)
+    {
+      LocalAppDomainTag ldt = actor.Tag as LocalAppDomainTag;
+      // Clearing the tag on an object that has no wrapper creates none.
+      if (ldt == null)
+      {
+        if (tag == null)
+          return;
+        ldt = new LocalAppDomainTag();
+        actor.Tag = ldt;
+      }
+      ldt.Tag = tag;
+    }
+
+    public static object getTag(AiBirthPlace actor)
+    {
+      object o = actor.Tag;
+      return o == null ? null : (o as LocalAppDomainTag).Tag;
+    }
+
+    public static void setTag(AiBirthPlace actor, object tag)
+    {
+      LocalAppDomainTag ldt = actor.Tag as LocalAppDomainTag;
+      if (ldt == null)
+      {
+        if (tag == null)
+          return;
+        ldt = new LocalAppDomainTag();
+        actor.Tag = ldt;
+      }
+      ldt.Tag = tag;
+    }
+  }
+}

@@ -1,0 +1,138 @@
+namespace part
+{
+/// <summary>
+/// Excluding the members keeps the value names intact, since names may be matched as text, as the
+/// "Wheel" + subtype string in Plane shows.
+/// </summary>
+[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true) ]
+	public enum LimbNames
+	{
+		/// <summary>
+		/// Nil is 0 and MaxValue comes last, so reordering or inserting entries shifts every
+		/// numeric value after that point. Separator divides the control surfaces from the later
+		/// groups.
+		/// </summary>
+		Nil
+		, CF
+		, WingL0
+		, WingL1
+		, WingL2
+		, WingL3
+		, WingL4
+		, WingL5
+		, WingL6
+		, WingL7
+		, WingR0
+		, WingR1
+		, WingR2
+		, WingR3
+		, WingR4
+		, WingR5
+		, WingR6
+		, WingR7
+		, AileronL0
+		, AileronL1
+		, AileronR0
+		, AileronR1
+		, LandingFlapL0
+		, LandingFlapL1
+		, LandingFlapR0
+		, LandingFlapR1
+		, StabilizerL0
+		, StabilizerL1
+		, StabilizerR0
+		, StabilizerR1
+		, ElevatorL0
+		, ElevatorL1
+		, ElevatorR0
+		, ElevatorR1
+		, Keel0
+		, Keel1
+		, Keel2
+		, Keel3
+		, Rudder0
+		, Rudder1
+		, Rudder2
+		, Rudder3
+		, Hatch0
+		, Hatch1
+		, Hatch2
+		, Hatch3 
+		, Hatch4
+		, Hatch5
+		, Slat0
+		, Slat1
+		, Slat2
+		, Slat3
+		, AirBrakeL0
+		, AirBrakeL1
+		, AirBrakeR0
+		, AirBrakeR1
+		, Separator
+		, Sponger00
+		, Sponger01
+		, Sponger02
+		, Sponger03
+		, Sponger04
+		, Sponger05
+		, Sponger06
+		, Sponger07
+		, Sponger08
+		, Sponger09
+		, Sponger10
+		, Sponger11
+		, Sponger12
+		, Sponger13
+		, Sponger14		
+		, Sponger15
+		, Sponger16
+		, Sponger17
+		, Sponger18
+		, Sponger19
+		, Sponger20
+		, Sponger21
+		, Sponger22
+		, Sponger23
+		, Engine0
+		, Engine1
+		, Engine2
+		, Engine3
+		, Engine4
+		, Engine5
+		, Engine6
+		, Engine7
+		, Nose0
+		, Nose1
+		, Nose2
+		, Nose3
+		, UC0
+		, UC1
+		, UC2
+		, UC3
+		, UC4
+		, UC5
+		, Wheel0
+		, Wheel1
+		, Wheel2
+		, Wheel3
+		, Wheel4
+		, Wheel5
+		, Tail0
+		, Tail1	
+		, Tail2
+		, Tail3
+		, Tail4
+		, Tail5
+		, Tail6
+		, Tail7
+		, BayDoor0
+		, BayDoor1
+		, BayDoor2
+		, BayDoor3
+		, BayDoor4
+		, BayDoor5
+		, BayDoor6
+		, BayDoor7
+		, MaxValue
+	}
+}

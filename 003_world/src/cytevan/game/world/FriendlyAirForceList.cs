@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using cytevan.GP;
+using cytevan.game;
+
+namespace cytevan.game.world
+{
+    ///<summary>
+    ///Semantic characteristics of 'AiAirGroup'.
+    ///</summary>
+    internal class FriendlyAirForce
+    {
+        internal AirGroupID AG;
+    };
+
+    ///<summary>
+    ///List of 'FriendlyAirForce' elements
+    ///</summary>
+    internal class FriendlyAirForceList : List<FriendlyAirForce>
+    {
+        /// <summary>
+        /// The new record has its AG set after construction; AirGroupID is a struct field, so this
+        /// writes in place.
+        /// </summary>
+        public void Add(AiAirGroup ag)
+        {
+            FriendlyAirForce EAG = new FriendlyAirForce();
+            EAG.AG.set(ag);
+            Add(EAG);
+        }
+
+        public new AiAirGroup this[int index]
+        {
+            get { return base[index].AG.get(); }
+            set { base[index].AG.set(value); }
+        }
+
+        public new void Remove(AiAirGroup ag)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                FriendlyAirForce FAG = base[i];
+                AiAirGroup _AG = FAG.AG.get();
+                if (_AG != null && _AG == ag)
+                {
+                    Remove(FAG);
+                    return;
+                }
+            }
+            return;
+        }
+
+        public bool Contains(AiAirGroup ag)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                AiAirGroup _AG = base[i].AG.get();
+                if (_AG != null && _AG == ag)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Copies by resolving each group again; an entry whose group is gone is cloned as an empty
+        /// pair.
+        /// </summary>
+        public new object Clone()
+        {
+            FriendlyAirForceList sc = new FriendlyAirForceList();
+            for (int i = 0; i < Count; i++)
+            {
+                sc.Add(this[i]);
+            }
+            return sc;
+        }
+
+        public int IndexOf(AiAirGroup ag)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                AiAirGroup _AG = base[i].AG.get();
+                if (_AG != null && _AG == ag)
+                    return i;
+            }
+            return -1;
+        }
+
+        public FriendlyAirForce getElem(int index)
+        {
+            return base[index];
+        }
+
+        /// <summary>
+        /// Removes at most one entry, either unresolved or with no aircraft, per call.
+        /// </summary>
+        public void delEmpty()
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                FriendlyAirForce FAG = getElem(i);
+                AiAirGroup _AG = FAG.AG.get();
+                if (_AG == null || _AG.NOfAirc == 0)
+                {
+                    Remove(FAG);
+                    return;
+                }
+            }
+            return;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using XLAND;
+
+namespace XLAND
+{
+    /// <summary>
+    /// Owns a 16-byte native vertex/index buffer; the texture pointers are not freed here.
+    /// </summary>
+    public class TrianglePrimitive : IDisposable
+    {
+        private unsafe TVertexAndIndexBuffer* m_prim;
+        private int m_stride;
+        private int m_count;
+        private bool isVertsSet;
+        private bool isIndsSet;
+        private static unsafe halVertexDeclaration* pDecl;
+        private unsafe I_Texture* pTex;
+        private unsafe I_Texture* pMieTex;
+        private float _meanCos;
+        private float _meanSquareAngle;
+
+        /// <summary>
+        /// Destroys the buffer contents before destructing and freeing the 16-byte wrapper; nulling
+        /// the field makes repeated calls no-ops.
+        /// </summary>
+        public unsafe void Destroy()
+        {
+            TVertexAndIndexBuffer* m_prim = this.m_prim;
+            if (m_prim != null)
+            {
+                NativeModule.DestroyVertexAndIndexBuffer(m_prim);
+                TVertexAndIndexBuffer* pTVertexAndIndexBuffer2 = this.m_prim;
+                if (pTVertexAndIndexBuffer2 != null)
+                {
+                    NativeModule.DestructVertexAndIndexBuffer(pTVertexAndIndexBuffer2);
+                    NativeModule.delete(pTVertexAndIndexBuffer2, 16ul);
+                }
+                this.m_prim = null;
+            }
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                Destroy();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// The vertex declaration is shared by all instances and starts unset.
+        /// </summary>
+        static unsafe TrianglePrimitive()
+        {
+            pDecl = null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using corelib;
+namespace cytevan.core
+{
+    /// <summary>
+    /// Empty type kept under this name.
+    /// </summary>
+    public class WCfgCore
+    {
+    }
+}
