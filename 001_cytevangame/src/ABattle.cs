@@ -293,19 +293,19 @@ namespace cytevan.game
     public virtual void OnBuildingKilled(string title, cytevan.GP.Point3d pos, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnBuildingKilled(title, pos, initiator, 0);
+          m.OnBuildingKilled(title, pos, initiator, eventArgInt);
     }
 
     public virtual void OnStationaryKilled(int missionNumber, world.GroundStationary _stationary, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnStationaryKilled(missionNumber, _stationary, initiator, 0);
+          m.OnStationaryKilled(missionNumber, _stationary, initiator, eventArgInt);
     }
 
     public virtual void OnBombExplosion(world.GroundBombExplosion _bombExplosion, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnBombExplosion(_bombExplosion.Title, _bombExplosion.Mass, _bombExplosion.pos, initiator, 0);
+          m.OnBombExplosion(_bombExplosion.Title, _bombExplosion.Mass, _bombExplosion.pos, initiator, eventArgInt);
     }
 
     public virtual void OnUserCreateUserLabel(world.GPUserLabel ul)

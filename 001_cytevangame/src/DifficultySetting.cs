@@ -109,10 +109,8 @@ namespace cytevan.game
 
     public bool isRealistic()
     {
-      // The & binds tighter than ^, so this reads (get() & 0x3FFFFFFF) ^ mask. Only bits 0 to 29
-      // of the current state are kept, and the result is true only when they equal the whole mask
-      // exactly.
-      return (get() & 0x3FFFFFFF ^ REALISTIC_MASK) == 0L;
+      // Only bits 0 to 29 are compared: the mask's bits above them are not part of the preset test.
+      return ((get() ^ REALISTIC_MASK) & 0x3FFFFFFF) == 0L;
     }
 
     public bool isNormal()

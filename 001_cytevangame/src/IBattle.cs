@@ -9,7 +9,7 @@ namespace cytevan.game
 	public delegate void DoTimeout();
 
 	/// <summary>
-	/// Values are set explicitly and run from 0 to 40 with no gaps. Append new events at the end
+	/// Values are set explicitly and run from 0 to 47 with no gaps. Append new events at the end
 	/// instead of renumbering.
 	/// </summary>
 	public enum GameEventId {
@@ -61,6 +61,14 @@ namespace cytevan.game
 		BombExplosion			= 38,
 		UserCreateUserLabel		= 39,
 		UserLabelDelete			= 40,
+
+		BeginOfCampaign			= 41,
+		BeginOfMission			= 42,
+		EndOfMission			= 43,
+		ActorCrashed			= 44,
+		ActorRemoved			= 45,
+		ResourceDestroyed		= 46,
+		ChangeArmy				= 47,
 	};
 
 	public interface IBattle

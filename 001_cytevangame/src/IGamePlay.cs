@@ -142,9 +142,9 @@ namespace cytevan.game
 		// all messages to server...
 		void						gpLogServer(string format);
 		void						gpLogServer(string format, Object[] args);
-		void						gpLogServer(Player[] to, string format, Object[] args);
+		void						gpLogServer(Player[] to, string format, params Object[] args);
 		void						gpLogServerBegin(Player[] to, string format);
-		void						gpLogServerArg(bool newArg, string format, Object[] parms);
+		void						gpLogServerArg(bool newArg, string format, params Object[] parms);
 		void						gpLogServerEnd();
 
 		// INI files & sections

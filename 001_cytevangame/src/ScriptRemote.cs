@@ -22,6 +22,7 @@ namespace cytevan.game
 			if (assemblyFileName == null)
 			{
 				battle = new ABattle();
+				battle.Init(gamePlay);
 			}
 			else
 			{
@@ -34,6 +35,8 @@ namespace cytevan.game
 						// public class named Battle in the global namespace, derived from ABattle.
 						Object battleObject = assembly.CreateInstance("Battle");
 						battle = battleObject as ABattle;
+						// With no global Battle, battle is null and Init throws into the catch below.
+						battle.Init(gamePlay);
 					}
 					else
 					{
@@ -45,8 +48,6 @@ namespace cytevan.game
 					return (exception.Message);
 				}
 			}
-			// This is reached only when a battle object was created. Error paths return before it.
-			battle.Init(gamePlay);
             return null;
 		}
 

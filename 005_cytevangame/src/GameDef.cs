@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using cytevan.game.play;
 using cytevan.game.world;
 using cytevan.GP;
@@ -485,29 +486,29 @@ namespace cytevan.game
 			{
 				sf.add(text2, "NORMFLY", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y, 
+				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.z, 
+				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
 				sf.add(text2, "NORMFLY", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y + 1000.0, 
+				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.z, 
+				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
 				sf.add(text2, "NORMFLY", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y, 
+				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.z, 
+				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
 			}
@@ -515,23 +516,23 @@ namespace cytevan.game
 			{
 				sf.add(text2, "TAKEOFF", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y, 
+				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" 0.0 0.0"
 				}));
 				sf.add(text2, "NORMFLY", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y + 1000.0, 
+				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
 				" 500.0 300.0"
 				}));
 				sf.add(text2, "LANDING", string.Concat(new object[]
 				{
-				point3d.x, 
+				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
-				point3d.y, 
+				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" 0.0 0.0"
 				}));
 			}
@@ -972,7 +973,7 @@ namespace cytevan.game
 			this.gpLogServer(null, format, args);
 		}
 
-		public virtual void gpLogServer(Player[] to, string format, object[] args)
+		public virtual void gpLogServer(Player[] to, string format, params object[] args)
 		{
 			if (!this.gpIsValidAccess())
 			{
@@ -990,7 +991,7 @@ namespace cytevan.game
 			this.gameInterface.LogServerBegin(to, format);
 		}
 
-		public virtual void gpLogServerArg(bool newArg, string format, object[] parms)
+		public virtual void gpLogServerArg(bool newArg, string format, params object[] parms)
 		{
 			if (!this.gpIsValidAccess())
 			{

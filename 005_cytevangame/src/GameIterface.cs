@@ -51,9 +51,9 @@ namespace cytevan.game
       void HUDLogCenter(Player[] to, String msg, Object[] parms);
       void HUDLogCenter(Player[] to, String msg, Object[] parms, double lifeTime);
 
-      void LogServer(Player[] to, String format, Object[] args);
+      void LogServer(Player[] to, String format, params Object[] args);
       void LogServerBegin(Player[] to, String format);
-      void LogServerArg(bool newArg, String format, Object[] parms);
+      void LogServerArg(bool newArg, String format, params Object[] parms);
       void LogServerEnd();
 
       void TrackRecordStart(String trackFileName);

@@ -73,6 +73,6 @@ namespace cytevan.game.world
 	public enum AiAirGroupTask
 	{
 		UNKNOWN = 0, FLY_WAYPOINT = 1, ATTACH = 2, DEFENDING = 3, ATTACK_AIR = 4, ATTACK_GROUND = 5,
-		PURSUIT = 6, TAKEOFF = 7, RETURN = 8, LANDING = 9, DO_NOTHING = 10
+		PURSUIT = 6, TAKEOFF = 7, RETURN = 8, LANDING = 9, DO_NOTHING = 10, INTERCEPT = 11
 	}
 }

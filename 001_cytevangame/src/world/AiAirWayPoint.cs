@@ -1,14 +1,30 @@
+using System;
 using cytevan.GP;
 
 namespace cytevan.game.world
 {
+	/// <summary>
+	/// A waypoint of an air group: what the group does there and at whom.
+	/// </summary>
+	[Serializable]
+	public class AiAirWayPoint : AiWayPoint
+	{
+		public AiAirWayPointType Action;
+		public AiActor Target;
+
+		public AiAirWayPoint(ref Point3d p, double speed) : base(ref p, speed)
+		{
+		}
+	}
+
 	/// <summary>
 	/// Type of waypoint
 	/// </summary>
 	public enum AiAirWayPointType
 	{
 		NORMFLY = 0, TAKEOFF = 1, LANDING = 2, GATTACK_TARG = 3, GATTACK_POINT = 4,
-		AATTACK_BOMBERS = 5, AATTACK_FIGHTERS = 6, HUNTING = 7, FOLLOW = 8, ESCORT = 9, COVER = 10, RECON = 11
+		AATTACK_BOMBERS = 5, AATTACK_FIGHTERS = 6, HUNTING = 7, FOLLOW = 8, ESCORT = 9, COVER = 10, RECON = 11,
+		BOMBER_STRAFING = 12, ASSAULT_AREA = 13, FIGHTER_SWEEP = 14, BOMBER_RUN = 15, BOMBER_TORPEDO = 16
 	}
 
 	public enum AiAirWayPointGAttackType

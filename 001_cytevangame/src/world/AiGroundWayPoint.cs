@@ -5,6 +5,16 @@ namespace cytevan.game.world
 	[Serializable]
 	public partial class AiGroundWayPoint : AiWayPoint
 	{
+		public double roadWidth;
+		public double waitTime;
+
+		public AiGroundWayPoint(ref cytevan.GP.Point3d p, double speed, double waitTime, double roadWidth)
+			: base(ref p, speed)
+		{
+			this.waitTime = waitTime;
+			this.roadWidth = roadWidth;
+		}
+
 		/// <summary>
 		/// Derived from roadWidth, truncated to int. For example, roadWidth -3 gives -(-3) - 1 = 2,
 		/// and -1 gives 0.

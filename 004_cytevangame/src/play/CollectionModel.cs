@@ -156,11 +156,9 @@ namespace cytevan.game.play
 
     public class CustomAirArmy : ObservableCollection<CustomAirGroup>, INotifyPropertyChanged
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         protected void OnPropertyChanged(string propName)
         {
-            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(propName));
+            base.OnPropertyChanged(new PropertyChangedEventArgs(propName));
         }
 
         /// <summary>

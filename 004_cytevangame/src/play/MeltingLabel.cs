@@ -46,7 +46,7 @@ namespace cytevan.game.play
             set { this.SetValue(MeltingLabel.MeltingTimeProperty, value); }
         }
         public static DependencyProperty MeltingTimeProperty = DependencyProperty.Register(
-            "MeltingTimer",
+            "MeltingTime",
             typeof(TimeSpan),
             typeof(MeltingLabel),
             new FrameworkPropertyMetadata(TimeSpan.FromSeconds(0), new PropertyChangedCallback(OnPropertyChanged))

@@ -46,5 +46,28 @@ namespace cytevan.game.play
                 fe);
         }
 
+        /// <summary>
+        /// The focusable, visible and enabled element nearest to parent down its visual tree
+        /// (breadth first), or null when there is none.
+        /// </summary>
+        public static IInputElement GetLeafFocusableChild(this DependencyObject parent)
+        {
+            var queue = new System.Collections.Generic.Queue<DependencyObject>();
+            queue.Enqueue(parent);
+            while (queue.Count > 0)
+            {
+                DependencyObject node = queue.Dequeue();
+                for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(node); i++)
+                {
+                    DependencyObject child = System.Windows.Media.VisualTreeHelper.GetChild(node, i);
+                    UIElement ui = child as UIElement;
+                    if (ui != null && ui.Focusable && ui.IsVisible && ui.IsEnabled)
+                        return ui;
+                    queue.Enqueue(child);
+                }
+            }
+            return null;
+        }
+
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using cytevan.game.world;
 using cytevan.GP;
 using cytevan.game;
-using util.binding;
 
 namespace cytevan.game.play
 {
@@ -71,7 +70,7 @@ namespace cytevan.game.play
 				{
 					String sRecentName = (sender as System.Windows.FrameworkElement).Name;
 
-					if(sRecentName != null)
+					if(!String.IsNullOrEmpty(sRecentName))
 						if(LogicalTreeHelper.FindLogicalNode(FE, sRecentName) == sender) {
 							LastFocus = sRecentName;
 							return;
@@ -87,7 +86,7 @@ namespace cytevan.game.play
 					{
 						String sFocusName = (ie as System.Windows.FrameworkElement).Name;
 
-						if(sFocusName != null)
+						if(!String.IsNullOrEmpty(sFocusName))
 							// This is good because there is no "sub-focus" containers:
 							// logical search root == ie
 							if(LogicalTreeHelper.FindLogicalNode(FE, sFocusName) == ie)
@@ -103,7 +102,7 @@ namespace cytevan.game.play
 		/// <param name="lastFocusButton">Name as unique identifier</param>
 		public virtual void OnLastFocus(String lastFocusButton)
 		{
-			if(FE != null)
+			if(FE != null && !String.IsNullOrEmpty(lastFocusButton))
 			{
 				// An unknown or empty name finds nothing, and focus stays where it is.
 				Object o = LogicalTreeHelper.FindLogicalNode(FE, lastFocusButton);

@@ -9,8 +9,6 @@ using System.Windows.Interop;
 using cytevan.game.world;
 using cytevan.GP;
 
-using util.binding;
-
 namespace cytevan.game.play
 {
 	/// <summary>

@@ -60,7 +60,7 @@ namespace cytevan.GP
 			return Math.Abs(Normal.dot(ref p) + Offset);
 		}
 		
-		public void mirror(Point3d p)
+		public void mirror(ref Point3d p)
 		{
 			Point2d t;
 			t = default(Point2d);

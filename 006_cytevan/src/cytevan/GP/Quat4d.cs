@@ -84,7 +84,7 @@ namespace cytevan.GP
 
 						// When v1 is far enough from the x axis, x cross v1 gives a usable
 						// perpendicular axis.
-						if (axis.dot(ref v1) < 0.1) {
+						if (Math.Abs(axis.dot(ref v1)) < 0.1) {
 							axis.cross(ref axis, ref v1);
 							axis.normalize();
 						} else {
@@ -574,7 +574,7 @@ namespace cytevan.GP
 	  }
 	  /**
 	   * Sets the value of this quaternion to the quaternion product of
-	   * itself and the conjugate of q1, divided by the norm of this quaternion.
+	   * itself and the conjugate of q1, divided by the norm of q1.
 	   * @param q1 the other quaternion
 	   */
 	  public void mulInverse(ref Quat4d q1)
@@ -582,9 +582,8 @@ namespace cytevan.GP
 	    double n;
 	    double qiw;
 	    double mw,nx,ny,nz;
-	    // The norm comes from this quaternion, not from q1. A zero norm sets the whole result to
-	    // zero instead of dividing by zero.
-	    n = norm();
+	    // A zero norm sets the whole result to zero instead of dividing by zero.
+	    n = q1.norm();
 	    qiw = n == 0.0 ? 0.0 : 1.0/n;
 
 	    mw = (this.w*q1.w + this.x*q1.x + this.y*q1.y + this.z*q1.z)*qiw;
@@ -599,8 +598,7 @@ namespace cytevan.GP
 	  }
 	  /**
 	   * Sets the value of this quaternion to the quaternion product of
-	   * quaternion q1 and conjugate of q2, divided by the norm of this
-	   * quaternion.
+	   * quaternion q1 and conjugate of q2, divided by the norm of q2.
 	   * @param q1 the first quaternion
 	   * @param q2 the second quaternion
 	   */
@@ -609,8 +607,7 @@ namespace cytevan.GP
 	    double n;
 	    double qiw;
 	    double mw,nx,ny,nz;
-	    // Uses the norm of this instance as it was before the call, not the norm of q1 or q2.
-	    n = norm();
+	    n = q2.norm();
 	    qiw = n == 0.0 ? 0.0 : 1.0/n;
 
 	    mw = (q1.w*q2.w + q1.x*q2.x + q1.y*q2.y + q1.z*q2.z)*qiw;

@@ -73,8 +73,11 @@ public class WHDR
 		if (ptr != null)
 		{
 			Module1.blw(ptr, (eStereoEye)eye);
+			stereoEye = eye;
 		}
 	}
+
+	private static WStereoEye stereoEye;
 
 	public unsafe static WStereoEye getStereoEye()
 	{
@@ -84,9 +87,8 @@ public class WHDR
 			// The left eye is the default when there is no HDR object.
 			return WStereoEye.STEREO_EYE_LEFT;
 		}
-		// This calls itself with no change of state, so whenever the HDR object exists it recurses
-		// until the stack overflows.
-		return getStereoEye();
+		// The eye last handed to the engine by setStereoEye.
+		return stereoEye;
 	}
 
 	public unsafe static void effectRedOut(float factor)

@@ -25,21 +25,21 @@ namespace cytevan.core
         {
             unsafe
             {
-                return corelib.MeshMatCache_isStable(corelib.meshMatCache);
+                return CoreLib.MeshMatCache_isStable(CoreLib.meshMatCache);
             }
         }
         public static bool cacheIsLoaded()
         {
             unsafe
             {
-                return corelib.MeshMatCache_isLoaded(corelib.meshMatCache);
+                return CoreLib.MeshMatCache_isLoaded(CoreLib.meshMatCache);
             }
         }
         public static void cacheProcess()
         {
             unsafe
             {
-                corelib.MeshMatCache_process(corelib.meshMatCache, false);
+                CoreLib.MeshMatCache_process(CoreLib.meshMatCache, false);
             }
         }
     }
@@ -52,35 +52,35 @@ namespace cytevan.core
         {
             // The 24 bytes here must match the size given to delete in the catch below and in
             // CleanUp, since the native allocator is told the size on release.
-            var mem = (Markings*)corelib.@new(24);
+            var mem = (Markings*)CoreLib.@new(24);
             try
             {
                 // If construction throws, the raw block is freed and the exception rethrown, so a
                 // failed constructor never leaves native memory behind. A null allocation leaves
                 // m_pMarks null instead of throwing.
-                m_pMarks = mem != null ? corelib.Markings_construct(mem) : null;
+                m_pMarks = mem != null ? CoreLib.Markings_construct(mem) : null;
             }
             catch
             {
-                corelib.delete((void*)mem, 24);
+                CoreLib.delete((void*)mem, 24);
                 throw;
             }
         }
 
         public unsafe int AddMark(float xc, float yc, float dx, float dy, float u, float v, float du, float dv, float angleRad, ref Tuple3f clr3, WMeshMat mat)
         {
-            if (!corelib.isRenderReady())
+            if (!CoreLib.isRenderReady())
                 return 0;
             // The native layer expects a packed colour, so the three float channels are packed
             // through the render device with alpha fixed at 1.0; this needs a ready renderer,
             // which is why the method returns 0 early without one.
-            uint clr = corelib.packColor(corelib.renderDevice, clr3.x, clr3.y, clr3.z, 1.0f);
+            uint clr = CoreLib.packColor(CoreLib.renderDevice, clr3.x, clr3.y, clr3.z, 1.0f);
             // The v axis is flipped before it is passed on, so yc = 0.25 reaches the native side
             // as 0.75; u and the other arguments pass through unchanged.
-            return corelib.Markings_addMark(m_pMarks, xc, (float)(1.0 - yc), dx, dy, u, v, du, dv, angleRad, clr, (corelib.MeshMaterial_t*)mat.cppObj());
+            return CoreLib.Markings_addMark(m_pMarks, xc, (float)(1.0 - yc), dx, dy, u, v, du, dv, angleRad, clr, (corelib.MeshMaterial_t*)mat.cppObj());
         }
         public unsafe void RemoveMark(int index)
-        { corelib.Markings_removeMark(m_pMarks, index); }
+        { CoreLib.Markings_removeMark(m_pMarks, index); }
         public unsafe Markings* GetMarks()
         {return m_pMarks;}
         /// <summary>
@@ -93,8 +93,8 @@ namespace cytevan.core
             Markings* ptr = m_pMarks;
             if (ptr != null)
             {
-                corelib.Markings_destruct(ptr);
-                corelib.delete((void*)ptr, 24);
+                CoreLib.Markings_destruct(ptr);
+                CoreLib.delete((void*)ptr, 24);
             }
             m_pMarks = null;
         }
@@ -115,7 +115,7 @@ namespace cytevan.core
         {
             unsafe
             {
-                corelib.Effect3D_waitAllMoves();
+                CoreLib.Effect3D_waitAllMoves();
             }
         }
         public static WEff3D New(WFObj fobj)
@@ -126,12 +126,12 @@ namespace cytevan.core
                 // called first, and only then is that reference dropped with GObj_unref, so from
                 // then on the wrapper holds the lifetime; swapping the two steps could release the
                 // object before it is wrapped.
-                var cppObj = corelib.Effect3D_New((corelib.FObj*)fobj.cppObj());
+                var cppObj = CoreLib.Effect3D_New((corelib.FObj*)fobj.cppObj());
                 // A null native result gives null, not an exception.
                 if (cppObj == null)
                     return null;
                 var obj = WGObj.getWrapper((corelib.GObj*)cppObj);
-                corelib.GObj_unref((corelib.GObj*)cppObj);
+                CoreLib.GObj_unref((corelib.GObj*)cppObj);
                 return (WEff3D)obj;
             }
         }
@@ -146,15 +146,15 @@ namespace cytevan.core
                     // The ANSI copy is allocated on the unmanaged heap and freed straight after
                     // the native call, so the native side must not keep the pointer.
                     var s = Marshal.StringToHGlobalAnsi(name);
-                    cppObj = corelib.Effect3D_New((sbyte*)s.ToPointer());
+                    cppObj = CoreLib.Effect3D_New((sbyte*)s.ToPointer());
                     Marshal.FreeHGlobal(s);
                 }
                 else
-                    cppObj = corelib.Effect3D_New((sbyte*)null);
+                    cppObj = CoreLib.Effect3D_New((sbyte*)null);
                 if (cppObj == null)
                     return null;
                 var obj = WGObj.getWrapper((corelib.GObj*)cppObj);
-                corelib.GObj_unref((corelib.GObj*)cppObj);
+                CoreLib.GObj_unref((corelib.GObj*)cppObj);
                 return (WEff3D)obj;
             }
         }
@@ -162,7 +162,7 @@ namespace cytevan.core
         {
             unsafe
             {
-                corelib.Effect3D_initSetBoundBox(xmin, ymin, zmin, xmax, ymax, zmax);
+                CoreLib.Effect3D_initSetBoundBox(xmin, ymin, zmin, xmax, ymax, zmax);
             }
         }
         /// <summary>
@@ -178,8 +178,8 @@ namespace cytevan.core
             l.get(out o);
             unsafe
             {
-                corelib.Effect3D_initSetPos(p.x, p.y, p.z);
-                corelib.Effect3D_initSetOrient(o.yaw(), o.pitch(), o.roll());
+                CoreLib.Effect3D_initSetPos(p.x, p.y, p.z);
+                CoreLib.Effect3D_initSetOrient(o.yaw(), o.pitch(), o.roll());
             }
         }
         public static void initSetLocator2(ref Loc l)
@@ -190,36 +190,36 @@ namespace cytevan.core
             l.get(out o);
             unsafe
             {
-                corelib.Effect3D_initSetPos2(p.x, p.y, p.z);
-                corelib.Effect3D_initSetOrient2(o.yaw(), o.pitch(), o.roll());
+                CoreLib.Effect3D_initSetPos2(p.x, p.y, p.z);
+                CoreLib.Effect3D_initSetOrient2(o.yaw(), o.pitch(), o.roll());
             }
         }
         public static void initSetSpeed(ref Vector3d v)
         {
             unsafe
             {
-                corelib.Effect3D_initSetSpeed(v.x, v.y, v.z);
+                CoreLib.Effect3D_initSetSpeed(v.x, v.y, v.z);
             }
         }
         public static void initSetSize(float size)
         {
             unsafe
             {
-                corelib.Effect3D_initSetSize(size);
+                CoreLib.Effect3D_initSetSize(size);
             }
         }
         public static void initSetProcessTime(float time)
         {
             unsafe
             {
-                corelib.Effect3D_initSetProcessTime(time);
+                CoreLib.Effect3D_initSetProcessTime(time);
             }
         }
         public static void initSetSubType(int type)
         {
             unsafe
             {
-                corelib.Effect3D_initSetSubType(type);
+                CoreLib.Effect3D_initSetSubType(type);
             }
         }
         public static void initSetTypeTimer(bool bNative)
@@ -227,7 +227,7 @@ namespace cytevan.core
             unsafe
             {
                 // The native call takes an int flag, so the bool becomes 1 or 0.
-                corelib.Effect3D_initSetTypeTimer(bNative ? 1 : 0);
+                CoreLib.Effect3D_initSetTypeTimer(bNative ? 1 : 0);
             }
         }
         public static void initSetMaterialName(string name)
@@ -235,7 +235,7 @@ namespace cytevan.core
             unsafe
             {
                 var s = Marshal.StringToHGlobalAnsi(name);
-                corelib.Effect3D_initSetMaterialName((sbyte*)s.ToPointer());
+                CoreLib.Effect3D_initSetMaterialName((sbyte*)s.ToPointer());
                 Marshal.FreeHGlobal(s);
             }
         }
@@ -244,7 +244,7 @@ namespace cytevan.core
             unsafe
             {
                 var s = Marshal.StringToHGlobalAnsi(name);
-                corelib.Effect3D_initSetParamFileName((sbyte*)s.ToPointer());
+                CoreLib.Effect3D_initSetParamFileName((sbyte*)s.ToPointer());
                 Marshal.FreeHGlobal(s);
             }
         }
@@ -255,10 +255,10 @@ namespace cytevan.core
                 // A null owner is skipped silently, so the previously set init owner, if any,
                 // stays in place.
                 if (owner != null)
-                    corelib.Effect3D_initSetOwner(owner.cppObj());
+                    CoreLib.Effect3D_initSetOwner(owner.cppObj());
             }
         }
-        public static bool IsSpline() { return (corelib.splineMode != 0); }        
+        public static bool IsSpline() { return (CoreLib.splineMode != 0); }        
     }
 }
 
@@ -314,21 +314,21 @@ namespace cytevan.core
             {
                 // The light is allocated with the aligned allocator, so it must be released with
                 // alignedDelete of the same 112-byte size, as the catch below does.
-                var pLight = (corelib.LightSource_Point*)corelib.alignedNew(112);
+                var pLight = (corelib.LightSource_Point*)CoreLib.alignedNew(112);
                 corelib.LightSource_Point* light;
                 try
                 {
-                    light = pLight != null ? corelib.LightSource_Point_construct(pLight) : null;
+                    light = pLight != null ? CoreLib.LightSource_Point_construct(pLight) : null;
                 }
                 catch
                 {
-                    corelib.alignedDelete((void*)pLight, 112);
+                    CoreLib.alignedDelete((void*)pLight, 112);
                     throw;
                 }
                 // The wrapper is bound to the native object before the construction reference is
                 // dropped, so the wrapper's own hold keeps the light alive.
                 setWrapper((corelib.GObj*)light, this);
-                corelib.GObj_unref((corelib.GObj*)light);
+                CoreLib.GObj_unref((corelib.GObj*)light);
             }
             catch
             {
@@ -340,15 +340,15 @@ namespace cytevan.core
         }
         public virtual unsafe void setPos(ref Point3d pos)
         {
-            corelib.LightSource_Point_setPos((corelib.LightSource_Point*)cppObj(), pos.x, pos.y, pos.z);
+            CoreLib.LightSource_Point_setPos((corelib.LightSource_Point*)cppObj(), pos.x, pos.y, pos.z);
         }
         public unsafe void setColor(ref Tuple3f color)
         {
-            corelib.LightSource_Point_setColor((corelib.LightSource_Point*)cppObj(), color.x, color.y, color.z);
+            CoreLib.LightSource_Point_setColor((corelib.LightSource_Point*)cppObj(), color.x, color.y, color.z);
         }
         public virtual unsafe void setEmit(float i, float r)
         {
-            corelib.LightSource_Point_setEmit((corelib.LightSource_Point*)cppObj(), i, r);
+            CoreLib.LightSource_Point_setEmit((corelib.LightSource_Point*)cppObj(), i, r);
         }
     }
 }
@@ -378,11 +378,11 @@ namespace cytevan.core
         /// </summary>
         private unsafe void __core_Dispose()
         {
-            corelib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
+            CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
             {
-                corelib.CordList_destruct(m_cords);
-                corelib.delete((void*)m_cords, 16);
+                CoreLib.CordList_destruct(m_cords);
+                CoreLib.delete((void*)m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)
@@ -401,12 +401,12 @@ namespace cytevan.core
         }
         public virtual unsafe int getLastRenderLod()
         {
-            return corelib.LightedMesh_getLastRenderLod((corelib.LightedMesh*)cppObj());
+            return CoreLib.LightedMesh_getLastRenderLod((corelib.LightedMesh*)cppObj());
         }
 
         public virtual unsafe string hookName(int i)
         {
-            var ptr = corelib.MeshObj_hookName((corelib.MeshObj*)cppObj(), i);
+            var ptr = CoreLib.MeshObj_hookName((corelib.MeshObj*)cppObj(), i);
             return (new string(ptr));
         }
 
@@ -415,14 +415,14 @@ namespace cytevan.core
             // Every materialReplace overload holds a Lock on this mesh for the native call and
             // does nothing when the renderer is not ready.
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1, i2;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(name);
                     i2 = Marshal.StringToHGlobalAnsi(newName);
-                    corelib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
                     Marshal.FreeHGlobal(i1);
                     Marshal.FreeHGlobal(i2);
                 }
@@ -431,13 +431,13 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(string name, WMeshMat newMat)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(name);
-                    corelib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
                     Marshal.FreeHGlobal(i1);
                 }
             }
@@ -445,13 +445,13 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(int indx, string newName)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(newName);
-                    corelib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
                     Marshal.FreeHGlobal(i1);
                 }
             }
@@ -459,11 +459,11 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(int indx, WMeshMat newMat)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 using (lockT = new Lock(this))
                 {
-                    corelib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
                 }
             }
         }
@@ -472,11 +472,11 @@ namespace cytevan.core
         /// </summary>
         public virtual unsafe void materialReplaceToNull(string name)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 i1 = Marshal.StringToHGlobalAnsi(name);
-                corelib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
+                CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
                 Marshal.FreeHGlobal(i1);
             }
         }
@@ -485,16 +485,16 @@ namespace cytevan.core
         {
             if (m_cords != null)
             {
-                corelib.CordList_remove(m_cords, (uint)cord_idx);
+                CoreLib.CordList_remove(m_cords, (uint)cord_idx);
                 // When the last cord is removed, the whole list is freed and m_cords set to null,
                 // so AddCordForce then returns 0 until a new list is attached.
-                if (corelib.CordList_count(m_cords) == 0)
+                if (CoreLib.CordList_count(m_cords) == 0)
                 {
                     var ptr = m_cords;
                     if (ptr != null)
                     {
-                        corelib.CordList_destruct(ptr);
-                        corelib.delete((void*)ptr, 16);
+                        CoreLib.CordList_destruct(ptr);
+                        CoreLib.delete((void*)ptr, 16);
                         m_cords = null;
                     }
                 }
@@ -506,17 +506,17 @@ namespace cytevan.core
                 return 0;
             // cord_idx is not range-checked before it is cast to uint, so a negative index turns
             // into a large unsigned value.
-            return corelib.Cord_addForce(*corelib.CordList_at(m_cords, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
+            return CoreLib.Cord_addForce(*CoreLib.CordList_at(m_cords, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
         }
         public virtual void SetMarkings(WMarkings marks)
         { }
         public virtual unsafe void SetDiffuseTexture(string name)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 i1 = Marshal.StringToHGlobalAnsi(name);
-                corelib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
+                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
                 Marshal.FreeHGlobal(i1);
             }
         }
@@ -526,22 +526,22 @@ namespace cytevan.core
             {
                 // With no renderer the getter reports a scale of 1 and the setter ignores the
                 // value.
-                if (corelib.isRenderReady())
-                    return corelib.LightedMesh_getScale((corelib.LightedMesh*)cppObj());
+                if (CoreLib.isRenderReady())
+                    return CoreLib.LightedMesh_getScale((corelib.LightedMesh*)cppObj());
                 else
                     return 1;
             }
             set
             {
-                if (corelib.isRenderReady())
-                    corelib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)value);
+                if (CoreLib.isRenderReady())
+                    CoreLib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)value);
             }
         }
 
         public unsafe void setScaleXYZ(double x, double y, double z)
         {
-            if (corelib.isRenderReady())
-                corelib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)x, (float)y, (float)z);
+            if (CoreLib.isRenderReady())
+                CoreLib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)x, (float)y, (float)z);
         }
 
         public int frames()
@@ -561,7 +561,7 @@ namespace cytevan.core
         { }
         public unsafe float HeightMapMeshGetHeight(double x, double y)
         {
-            return corelib.MeshObj_heightMapGetHeight((corelib.MeshObj*)cppObj(), x, y);
+            return CoreLib.MeshObj_heightMapGetHeight((corelib.MeshObj*)cppObj(), x, y);
         }
         public virtual int LockCounter { get { return _lock; } set { _lock = value; } }
         public virtual double Density { get { return _density; } set { _density = value; } }
@@ -583,7 +583,7 @@ namespace cytevan.core
         public virtual unsafe bool changeType(bool bStatic)
         {
             // Sets every collision bit, then always reports false whatever bStatic is.
-            corelib.LightedMesh_setCollisionMask((corelib.LightedMesh*)cppObj(), 0xffffffff);
+            CoreLib.LightedMesh_setCollisionMask((corelib.LightedMesh*)cppObj(), 0xffffffff);
             return false;
         }
 
@@ -653,11 +653,11 @@ namespace cytevan.core
         public abstract void makeAllMaterialsDarker(float mulAmbient, float mulDiffuse);
         private unsafe void __core_Dispose()
         {
-            corelib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
+            CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
             {
-                corelib.CordList_destruct(m_cords);
-                corelib.delete((void*)m_cords, 16);
+                CoreLib.CordList_destruct(m_cords);
+                CoreLib.delete((void*)m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)
@@ -668,41 +668,41 @@ namespace cytevan.core
         {
             get
             {
-                if (corelib.isRenderReady())
-                    return corelib.LightedMesh_getScale((corelib.LightedMesh*)cppObj());
+                if (CoreLib.isRenderReady())
+                    return CoreLib.LightedMesh_getScale((corelib.LightedMesh*)cppObj());
                 else
                     return 1;
             }
             set
             {
-                if (corelib.isRenderReady())
-                    corelib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)value);
+                if (CoreLib.isRenderReady())
+                    CoreLib.LightedMesh_setScale((corelib.LightedMesh*)cppObj(), (float)value);
             }
         } 
         public virtual unsafe int getLastRenderLod()
         {
-            return corelib.LightedMesh_getLastRenderLod((corelib.LightedMesh*)cppObj());
+            return CoreLib.LightedMesh_getLastRenderLod((corelib.LightedMesh*)cppObj());
         }
         public virtual unsafe int hookFind(string name)
         {
             IntPtr i1;
             i1 = Marshal.StringToHGlobalAnsi(name);
-            int result = corelib.HierMeshObj_hookFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
+            int result = CoreLib.HierMeshObj_hookFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
             Marshal.FreeHGlobal(i1);
             return (result);
         }
         public virtual unsafe string hookName(int i)
         {
-            var ptr = corelib.HierMeshObj_hookName((corelib.HierMeshObj*)cppObj(), i);
+            var ptr = CoreLib.HierMeshObj_hookName((corelib.HierMeshObj*)cppObj(), i);
             return (new string(ptr));
         }
         public virtual unsafe int materialFind(string name)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 i1 = Marshal.StringToHGlobalAnsi(name);
-                int result = corelib.HierMeshObj_materialFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
+                int result = CoreLib.HierMeshObj_materialFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
                 Marshal.FreeHGlobal(i1);
                 return result;
             }
@@ -711,9 +711,9 @@ namespace cytevan.core
         }
         public virtual unsafe WMeshMat material(int indx)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
-                var matPtr = corelib.HierMeshObj_material((corelib.HierMeshObj*)cppObj(), indx);
+                var matPtr = CoreLib.HierMeshObj_material((corelib.HierMeshObj*)cppObj(), indx);
                 if (matPtr != null)
                     return (WMeshMat)WGObj.getWrapper((corelib.GObj*)matPtr);
                 else
@@ -726,14 +726,14 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(string name, string newName)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1, i2;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(name);
                     i2 = Marshal.StringToHGlobalAnsi(newName);
-                    corelib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
                     Marshal.FreeHGlobal(i1);
                     Marshal.FreeHGlobal(i2);
                 }
@@ -742,13 +742,13 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(string name, WMeshMat newMat)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(name);
-                    corelib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
                     Marshal.FreeHGlobal(i1);
                 }
             }
@@ -756,13 +756,13 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(int indx, string newName)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 using (lockT = new Lock(this))
                 {
                     i1 = Marshal.StringToHGlobalAnsi(newName);
-                    corelib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
                     Marshal.FreeHGlobal(i1);
                 }
             }
@@ -770,21 +770,21 @@ namespace cytevan.core
         public virtual unsafe void materialReplace(int indx, WMeshMat newMat)
         {
             Lock lockT = null;
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 using (lockT = new Lock(this))
                 {
-                    corelib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
                 }
             }
         }
         public virtual unsafe void materialReplaceToNull(string name)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 i1 = Marshal.StringToHGlobalAnsi(name);
-                corelib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
+                CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
                 Marshal.FreeHGlobal(i1);
             }
         }
@@ -797,14 +797,14 @@ namespace cytevan.core
         {
             if (m_cords != null)
             {
-                corelib.CordList_remove(m_cords, (uint)cord_idx);
+                CoreLib.CordList_remove(m_cords, (uint)cord_idx);
             }
         }
         public virtual unsafe int AddCordForce(int cord_idx, float cord_t, ref Vector3d vForce)
         {
             if (m_cords == null)
                 return 0;
-            return corelib.Cord_addForce(*corelib.CordList_at(m_cords, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
+            return CoreLib.Cord_addForce(*CoreLib.CordList_at(m_cords, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
         }
         public virtual void SetMarkings(WMarkings marks)
         {
@@ -815,44 +815,44 @@ namespace cytevan.core
                 // here before CleanUp.
                 if (marks == null)
                 {
-                    corelib.HierMeshObj_setMarkings((corelib.HierMeshObj*)cppObj(), (Markings*)null);
+                    CoreLib.HierMeshObj_setMarkings((corelib.HierMeshObj*)cppObj(), (Markings*)null);
                 }
                 else
                 {
-                    corelib.HierMeshObj_setMarkings((corelib.HierMeshObj*)cppObj(), marks.GetMarks());
+                    CoreLib.HierMeshObj_setMarkings((corelib.HierMeshObj*)cppObj(), marks.GetMarks());
                 }
             }
         }
         public virtual unsafe void SetDiffuseTexture(string name)
         {
-            if (corelib.isRenderReady())
+            if (CoreLib.isRenderReady())
             {
                 IntPtr i1;
                 i1 = Marshal.StringToHGlobalAnsi(name);
-                corelib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
+                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
                 Marshal.FreeHGlobal(i1);
             }
         }
         public unsafe bool IsSimilar(WHMesh m2)
         {
-            return corelib.HierMeshObj_isSimilar((corelib.HierMeshObj*)cppObj(), (corelib.HierMeshObj*)m2.cppObj()) != 0;
+            return CoreLib.HierMeshObj_isSimilar((corelib.HierMeshObj*)cppObj(), (corelib.HierMeshObj*)m2.cppObj()) != 0;
         }
         public unsafe void SetCurChunk(int indx)
         {
-            corelib.HierMeshObj_setCurChunk((corelib.HierMeshObj*)cppObj(), indx);
+            CoreLib.HierMeshObj_setCurChunk((corelib.HierMeshObj*)cppObj(), indx);
         }
         public unsafe int chunkFindCheck(string name)
         {
             int result;
             IntPtr i1;
             i1 = Marshal.StringToHGlobalAnsi(name);
-            result = corelib.HierMeshObj_chunkFindCheck((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
+            result = CoreLib.HierMeshObj_chunkFindCheck((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
             Marshal.FreeHGlobal(i1);
             return result;
         }
         public unsafe string chunkName()
         {
-            var ptr = corelib.HierMeshObj_chunkName((corelib.HierMeshObj*)cppObj());
+            var ptr = CoreLib.HierMeshObj_chunkName((corelib.HierMeshObj*)cppObj());
             // A null native name maps to a null string, while hookName builds a string from the
             // pointer without any null check.
             if (ptr == null)
@@ -862,37 +862,37 @@ namespace cytevan.core
         }
         public unsafe double getChunkVisibilityR()
         {
-            return corelib.HierMeshObj_getChunkVisibilityR((corelib.HierMeshObj*)cppObj());
+            return CoreLib.HierMeshObj_getChunkVisibilityR((corelib.HierMeshObj*)cppObj());
         }
         public unsafe bool isChunkVisibe()
         {
-            return corelib.HierMeshObj_isChunkVisible((corelib.HierMeshObj*)cppObj()) != 0;
+            return CoreLib.HierMeshObj_isChunkVisible((corelib.HierMeshObj*)cppObj()) != 0;
         }
 
         public unsafe void chunkVisibe(int ChunkID, bool on)
         {
             int b = (on) ? 1 : 0; int a = b;
-            corelib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, a);
         }
         public unsafe void chunkVisibe(bool on)
         {
             int b = (on) ? 1 : 0; int a = b;
-            corelib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), a);
         }
         public unsafe float GetDarkening()
         {
-            return corelib.HierMeshObj_getDarkening((corelib.HierMeshObj*)cppObj());
+            return CoreLib.HierMeshObj_getDarkening((corelib.HierMeshObj*)cppObj());
         }
         public unsafe void SetDarkening(float d)
         {
-            corelib.HierMeshObj_setDarkening((corelib.HierMeshObj*)cppObj(), d);
+            CoreLib.HierMeshObj_setDarkening((corelib.HierMeshObj*)cppObj(), d);
 	    }
 
         public unsafe void chunkSetVisScale(int chunk, float x, float y, float z)
         {
 	        // The native side counts chunks from one, so the zero-based index is shifted up by one
 	        // here; chunk 0 is passed as 1.
-	        corelib.HierMeshObj_chunkSetVisScale((corelib.HierMeshObj*)cppObj(),chunk + 1,x,y,z);
+	        CoreLib.HierMeshObj_chunkSetVisScale((corelib.HierMeshObj*)cppObj(),chunk + 1,x,y,z);
 	    }
         public int chunkByHookNamed(int hookNamedIndx)
         {
@@ -906,7 +906,7 @@ namespace cytevan.core
         {
 	        // Same one-based chunk numbering as chunkSetVisScale: chunkIdx 0 reaches the native
 	        // call as 1.
-	        return corelib.HierMeshObj_applyGrabbedDecalsToChunk((corelib.HierMeshObj*)cppObj(),chunkIdx + 1);
+	        return CoreLib.HierMeshObj_applyGrabbedDecalsToChunk((corelib.HierMeshObj*)cppObj(),chunkIdx + 1);
         }
         public virtual int LockCounter { get { return _lock; } set { _lock = value; } }
         public virtual double Density { get { return _density; } set { _density = value; } }

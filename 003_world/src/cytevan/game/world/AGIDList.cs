@@ -20,9 +20,12 @@ namespace cytevan.game.world
             set(AG);
         }
 
+        /// <summary>
+        /// Takes the game's army number, as getArmy() gives it, and stores it minus 1 like set().
+        /// </summary>
         internal AirGroupID(int id, int a)
         {
-            this.army = a;
+            this.army = a - 1;
             this.ID = id;
         }
 

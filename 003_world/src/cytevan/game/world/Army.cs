@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using cytevan.game;
 using cytevan.GP;
 using cytevan.game.world;
-using cytevan.game.play;
 
 namespace cytevan.game.world
 {
@@ -118,7 +117,7 @@ namespace cytevan.game.world
 		private AiGroup FindGroupForTransport(Transport tr, string ID, Resource r, out WarObject with_car)
 		{
 			with_car = null;
-			if (tr.type == PathType.AIR)
+			if (tr.type == PathType.AVIA)
 				return null;
 			if (ID == null)
 			{
@@ -149,15 +148,15 @@ namespace cytevan.game.world
 						switch (tr.type)
 						{
 							case PathType.GROUND:
-								if (gg.GroupType() != AiGroundGroupType.WHEELED)
+								if (gg.GroupType() != AiGroundGroupType.Vehicle)
 									continue;
 								break;
 							case PathType.RAIL:
-								if (gg.GroupType() != AiGroundGroupType.RAILWAY)
+								if (gg.GroupType() != AiGroundGroupType.Train)
 									continue;
 								break;
 							case PathType.WATER:
-								if (gg.GroupType() != AiGroundGroupType.SHIP)
+								if (gg.GroupType() != AiGroundGroupType.Ship)
 									continue;
 								break;
 						}
@@ -209,7 +208,7 @@ namespace cytevan.game.world
 				int transN = transports.Count;
 				for (int i = 0; i < transN; i++)
 				{
-					if (r.type != ResourceType.TECHNICS || transports[i].type != PathType.AIR)
+					if (r.type != ResourceType.TECHNICS || transports[i].type != PathType.AVIA)
 					{
 						WarObject with_car;
 						AiGroup grr = FindGroupForTransport(transports[i], null, r, out with_car);
@@ -320,8 +319,8 @@ namespace cytevan.game.world
 						AiGroundWayPoint tuvw = wp[wp.Count - 2] as AiGroundWayPoint;
 						if (tuvw != null)
 						{
-							// Sets the height of the second-to-last waypoint to 5, which is the
-							// negative of teoriWP_z.
+							// Makes the second-to-last waypoint wait 5, which is the negative of
+							// teoriWP_z.
 							double teoriWP_z = -5;                   
 							wp[wp.Count - 2] = new AiGroundWayPoint(ref tuvw.P, tuvw.Speed, -teoriWP_z, tuvw.roadWidth);
 						}

@@ -110,8 +110,9 @@ namespace cytevan.game.world
                     {
                         if (army.Count == 0) break;
 
-                        Army ia = army[0];
-                        int noi = ia.transports.Count;
+                        // The war objects registered so far get their transport routes.
+                        foreach (Army a in army)
+                            a.createTransports();
                         break;
                     }
 
@@ -233,7 +234,7 @@ namespace cytevan.game.world
                 case GameEventId.ActorDead:
                     AiDamageInitiator initiator = eventArg1 as AiDamageInitiator;
                     if (actor != initiator.Actor && initiator.Person != null)
-                        lastDamagerMap[actor] = initiator.Person;
+                        lastDamagerMap[actor] = initiator;
                     break;
 
                 case GameEventId.ActorRemoved:
@@ -266,10 +267,10 @@ namespace cytevan.game.world
                     break;
 
                 // enemy detected
-                case GameEventId.AirEnemy:
+                case GameEventId.AiAirNewEnemy:
                     AiAirEnemyElement bv = eventArg0 as AiAirEnemyElement;
                     AirGroupID k = new AirGroupID(bv.agID, bv.army);
-                    army[eventArgInt].updateEnemy(k, (IDState)bv.state);
+                    army[eventArgInt - 1].updateEnemy(k, (IDState)bv.state);
                     break;
 
             }
@@ -525,15 +526,15 @@ namespace cytevan.game.world
 
         public override void OnPersonHealth(AiPerson person, AiDamageInitiator initiator, float deltaHealth)
         {
-            // Health loss is scaled by 1/255, so a drop of 51 adds 0.2.
-            AddScoreToInitiator(person, initiator, deltaHealth / 255d);
+            // ABattle has already scaled the health loss by 1/255, so a drop of 51 adds 0.2.
+            AddScoreToInitiator(person, initiator, deltaHealth);
             base.OnPersonHealth(person, initiator, deltaHealth);
         }
 
         public override void OnActorDead(int missionNumber, string shortName, AiActor actor, AiDamageInitiator initiator)
         {
 
-            if (GamePlay.gpPlayer().Place() == actor && GamePlay.gpIsServerSingle())
+            if (GamePlay.gpIsServerSingle() && GamePlay.gpPlayer().Place() == actor)
             {
                 GamePlay.gpHUDLogCenter("Press Esc to end mission.");
             }
@@ -594,7 +595,7 @@ namespace cytevan.game.world
 
         public override void OnAircraftLanded(int missionNumber, string shortName, AiAircraft aircraft)
         {
-            if (GamePlay.gpPlayer().Place() == aircraft && GamePlay.gpIsServerSingle())
+            if (GamePlay.gpIsServerSingle() && GamePlay.gpPlayer().Place() == aircraft)
             {
                 Timeout(20, () => GamePlay.gpHUDLogCenter("Press Esc to end mission."));
             }
@@ -604,7 +605,7 @@ namespace cytevan.game.world
 
         public override void OnAircraftCrashLanded(int missionNumber, string shortName, AiAircraft aircraft)
         {
-            if (GamePlay.gpPlayer().Place() == aircraft && GamePlay.gpIsServerSingle())
+            if (GamePlay.gpIsServerSingle() && GamePlay.gpPlayer().Place() == aircraft)
             {
                 Timeout(20, () => GamePlay.gpHUDLogCenter("Press Esc to end mission."));
             }
@@ -1138,14 +1139,15 @@ namespace cytevan.game.world
         {
             AiGroundActorType t = actor.Type();
             // Only vehicles, guns, ships and trains are reported; other ground actors are skipped.
+            bool ship = t >= AiGroundActorType.ShipMisc && t <= AiGroundActorType.ShipSubmarine;
+            bool train = t >= AiGroundActorType.EngineWagon && t <= AiGroundActorType.PassengerWagon;
             if (t != AiGroundActorType.Car
                     && t != AiGroundActorType.Tank
-                    && t != AiGroundActorType.SPAAA
-                    && t != AiGroundActorType.AAA
-                    && t != AiGroundActorType.ArmoredArtilery
-                    && t != AiGroundActorType.Artilery
-                    && t != AiGroundActorType.Ship
-                    && t != AiGroundActorType.Train)
+                    && t != AiGroundActorType.AAGun
+                    && t != AiGroundActorType.SPG
+                    && t != AiGroundActorType.Artillery
+                    && !ship
+                    && !train)
                 return;
             System.Collections.ArrayList cl = GetDamageInitiators(actor);
             Dictionary<DamagerScore, object> map = new Dictionary<DamagerScore, object>();

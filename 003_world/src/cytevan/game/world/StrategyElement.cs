@@ -172,7 +172,7 @@ namespace cytevan.game.world
 			return ts;
 		}
 
-		internal void Add(string ID, cytevan.game.AiActor tech_instance)
+		internal void Add(string ID, cytevan.game.world.AiActor tech_instance)
 		{
 			TechSet set = null;
 			foreach(TechSet ti in sets)
@@ -237,7 +237,7 @@ namespace cytevan.game.world
 			damaged_bridge = null;
 			// A pending recalculation that has not succeeded counts as not alive, even when the
 			// path itself is still present.
-			if(path == null || path.Count == 0 || (recalcPathParam != null && recalcPathParam.State != cytevan.game.RecalcPathState.Success))
+			if(path == null || path.Count == 0 || (recalcPathParam != null && recalcPathParam.State != cytevan.game.RecalcPathState.SUCCESS))
 			{
 				return false;
 			}
@@ -257,10 +257,10 @@ namespace cytevan.game.world
 						// another call.
 						switch(this.TryRecalcPath())
 						{
-							case cytevan.game.RecalcPathState.InvalidPathParams:
+							case cytevan.game.RecalcPathState.FAILED:
 								path = null;
 								return false;
-						    case cytevan.game.RecalcPathState.Computing:
+						    case cytevan.game.RecalcPathState.WAIT:
 						        return false;
 						}
 					}
@@ -295,15 +295,15 @@ namespace cytevan.game.world
 			if(recalcPathParam == null)
 			{
 				cytevan.game.IRecalcPathParams ppara = Strategy.THIS.GamePlay.gpFindPath(obj1.P, obj1.R, obj2.P, obj2.R, type, army.army);
-				if(ppara == null || ppara.State == cytevan.game.RecalcPathState.InvalidPathParams)
+				if(ppara == null || ppara.State == cytevan.game.RecalcPathState.FAILED)
 				{
-					return cytevan.game.RecalcPathState.InvalidPathParams;
+					return cytevan.game.RecalcPathState.FAILED;
 				}
 				recalcPathParam = ppara;
 			}
 			// The search may finish on a later call; until then this returns Computing and keeps
 			// recalcPathParam so the same request is polled.
-			if(recalcPathParam.State == cytevan.game.RecalcPathState.Success)
+			if(recalcPathParam.State == cytevan.game.RecalcPathState.SUCCESS)
 			{
 				path = new List<AiWayPoint>(recalcPathParam.Path);
 				len = recalcPathParam.Length;
@@ -318,9 +318,9 @@ namespace cytevan.game.world
 				}
 				// Cleared after use so the next damaged bridge starts a new search.
 				recalcPathParam = null;
-				return cytevan.game.RecalcPathState.Success;
+				return cytevan.game.RecalcPathState.SUCCESS;
 			}
-			return cytevan.game.RecalcPathState.Computing;
+			return cytevan.game.RecalcPathState.WAIT;
 		}
 		
 		internal static Transport CreateTransport(Army a, WarObject o1, WarObject o2, cytevan.game.PathType t)
@@ -332,17 +332,17 @@ namespace cytevan.game.world
 				return null;
 			}
 			cytevan.game.IRecalcPathParams ppara = Strategy.THIS.GamePlay.gpFindPath(o1.P, o1.R, o2.P, o2.R, t, a.army);
-			if(ppara == null || ppara.State == cytevan.game.RecalcPathState.InvalidPathParams)
+			if(ppara == null || ppara.State == cytevan.game.RecalcPathState.FAILED)
 			{
 				return null;
 			}
 			int waiting_timeout = 0;
 			// Waits for the path search, polling every 20 ms for about 21 polls, so roughly 420 ms
 			// before giving up with null.
-			while(ppara.State == cytevan.game.RecalcPathState.Computing)
+			while(ppara.State == cytevan.game.RecalcPathState.WAIT)
 			{
 				Thread.Sleep(20);
-				if(ppara.State == cytevan.game.RecalcPathState.InvalidPathParams)
+				if(ppara.State == cytevan.game.RecalcPathState.FAILED)
 				{
 					return null;
 				}
@@ -373,7 +373,7 @@ namespace cytevan.game.world
 		/// </summary>
 		internal Transport CreateTransportToBridge(WarObject o1, Bridge bridge)
 		{
-			if(type == PathType.AIR)
+			if(type == PathType.AVIA)
 			{
 				return null;
 			}
@@ -452,13 +452,13 @@ namespace cytevan.game.world
 		{
 			switch(type)
 			{
-			    case PathType.GROUND_ARMY:
+			    case PathType.GROUND:
 				    return len * 1;
-			    case PathType.RAILROAD:
+			    case PathType.RAIL:
 			 	    return len * 0.2;
-			    case PathType.WATER_SHIP:
+			    case PathType.WATER:
 					return len * 0.1;
-				case PathType.AIR:
+				case PathType.AVIA:
 					return len * 10;
 			}
 			return len * 1;
