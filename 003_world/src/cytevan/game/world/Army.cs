@@ -184,7 +184,7 @@ namespace cytevan.game.world
 		internal void resourceRequest(WarObject acceptor, Resource r)
 		{
 			AiGroup G = r.Tag as AiGroup;
-			if (G != null && G.Tag == r && G.IsAlive())
+			if (G != null && LocalAppDomainTag.getTag(G) == r && G.IsAlive())
 				return;
 			G = null;
 

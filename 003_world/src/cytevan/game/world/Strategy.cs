@@ -778,9 +778,10 @@ namespace cytevan.game.world
                 toEnemy.Clear();
 
                 Player player = GamePlay.gpPlayer();
-                if (isAlly && player.Army() == aivi)
+                // A dedicated server has no local player.
+                if (isAlly && player != null && player.Army() == aivi)
                     toAlly.Add(player);
-                if (isEnemy && player.Army() != aivi)
+                if (isEnemy && player != null && player.Army() != aivi)
                     toEnemy.Add(player);
 
                 foreach (Player p in GamePlay.gpRemotePlayers())
