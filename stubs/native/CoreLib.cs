@@ -1,6 +1,9 @@
 // Stands in for the native engine (not available): the core library calls of core.cs (meshes,
 // hierarchical meshes, lights, markings, 3D effects, the material cache). Plain: allocations are
-// zeroed blocks, a setter's value comes back from its getter, other queries answer neutral values.
+// zeroed blocks, a setter's value comes back from its getter, other queries answer neutral values;
+// a new effect comes with its wrapper.
+using System;
+using System.Reflection;
 using cytevan.core;
 using corelib;
 
@@ -36,8 +39,16 @@ internal static unsafe class CoreLib
 	public static void Markings_removeMark(Markings* m, int index) { }
 
 	public static void Effect3D_waitAllMoves() { }
-	public static Effect3D* Effect3D_New(FObj* fobj) => (Effect3D*)NativeHeap.New(64);
-	public static Effect3D* Effect3D_New(sbyte* name) => (Effect3D*)NativeHeap.New(64);
+	public static Effect3D* Effect3D_New(FObj* fobj) => Effect3D_New();
+	public static Effect3D* Effect3D_New(sbyte* name) => Effect3D_New();
+
+	/// <summary>A new effect with its wrapper, as the engine makes it.</summary>
+	private static Effect3D* Effect3D_New()
+	{
+		var effect = (Effect3D*)NativeHeap.New(64);
+		Activator.CreateInstance(typeof(WEff3D), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { (IntPtr)effect }, null);
+		return effect;
+	}
 	public static void Effect3D_initSetBoundBox(float xmin, float ymin, float zmin, float xmax, float ymax, float zmax) { }
 	public static void Effect3D_initSetPos(double x, double y, double z) { }
 	public static void Effect3D_initSetOrient(float yaw, float pitch, float roll) { }

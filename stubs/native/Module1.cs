@@ -1,11 +1,18 @@
 // Stands in for the native engine (not available): the calls that reach it under obfuscated names
 // (HDR, render world, fonts, input devices, log, bitmaps), its globals, the SFS file system, LZ4
 // and the C runtime maths. Plain: allocations are zeroed blocks, a setter's value comes back from
-// its getter, other queries answer neutral values; the maths computes with System.Math.
+// its getter, other queries answer neutral values; the maths computes with System.Math. A BMP
+// becomes a DDS through BCnEncoder.Net, the BMP read with System.Drawing.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
+using BCnEncoder.Encoder;
+using BCnEncoder.Shared;
 using corelib;
+using cytevan.core;
 
 internal static unsafe class Module1
 {
@@ -88,8 +95,19 @@ internal static unsafe class Module1
 		return true;
 	}
 
-	// Fonts.
-	public static TTFont* bqh(sbyte* name) => (TTFont*)NativeHeap.New(64);
+	// Fonts: one per name, made with its wrapper; a font whose wrapper was disposed is made anew.
+	public static TTFont* bqh(sbyte* name)
+	{
+		string key = "font " + new string(name);
+		TTFont* font = (TTFont*)NativeHeap.Get<IntPtr>(null, key);
+		if (font == null || WGObj.getWrapper((GObj*)font) == null)
+		{
+			font = (TTFont*)NativeHeap.New(64);
+			NativeHeap.Set(null, key, (IntPtr)font);
+			WGObj.setWrapper((GObj*)font, new WTTFont());
+		}
+		return font;
+	}
 	public static void bck(GObj* obj) => CoreLib.GObj_unref(obj);
 	public static void bqg(int screenHeight) { }
 
@@ -141,8 +159,37 @@ internal static unsafe class Module1
 			File.AppendAllText(path, new string(text) + Environment.NewLine);
 	}
 
-	// Bitmap conversions: none done.
-	public static int bqk(sbyte* bmpName, char* ddsName) => 0;
+	// Bitmap conversions: a BMP to a DDS file (BC1, one mip level); a BMP that can't be read gives
+	// 0 and writes nothing. The TGA ones are none done.
+	public static int bqk(sbyte* bmpName, char* ddsName)
+	{
+		try
+		{
+			byte[] pixels;
+			int width, height;
+			using (var bmp = new Bitmap(new string(bmpName)))
+			{
+				width = bmp.Width;
+				height = bmp.Height;
+				BitmapData data = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+				pixels = new byte[width * height * 4];
+				for (int y = 0; y < height; y++)
+					Marshal.Copy(data.Scan0 + y * data.Stride, pixels, y * width * 4, width * 4);
+				bmp.UnlockBits(data);
+			}
+			var encoder = new BcEncoder(CompressionFormat.Bc1);
+			encoder.OutputOptions.GenerateMipMaps = false;
+			encoder.OutputOptions.FileFormat = OutputFileFormat.Dds;
+			var dds = new MemoryStream();
+			encoder.EncodeToStream(pixels, width, height, BCnEncoder.Encoder.PixelFormat.Bgra32, dds);
+			File.WriteAllBytes(new string(ddsName), dds.ToArray());
+			return 1;
+		}
+		catch (Exception)
+		{
+			return 0;
+		}
+	}
 	public static int bqj(sbyte* bmpName, sbyte* srcName, sbyte* destName) => 0;
 	public static int bqq(sbyte* bmpName, sbyte* srcName, sbyte* destName) => 0;
 

@@ -1,7 +1,7 @@
 // Stands in for the native engine (not available): the calls of the render wrappers (context,
 // render targets, grabbing, projector, skinned meshes) and the native copies. Plain: allocations
 // are zeroed blocks, a setter's value comes back from its getter, other queries answer neutral
-// values.
+// values; a new projector comes with its wrapper.
 using System;
 using System.Runtime.InteropServices;
 using cytevan.core;
@@ -62,7 +62,12 @@ internal static unsafe class Native
 	public static void AviEnd() { }
 	public static void GrabResourceFree() { }
 
-	public static _Projector3D* Projector3D_Create() => (_Projector3D*)NativeHeap.New(64);
+	public static _Projector3D* Projector3D_Create()
+	{
+		var projector = (_Projector3D*)NativeHeap.New(64);
+		new Projector((IntPtr)projector);
+		return projector;
+	}
 	public static void Projector3D_SetFromCurrentCamera(_Projector3D* p) { }
 
 	// The same operations as CoreLib's, under the names WSMesh uses.
@@ -93,7 +98,7 @@ internal static unsafe class Native
 	public static int SkinedObj_AnimGetLength(SkinedObj* s, int anim) => 0;
 	public static sbyte* SkinedObj_AnimGetName(SkinedObj* s, int anim) => NativeHeap.Empty;
 	public static int SkinedObj_AnimGetIndex(SkinedObj* s, int channel) => NativeHeap.Get<int>(s, "anim", channel);
-	public static int SkinedObj_AnimIsPlayed(SkinedObj* s, int channel) => 0;
+	public static int SkinedObj_AnimIsPlayed(SkinedObj* s, int channel) => NativeHeap.Get<int>(s, "played", channel);
 	public static int SkinedObj_AnimGetTime(SkinedObj* s, int channel) => NativeHeap.Get<int>(s, "time", channel);
 	public static int SkinedObj_AnimGetPlayMode(SkinedObj* s, int channel) => NativeHeap.Get<int>(s, "mode", channel);
 	public static void SkinedObj_AnimUpdate(SkinedObj* s, int dtMS) { }
@@ -102,9 +107,10 @@ internal static unsafe class Native
 	{
 		NativeHeap.Set(s, "anim", anim, channel);
 		NativeHeap.Set(s, "mode", mode, channel);
+		NativeHeap.Set(s, "played", 1, channel);
 	}
 	public static void SkinedObj_AnimPause(SkinedObj* s, int channel) { }
-	public static void SkinedObj_AnimStop(SkinedObj* s, int channel) { }
+	public static void SkinedObj_AnimStop(SkinedObj* s, int channel) => NativeHeap.Set(s, "played", 0, channel);
 	public static void SkinedObj_AnimSetTime(SkinedObj* s, int time, int channel) => NativeHeap.Set(s, "time", time, channel);
 	public static bool SkinedObj_AnimChannelIsUsed(SkinedObj* s, int channel) => false;
 	public static float SkinedObj_AnimChannelGetAlpha(SkinedObj* s, int channel) => NativeHeap.Get<float>(s, "alpha", channel);

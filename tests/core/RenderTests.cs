@@ -1,5 +1,9 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using corelib;
 using cytevan.core;
 using cytevan.GP;
@@ -40,10 +44,44 @@ namespace Tests.core
             Assert.False(ctx.isCreated());
             Assert.Throws<Exception>(() => ctx.setWindowTitle("game"));
             Marshal.FreeHGlobal(block);
-            // The stand-in engine makes no managed wrappers for the objects it creates.
-            Assert.Null(Projector.create());
-            Assert.Null(WTTFont.get("Arial"));
             Assert.False(WGrab.screenShotBegin(640, 480, true));
+        }
+
+        [Fact]
+        public unsafe void ObjectsTheEngineMakesComeBackWrapped()
+        {
+            var effect = WEff3D.New("smoke");
+            Assert.Same(effect, WGObj.getWrapper(effect.cppObj()));
+            WEff3D.initSetOwner(effect);
+            var font = WTTFont.get("Arial");
+            Assert.Same(font, WTTFont.get("Arial"));
+            Assert.NotSame(font, WTTFont.get("Courier"));
+            using (var projector = Projector.create())
+            {
+                Assert.Same(projector, WGObj.getWrapper(projector.cppObj()));
+                projector.setFromCurrentCamera();
+            }
+        }
+
+        [Fact]
+        public void BmpIsConvertedToDds()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            string bmp = Path.Combine(dir, "skin.bmp"), dds = Path.Combine(dir, "skin.dds");
+            using (var image = new Bitmap(8, 4, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            {
+                image.SetPixel(1, 1, Color.Red);
+                image.Save(bmp, ImageFormat.Bmp);
+            }
+            Assert.True(WBmpUtils.BMPtoDDS(bmp, dds));
+            byte[] file = File.ReadAllBytes(dds);
+            Assert.Equal("DDS ", Encoding.ASCII.GetString(file, 0, 4));
+            Assert.Equal(4, BitConverter.ToInt32(file, 12));
+            Assert.Equal(8, BitConverter.ToInt32(file, 16));
+            Assert.False(WBmpUtils.BMPtoDDS(Path.Combine(dir, "none.bmp"), Path.Combine(dir, "none.dds")));
+            Assert.False(File.Exists(Path.Combine(dir, "none.dds")));
+            Directory.Delete(dir, true);
         }
 
         [Fact]
@@ -88,6 +126,8 @@ namespace Tests.core
             public override void setAging(float aging) { }
             public override void makeAllMaterialsDarker(float a, float d) { }
             public void SetAlpha(int channel, float alpha) => animChannelSetAlpha(channel, alpha);
+            public void Play(int anim, int channel) => animPlay(anim, 0, 0, 0, channel);
+            public void Stop(int channel) => animStop(channel);
         }
 
         private class Light : WLightPoint { }
@@ -131,11 +171,24 @@ namespace Tests.core
             GObj* native = light.cppObj();
             light.Dispose();
             Assert.Null(WGObj.getWrapper(native));
-            Assert.Null(WEff3D.New("smoke"));
 
             mesh.Dispose(); hmesh.Dispose(); smesh.Dispose();
             Assert.Null(WGObj.getWrapper((GObj*)a));
             foreach (var p in new[] { a, b, c }) Marshal.FreeHGlobal(p);
+        }
+
+        [Fact]
+        public void AnAnimationPlaysOnItsChannelUntilStopped()
+        {
+            IntPtr block = Marshal.AllocHGlobal(64);
+            var smesh = new SMesh(block);
+            smesh.Play(5, 3);
+            Assert.Equal(1, smesh.animIsPlayed(3));
+            Assert.Equal(0, smesh.animIsPlayed(2));
+            smesh.Stop(3);
+            Assert.Equal(0, smesh.animIsPlayed(3));
+            smesh.Dispose();
+            Marshal.FreeHGlobal(block);
         }
     }
 }

@@ -6,8 +6,8 @@ namespace cytevan.core
     public partial class WLand2D : IDisposable
     {
         /// <summary>
-        /// Owns a 264-byte native Land2D. Dispose runs the shader-data cleanup but never frees this
-        /// allocation.
+        /// Owns a 264-byte native Land2D. Dispose runs the shader-data cleanup, which frees this
+        /// allocation once.
         /// </summary>
         private unsafe corelib.Land2D* land2d;
 
