@@ -83,6 +83,25 @@ namespace Tests.core
         }
 
         [Fact]
+        public void SameAndOppositeVectorsGiveNoNaN()
+        {
+            var turns = new[] { (new Vector3f(1, 2, 2), new Vector3f(1, 2, 2)), (new Vector3f(0.6f, 0, 0.8f), new Vector3f(-0.6f, 0, -0.8f)) };
+            foreach (var (a, b) in turns)
+            {
+                var from = a; var to = b; var q = new Quat4d();
+                q.set(ref from, ref to);
+                var r = Rotate(ref q, new Vector3d(a.x, a.y, a.z));
+                Assert.Equal(b.x, r.x, 4);
+                Assert.Equal(b.y, r.y, 4);
+                Assert.Equal(b.z, r.z, 4);
+            }
+            var d = new Vector4d(1, 1, 0, 1);
+            Assert.Equal(0.0, d.angle(ref d, ref d), 6);
+            var f = new Vector4f(3, 2, 2, 1);
+            Assert.Equal(0f, f.angle(ref f, ref f), 3);
+        }
+
+        [Fact]
         public void Quat4dMulInverseDividesByTheInvertedQuaternionsNorm()
         {
             var q = new Quat4d(0, 0, 0, 2); var one = new Quat4d(0, 0, 0, 1);

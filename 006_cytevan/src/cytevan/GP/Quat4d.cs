@@ -64,8 +64,8 @@ namespace cytevan.GP
 				v2.normalize();
 
 				// The dot product of the two unit vectors is the cosine of the angle between them.
-				// Rounding can push it just past 1 or below -1, and Acos then returns NaN.
-				th = (float)Math.Acos(v1.dot(ref v2));
+				// Rounding can push it just past 1 or below -1, so it is clamped before Acos.
+				th = (float)Math.Acos(Math.Max(-1f, Math.Min(1f, v1.dot(ref v2))));
 				mag = (float)Math.Abs(th);
 
 				// For nearly parallel vectors the cross product is too small to normalise, so the
@@ -88,10 +88,12 @@ namespace cytevan.GP
 							axis.cross(ref axis, ref v1);
 							axis.normalize();
 						} else {
-
+							// Otherwise z cross v1 is the perpendicular axis.
 							axis.x = 0.0f;
 							axis.y = 0.0f;
 							axis.z = 1.0f;
+							axis.cross(ref axis, ref v1);
+							axis.normalize();
 						}
 					} else {
 						axis.cross(ref v1, ref v2);

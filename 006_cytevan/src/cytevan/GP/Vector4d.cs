@@ -511,10 +511,10 @@ namespace cytevan.GP
 		public double angle(ref Vector4d t, ref Vector4d v1)
 		{
 			
-			// Rounding can push the cosine slightly beyond ±1, and Acos then returns NaN. A
-			// zero-length input also yields NaN.
-			return(Math.Acos(dot(ref t,ref v1) / 
-					(Math.Sqrt(lengthSquared(ref v1)) * Math.Sqrt(lengthSquared(ref t)))));
+			// Rounding can push the cosine slightly beyond ±1, so it is clamped before Acos. A
+			// zero-length input still yields NaN.
+			return(Math.Acos(Math.Max(-1.0, Math.Min(1.0, dot(ref t,ref v1) / 
+					(Math.Sqrt(lengthSquared(ref v1)) * Math.Sqrt(lengthSquared(ref t)))))));
 		}
 	}
 }

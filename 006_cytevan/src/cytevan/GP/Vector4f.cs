@@ -402,8 +402,8 @@ public struct Vector4f
 
 
     /// <summary>
-    /// Both lengths divide the dot product, so a zero-length vector yields NaN; no clamp to [-1, 1]
-    /// is applied before acosf, so rounding can push the ratio just outside and also give NaN.
+    /// Both lengths divide the dot product, so a zero-length vector yields NaN; the ratio is clamped
+    /// to [-1, 1] before acosf, as rounding can push it just outside.
     /// </summary>
     public float angle(ref Vector4f t, ref Vector4f v1)
     {
@@ -413,7 +413,7 @@ public struct Vector4f
        _z = Module1.sqrtf(_w);
        _w = lengthSquared(ref t);
        _y = Module1.sqrtf(_w);
-       return Module1.acosf((float)((double)d / (double)_z / _y));
+       return Module1.acosf((float)Math.Max(-1.0, Math.Min(1.0, (double)d / (double)_z / _y)));
     }
 
 }
