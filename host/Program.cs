@@ -249,7 +249,7 @@ namespace host
 				case GameEventId.ActorTaskCompleted: As<Actor>(a0, s0).TaskComplete = true; break;
 				case GameEventId.PlaceEnter: As<NetPlayer>(a0, s0).PlaceEnter(As<Actor>(a1, s1), n); break;
 				case GameEventId.PlaceLeave: As<NetPlayer>(a0, s0).PlaceLeave(n); break;
-				case GameEventId.PersonMoved: As<Person>(a0, s0).InCart = null; break;
+				case GameEventId.PersonMoved: As<Person>(a0, s0).LeaveCart(); break;
 			}
 			return Echoed(w, () => battle.OnEventGame(id, a0, a1, n));
 		}

@@ -921,6 +921,11 @@ namespace cytevan.game
 
 		public virtual void gpBattleStop()
 		{
+			if (!this.gpIsValidAccess())
+			{
+				return;
+			}
+			this.gameInterface.BattleStop();
 		}
 
 		public virtual void gpAviPlay(string args)

@@ -239,7 +239,16 @@ namespace engine
 		public float Health { get { return HealthValue; } }
 		public AiCart Cart() { return InCart; }
 		public int Place() { return PlaceIndex; }
-		public cytevan.game.Player Player() { return InCart == null ? null : InCart.Player(PlaceIndex); }
+		public cytevan.game.Player Player() { return InCart == null ? LeftPlayer : InCart.Player(PlaceIndex); }
+
+		/// <summary>The person leaves its cart and keeps the player who sat in its place.</summary>
+		public void LeaveCart()
+		{
+			LeftPlayer = Player();
+			InCart = null;
+		}
+
+		cytevan.game.Player LeftPlayer;
 		public void SayNiceKill() { Game.Send("SayNiceKill " + FullName); }
 	}
 

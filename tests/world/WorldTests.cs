@@ -121,9 +121,10 @@ namespace Tests.world
 			game.ConfigUser.set("MsgLevel", "ActorCreateAlly", 2);
 			game.ConfigUser.set("MsgLevel", "ActorCreateEnemy", 2);
 			AirGroup red = Air(1, 1, "1:Red", 0);
-			Aircraft mine = Plane(red, 0), wing = Plane(red, 1), lost = Plane(red, 2);
+			Aircraft mine = Plane(red, 0), wing = Plane(red, 1), lost = Plane(red, 2), left = Plane(red, 3);
 			me.PlaceEnter(mine, 0);
-			Person bailing = new Person(game, lost, 0, "1:Red:2:pilot");
+			Person bailing = new Person(game, lost, 0, "1:Red:2:pilot"), ann = new Person(game, left, 0, "1:Red:3:pilot");
+			new NetPlayer("Ann", 1).PlaceEnter(left, 0);
 			GroundActor tank = new GroundActor(game, null, "1:Tank", 2, new Point3d(), AiGroundActorType.Tank);
 
 			Event(GameEventId.BattleStarted);
@@ -131,8 +132,10 @@ namespace Tests.world
 			Event(GameEventId.ActorCreated, red);
 			Event(GameEventId.AircraftLanded, mine);
 			Event(GameEventId.ActorDead, wing, new AiDamageInitiator(wing, null, null, null));
-			bailing.InCart = null;
+			bailing.LeaveCart();
 			Event(GameEventId.PersonMoved, bailing, lost, 0);
+			ann.LeaveCart();
+			Event(GameEventId.PersonMoved, ann, left, 0);
 			Event(GameEventId.ActorDead, tank, new AiDamageInitiator(mine, null, me, null));
 
 			Saw("^Log: Battle begins!$");
@@ -141,8 +144,9 @@ namespace Tests.world
 			Saw("^Log: Ace (landed|returned to base|is safe on the ground)\\.$");
 			Saw("^Log: AI (in a )?1:Red:1\\(Spitfire\\) (crashed|is no more|collided with terrain)\\.$");
 			Saw("^Log: 1:Red:2\\(Spitfire\\) AI Pilot (bailed out|had to jump|hit the silk)\\.$");
+			Saw("^Log: 1:Red:3\\(Spitfire\\) Ann (bailed out|had to jump|hit the silk)\\.$");
 			Saw("^Log: (?=.*1:Tank)(?=.*Ace)");
-			Assert.Equal(7, game.Output.Count);
+			Assert.Equal(8, game.Output.Count);
 		}
 
 		[Fact]
