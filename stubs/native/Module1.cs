@@ -95,15 +95,16 @@ internal static unsafe class Module1
 		return true;
 	}
 
-	// Fonts: one per name, made with its wrapper; a font whose wrapper was disposed is made anew.
+	// Fonts: one per name, made with its wrapper; a font freed (its wrapper disposed) is made anew.
 	public static TTFont* bqh(sbyte* name)
 	{
-		string key = "font " + new string(name);
-		TTFont* font = (TTFont*)NativeHeap.Get<IntPtr>(null, key);
-		if (font == null || WGObj.getWrapper((GObj*)font) == null)
+		string fontName = new string(name);
+		TTFont* font = (TTFont*)NativeHeap.Get<IntPtr>(null, "font " + fontName);
+		if (font == null || NativeHeap.Get<string>(font, "font") != fontName)
 		{
 			font = (TTFont*)NativeHeap.New(64);
-			NativeHeap.Set(null, key, (IntPtr)font);
+			NativeHeap.Set(null, "font " + fontName, (IntPtr)font);
+			NativeHeap.Set(font, "font", fontName);
 			WGObj.setWrapper((GObj*)font, new WTTFont());
 		}
 		return font;
