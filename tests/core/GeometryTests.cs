@@ -85,7 +85,7 @@ namespace Tests.core
         [Fact]
         public void SameAndOppositeVectorsGiveNoNaN()
         {
-            var turns = new[] { (new Vector3f(1, 2, 2), new Vector3f(1, 2, 2)), (new Vector3f(0.6f, 0, 0.8f), new Vector3f(-0.6f, 0, -0.8f)) };
+            var turns = new[] { (new Vector3f(1, 2, 2), new Vector3f(1, 2, 2)), (new Vector3f(0.6f, 0, 0.8f), new Vector3f(-0.6f, 0, -0.8f)), (new Vector3f(1, 1, 1), new Vector3f(-1, -1, -1)) };
             foreach (var (a, b) in turns)
             {
                 var from = a; var to = b; var q = new Quat4d();

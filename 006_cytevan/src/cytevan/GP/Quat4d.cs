@@ -74,10 +74,12 @@ namespace cytevan.GP
 					setIdent();
 				} else {
 					// For nearly opposite vectors the cross product is also near zero, so a fixed
-					// axis perpendicular to v1 is chosen instead.
-					if (mag > 3.141492653589793) {
+					// axis perpendicular to v1 is chosen instead. Float's angle for an exact
+					// opposite can fall about 3.5e-4 short of pi, so the test allows 1e-3.
+					if (mag > 3.140592653589793) {
 						// vec1 nearly equal to -vec2 .
 						// Rotation of P1 about X by masAngle is P2.
+						th = (float)Math.PI;
 						axis.x = 1.0f;
 						axis.y = 0.0f;
 						axis.z = 0.0f;
