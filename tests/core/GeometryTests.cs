@@ -131,6 +131,16 @@ namespace Tests.core
             for (int i = 0; i < 3; i++)
                 for (int j = 0; j < 3; j++)
                     Assert.Equal(i == j ? 1.0 : 0.0, inv.getElement(i, j), 9);
+            var turn = new Matrix3d();
+            turn.setFromAxisAngle(0, 0, 1, 1.0);
+            Quat4d q = new Quat4d(), expected = new Quat4d();
+            turn.getQuat(ref q);
+            expected.setFromAxisAngle(0, 0, 1, 1.0);
+            Assert.Equal(expected.z, q.z, 12);
+            Assert.Equal(expected.w, q.w, 12);
+            turn.setScale(2);
+            Assert.Equal(2.0, turn.getScale(), 9);
+            Assert.Equal(-2 * Math.Sin(1.0), turn.m01, 9);
         }
     }
 }

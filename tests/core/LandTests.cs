@@ -68,6 +68,8 @@ namespace Tests.core
             Assert.Equal(12 * 4, dds.MipBufferSize(16, &mip));
             Assert.Equal(2, mip);
             Assert.Equal(-1, dds.MipBufferSize(7, &mip));
+            dds.Dispose();
+            Assert.Equal(0, dds.Width());
         }
 
         [Fact]

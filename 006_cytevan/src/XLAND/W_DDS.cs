@@ -4,8 +4,7 @@ using System.Runtime.InteropServices;
 namespace XLAND
 {
     /// <summary>
-    /// Wraps a native image file of 256 bytes. Dispose frees nothing, so the native object outlives
-    /// this wrapper.
+    /// Wraps a native image file of 256 bytes. Dispose frees it.
     /// </summary>
     public class W_DDS : IDisposable
     {
@@ -159,8 +158,13 @@ namespace XLAND
             }
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
+            if (m_img != null)
+            {
+                NativeModule.delete(m_img, 256ul);
+                m_img = null;
+            }
         }
 
         public void Dispose()

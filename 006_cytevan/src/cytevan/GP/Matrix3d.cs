@@ -75,16 +75,14 @@ namespace cytevan.GP
 	  }
 
 	  /// <summary>
-	  /// SVD first scales this matrix so its scale s is 1, then the diagonal is multiplied by
+	  /// SVD first scales this matrix so its scale s is 1, then every element is multiplied by
 	  /// scale.
 	  /// </summary>
 	  public void setScale(double scale)
 	  {
 		  this.SVD(ref this);
 
-		  m00 *= scale;
-		  m11 *= scale;
-		  m22 *= scale;
+		  this.mul(scale);
 	  }
 
 	  /// <summary>
@@ -256,9 +254,7 @@ namespace cytevan.GP
 
 	  public void getQuat(ref Quat4d q1)
 	  {
-		// Elements are narrowed to float before the conversion, so the quaternion carries only
-		// single precision.
-		q1.setFromMat((float)m00, (float)m01, (float)m02, (float)m10, (float)m11, (float)m12, (float)m20, (float)m21, (float)m22);
+		q1.setFromMat(m00, m01, m02, m10, m11, m12, m20, m21, m22);
 		q1.normalize();
 	  }
 

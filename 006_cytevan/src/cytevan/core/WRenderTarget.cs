@@ -44,9 +44,9 @@ namespace cytevan.core
 			}
 			catch
 			{
-				// Only the raw block is freed if construction throws; the name copy is not freed
-				// on that path.
+				// The raw block and the name copy are freed if construction throws.
 				Native.delete((void*)pH, 424uL);
+				Marshal.FreeHGlobal(intPtr);
 				throw;
 			}
 			this.cppObj = pH5;

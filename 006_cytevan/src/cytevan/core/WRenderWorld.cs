@@ -171,8 +171,7 @@ public class WRenderWorld
 	public unsafe static void AddDynamicTile(float x, float y, float dx, float dy, float z, WGObj mat, uint color, float u, float v, float du, float dv, int mirror_idx)
 	{
 		GObj* mat2 = mat.cppObj();
-		// mirror_idx is ignored and a fixed value of 1 is passed in its place.
-		Module1.bnn(x, y, dx, dy, z, mat2, color, u, v, du, dv, (TPrerenderResults)1);
+		Module1.bnn(x, y, dx, dy, z, mat2, color, u, v, du, dv, (TPrerenderResults)mirror_idx);
 	}
 
 	/// <summary>
