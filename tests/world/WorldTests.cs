@@ -221,6 +221,8 @@ namespace Tests.world
 			Aircraft mine = Plane(red, 0);
 			GroundActor tank = new GroundActor(game, null, "1:Tank", 2, new Point3d(), AiGroundActorType.Tank);
 			Event(GameEventId.ActorDamaged, tank, new AiDamageInitiator(mine, new Person(game, mine, 0, "1:Red:0:pilot"), me, null), (int)NamedDamageTypes.TrackBroken);
+			// A crash with no damager keeps the last one.
+			Event(GameEventId.ActorCrashed, tank);
 			Event(GameEventId.ActorRemoved, tank);
 			Assert.Equal(new[] { "SayNiceKill 1:Red:0:pilot" }, game.Output);
 		}

@@ -233,7 +233,7 @@ namespace cytevan.game.world
                 case GameEventId.ActorCrashed:
                 case GameEventId.ActorDead:
                     AiDamageInitiator initiator = eventArg1 as AiDamageInitiator;
-                    if (actor != initiator.Actor && initiator.Person != null)
+                    if (initiator != null && actor != initiator.Actor && initiator.Person != null)
                         lastDamagerMap[actor] = initiator;
                     break;
 

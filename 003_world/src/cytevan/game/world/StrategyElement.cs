@@ -301,7 +301,7 @@ namespace cytevan.game.world
 				}
 				recalcPathParam = ppara;
 			}
-			// The search may finish on a later call; until then this returns Computing and keeps
+			// The search may finish on a later call; until then this returns WAIT and keeps
 			// recalcPathParam so the same request is polled.
 			if(recalcPathParam.State == cytevan.game.RecalcPathState.SUCCESS)
 			{
@@ -319,6 +319,12 @@ namespace cytevan.game.world
 				// Cleared after use so the next damaged bridge starts a new search.
 				recalcPathParam = null;
 				return cytevan.game.RecalcPathState.SUCCESS;
+			}
+			// A search that failed is dropped, so the next call starts a new one.
+			if(recalcPathParam.State == cytevan.game.RecalcPathState.FAILED)
+			{
+				recalcPathParam = null;
+				return cytevan.game.RecalcPathState.FAILED;
 			}
 			return cytevan.game.RecalcPathState.WAIT;
 		}
