@@ -21,9 +21,8 @@ namespace cytevan.game
     public static object getTag(AiActor actor)
     {
       object o = actor.Tag;
-      // A non-null Tag of another type makes the as cast yield null, and reading its Tag then
-      // throws.
-      return o == null ? null : (o as LocalAppDomainTag).Tag;
+      // A Tag of another type holds no wrapper, so it gives null.
+      return o == null ? null : (o as LocalAppDomainTag)?.Tag;
     }
 
     public static void setTag(AiActor actor, object tag)
@@ -43,7 +42,7 @@ namespace cytevan.game
     public static object getTag(AiBirthPlace actor)
     {
       object o = actor.Tag;
-      return o == null ? null : (o as LocalAppDomainTag).Tag;
+      return o == null ? null : (o as LocalAppDomainTag)?.Tag;
     }
 
     public static void setTag(AiBirthPlace actor, object tag)

@@ -57,15 +57,15 @@ namespace cytevan.game.play
             MeltingLabel label = (MeltingLabel)sender;
             if (e.Property == MeltingFromColorProperty)
             {
-                label.MeltingFromColor = (Color)e.NewValue;
+                label.SetCurrentValue(MeltingFromColorProperty, (Color)e.NewValue);
             }
             else if (e.Property == MeltingToColorProperty)
             {
-                label.MeltingToColor = (Color)e.NewValue;
+                label.SetCurrentValue(MeltingToColorProperty, (Color)e.NewValue);
             }
             else if (e.Property == MeltingTimeProperty)
             {
-                label.MeltingTime = (TimeSpan)e.NewValue;
+                label.SetCurrentValue(MeltingTimeProperty, (TimeSpan)e.NewValue);
             }
         }
         #endregion

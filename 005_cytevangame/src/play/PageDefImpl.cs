@@ -104,7 +104,7 @@ namespace cytevan.game.play
 		{
 			if(FE != null && !String.IsNullOrEmpty(lastFocusButton))
 			{
-				// An unknown or empty name finds nothing, and focus stays where it is.
+				// An unknown name finds nothing, and focus stays where it is.
 				Object o = LogicalTreeHelper.FindLogicalNode(FE, lastFocusButton);
 
 				if(o != null)
