@@ -1,4 +1,4 @@
-// Stand-in of the game engine as scripts see it (in the product 005's GameDef implements IGamePlay
+// Stand-in of the game engine as scripts see it (in the product cytevangame.mode's GameDef implements IGamePlay
 // over the simulator). It owns a plain world that the host fills (armies, front, players, actors,
 // actions), a tick clock and the user config file. What the engine would send out (HUD, server
 // log, radio, orders) is printed to standard output and kept in Output.
