@@ -136,12 +136,11 @@ namespace cytevan.game
     {
       // The single initiator gets the whole score of 1.0, stamped with the current time, and
       // missions receive it in list form.
-      world.DamagerScore d = new world.DamagerScore(initiator, 1.0, Time.current());
-      List<world.DamagerScore> lst = new List<world.DamagerScore>(1);
-      lst.Add(d);
+      List<world.DamagerScore> damages = new List<world.DamagerScore>(1);
+      damages.Add(new world.DamagerScore(initiator, 1.0, Time.current()));
       foreach (AMission m in missions)
         if (m.IsMissionListener(missionNumber))
-        m.OnActorDead(missionNumber, shortName, actor, lst);
+        m.OnActorDead(missionNumber, shortName, actor, damages);
     }
 
     public virtual void OnActorTaskCompleted(int missionNumber, string shortName, world.AiActor actor)
