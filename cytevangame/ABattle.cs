@@ -560,13 +560,13 @@ namespace cytevan.game
       {
         if (timeoutList.time > time)
           return;
-        TimeoutItem x = timeoutList;
-        timeoutList = x.next;
+        TimeoutItem item = timeoutList;
+        timeoutList = item.next;
         // Exceptions are swallowed so that one failing callback does not stop later due callbacks
         // or the game tick.
         try
         {
-          x.doTimeout();
+          item.doTimeout();
         }
         catch
         {
@@ -582,10 +582,10 @@ namespace cytevan.game
     /// </summary>
     public virtual void Timeout(double sec, DoTimeout doTimeout)
     {
-      TimeoutItem t = new TimeoutItem(Time.current() + sec, doTimeout);
+      TimeoutItem item = new TimeoutItem(Time.current() + sec, doTimeout);
       TimeoutItem prev = null;
       TimeoutItem next = timeoutList;
-      while (next != null && t.time >= next.time)
+      while (next != null && item.time >= next.time)
       {
         prev = next;
         next = next.next;
@@ -594,13 +594,13 @@ namespace cytevan.game
       // the new item becomes the head.
       if (prev != null)
       {
-        t.next = prev.next;
-        prev.next = t;
+        item.next = prev.next;
+        prev.next = item;
       }
       else
       {
-        timeoutList = t;
-        t.next = next;
+        timeoutList = item;
+        item.next = next;
       }
     }
 
