@@ -476,25 +476,25 @@ namespace cytevan.game
 
         case GameEventId.BuildingKilled:
           // Ground and label events are dropped when eventArg0 is not of the expected type.
-          world.GroundBuilding _building = eventArg0 as world.GroundBuilding;
-          if (_building != null)
-            OnBuildingKilled(_building.Title, _building.pos, eventArg1 as world.AiDamageInitiator, eventArgInt);
+          world.GroundBuilding building = eventArg0 as world.GroundBuilding;
+          if (building != null)
+            OnBuildingKilled(building.Title, building.pos, eventArg1 as world.AiDamageInitiator, eventArgInt);
           break;
 
         case GameEventId.StationaryKilled:
-          world.GroundStationary _stationary = eventArg0 as world.GroundStationary;
-          if (_stationary != null)
+          world.GroundStationary stationary = eventArg0 as world.GroundStationary;
+          if (stationary != null)
           {
             // Only the mission number is used. The parsed short name is not passed on.
-            ActorName.Parce(_stationary.Name, out missionNumber, out shortName);
-            OnStationaryKilled(missionNumber, _stationary, eventArg1 as world.AiDamageInitiator, eventArgInt);
+            ActorName.Parce(stationary.Name, out missionNumber, out shortName);
+            OnStationaryKilled(missionNumber, stationary, eventArg1 as world.AiDamageInitiator, eventArgInt);
           }
           break;
 
         case GameEventId.BombExplosion:
-          world.GroundBombExplosion _bombExplosion = eventArg0 as world.GroundBombExplosion;
-          if (_bombExplosion != null)
-            OnBombExplosion(_bombExplosion, eventArg1 as world.AiDamageInitiator, eventArgInt);
+          world.GroundBombExplosion bombExplosion = eventArg0 as world.GroundBombExplosion;
+          if (bombExplosion != null)
+            OnBombExplosion(bombExplosion, eventArg1 as world.AiDamageInitiator, eventArgInt);
           break;
 
         case GameEventId.UserCreateUserLabel:
