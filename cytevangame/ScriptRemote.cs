@@ -33,8 +33,7 @@ namespace cytevan.game
 						Assembly assembly = Assembly.LoadFrom(assemblyFileName);
 						// CreateInstance matches the full type name, so the assembly must define a
 						// public class named Battle in the global namespace, derived from ABattle.
-						Object battleObject = assembly.CreateInstance("Battle");
-						battle = battleObject as ABattle;
+						battle = assembly.CreateInstance("Battle") as ABattle;
 						// With no global Battle, battle is null and Init throws into the catch below.
 						battle.Init(gamePlay);
 					}
@@ -60,8 +59,7 @@ namespace cytevan.game
 			try
 			{
 				Assembly	assembly = Assembly.LoadFrom(assemblyFileName);
-				Object		missionObject = assembly.CreateInstance("Mission");
-				AMission	mission = missionObject as AMission;
+				AMission	mission = assembly.CreateInstance("Mission") as AMission;
 				battle.creatingMissionScript(mission, missionNumber, sScriptFileName);
 			}
 			catch (Exception exception)
