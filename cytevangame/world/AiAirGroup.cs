@@ -68,7 +68,7 @@ namespace cytevan.game.world
 	}
 
 	/// <summary>
-	/// Values 0 to 10 are set explicitly; read with getTask and written with setTask.
+	/// Values 0 to 11 are set explicitly; read with getTask and written with setTask.
 	/// </summary>
 	public enum AiAirGroupTask
 	{
