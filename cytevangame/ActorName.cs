@@ -24,8 +24,8 @@ namespace cytevan.game
     /// </summary>
     public static void Parce(string fullActorName, out int missionNumber, out string shortName)
     {
-      int n = fullActorName.IndexOf(':');
-      if (n < 0)
+      int colon = fullActorName.IndexOf(':');
+      if (colon < 0)
       {
         missionNumber = 0;
         shortName = fullActorName;
@@ -33,7 +33,7 @@ namespace cytevan.game
       else
       {
         int num;
-        if (int.TryParse(fullActorName.Substring(0, n), out num))
+        if (int.TryParse(fullActorName.Substring(0, colon), out num))
         {
           missionNumber = num;
         }
@@ -41,27 +41,27 @@ namespace cytevan.game
         {
           missionNumber = 0;
         }
-        shortName = fullActorName.Substring(n + 1);
+        shortName = fullActorName.Substring(colon + 1);
       }
     }
 
     public static string Short(string fullActorName)
     {
-      int n = fullActorName.IndexOf(':');
-      if (n < 0)
+      int colon = fullActorName.IndexOf(':');
+      if (colon < 0)
         return fullActorName;
       else
-        return fullActorName.Substring(n + 1);
+        return fullActorName.Substring(colon + 1);
     }
 
     public static int MissionNumber(string fullActorName)
     {
-      int n = fullActorName.IndexOf(':');
-      // n <= 0 also catches a leading colon, whose empty prefix returns 0.
-      if (n <= 0)
+      int colon = fullActorName.IndexOf(':');
+      // colon <= 0 also catches a leading colon, whose empty prefix returns 0.
+      if (colon <= 0)
         return 0;
       int num;
-      if (int.TryParse(fullActorName.Substring(0, n), out num))
+      if (int.TryParse(fullActorName.Substring(0, colon), out num))
         return num;
       return 0;
     }
