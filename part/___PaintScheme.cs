@@ -25,7 +25,7 @@ namespace part
 		public static readonly String countryRomania = String.Intern("ro");
 		public static readonly String countryRussia = String.Intern("ru");
 		/// <summary>
-		/// The code stands as written. It is not the two letters the name would suggest.
+		/// The code is "rz", not the two letters the name would suggest.
 		/// </summary>
 		public static readonly String countryNewZealand = String.Intern("rz");
 		public static readonly String countrySlovakia = String.Intern("sk");
