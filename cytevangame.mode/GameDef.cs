@@ -190,27 +190,27 @@ namespace cytevan.game
 			{
 				return;
 			}
-			int[] array = this.gameInterface.World().Armies();
-			int[] array2 = new int[array.Length];
-			int num = 0;
-			for (int i = 0; i < array.Length; i++)
+			int[] armies = this.gameInterface.World().Armies();
+			int[] kept = new int[armies.Length];
+			int keptCount = 0;
+			for (int i = 0; i < armies.Length; i++)
 			{
-				if (!player.IsExpelArmy(array[i]))
+				if (!player.IsExpelArmy(armies[i]))
 				{
-					array2[num++] = array[i];
+					kept[keptCount++] = armies[i];
 				}
 			}
 			// Copies the kept entries into an exact-size array only when some army was dropped.
 			// For example, armies {1,2} with 2 expelled give {1}.
-			if (num != array.Length)
+			if (keptCount != armies.Length)
 			{
-				array = new int[num];
-				for (int j = 0; j < array.Length; j++)
+				armies = new int[keptCount];
+				for (int j = 0; j < armies.Length; j++)
 				{
-					array[j] = array2[j];
+					armies[j] = kept[j];
 				}
 			}
-			player.SelectArmies(array);
+			player.SelectArmies(armies);
 		}
 
 		public virtual void selectArmyRequest(IPlayer player, int army)
@@ -219,14 +219,14 @@ namespace cytevan.game
 			{
 				return;
 			}
-			int[] array = this.gameInterface.World().Armies();
+			int[] armies = this.gameInterface.World().Armies();
 			// A requested army that is not in the world is ignored silently. So is an expelled
 			// one.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < armies.Length; i++)
 			{
-				if (array[i] == army)
+				if (armies[i] == army)
 				{
-					if (!player.IsExpelArmy(array[i]))
+					if (!player.IsExpelArmy(armies[i]))
 					{
 						player.SelectArmy(army);
 					}
