@@ -259,64 +259,64 @@ namespace cytevan.game
 			{
 				return;
 			}
-			ArrayList arrayList = new ArrayList();
-			AiAirGroup[] array = this.gameInterface.World().AirGroups(player.Army());
-			if (array != null)
+			ArrayList actors = new ArrayList();
+			AiAirGroup[] airGroups = this.gameInterface.World().AirGroups(player.Army());
+			if (airGroups != null)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < airGroups.Length; i++)
 				{
-					AiActor[] items = array[i].GetItems();
-					for (int j = 0; j < items.Length; j++)
+					AiActor[] airItems = airGroups[i].GetItems();
+					for (int j = 0; j < airItems.Length; j++)
 					{
-						if (!player.IsExpelUnit(items[j]))
+						if (!player.IsExpelUnit(airItems[j]))
 						{
-							AiAircraft aiAircraft = items[j] as AiAircraft;
-							bool flag = false;
+							AiAircraft aiAircraft = airItems[j] as AiAircraft;
+							bool hasCabin = false;
 							for (int k = 0; k < aiAircraft.Places(); k++)
 							{
 								if (aiAircraft.ExistCabin(k))
 								{
-									flag = true;
+									hasCabin = true;
 									break;
 								}
 							}
-							if (flag)
+							if (hasCabin)
 							{
-								arrayList.Add(aiAircraft);
+								actors.Add(aiAircraft);
 							}
 						}
 					}
 				}
 			}
-			AiGroundGroup[] array2 = this.gameInterface.World().GroundGroups(player.Army());
-			if (array2 != null)
+			AiGroundGroup[] groundGroups = this.gameInterface.World().GroundGroups(player.Army());
+			if (groundGroups != null)
 			{
-				for (int l = 0; l < array2.Length; l++)
+				for (int l = 0; l < groundGroups.Length; l++)
 				{
-					AiActor[] items2 = array2[l].GetItems();
-					for (int m = 0; m < items2.Length; m++)
+					AiActor[] groundItems = groundGroups[l].GetItems();
+					for (int m = 0; m < groundItems.Length; m++)
 					{
-						if (!player.IsExpelUnit(items2[m]))
+						if (!player.IsExpelUnit(groundItems[m]))
 						{
-							AiGroundActor aiGroundActor = items2[m] as AiGroundActor;
-							bool flag2 = false;
+							AiGroundActor aiGroundActor = groundItems[m] as AiGroundActor;
+							bool hasCabin = false;
 							for (int n = 0; n < aiGroundActor.Places(); n++)
 							{
 								if (aiGroundActor.ExistCabin(n))
 								{
-									flag2 = true;
+									hasCabin = true;
 									break;
 								}
 							}
-							if (flag2)
+							if (hasCabin)
 							{
-								arrayList.Add(aiGroundActor);
+								actors.Add(aiGroundActor);
 							}
 						}
 					}
 				}
 			}
-			player.SelectActors(idRequest, arrayList);
+			player.SelectActors(idRequest, actors);
 		}
 
 		/// <summary>
