@@ -339,13 +339,13 @@ namespace cytevan.game
 			{
 				return;
 			}
-			AiBirthPlace[] array = this.gameInterface.World().BirthPlaces();
+			AiBirthPlace[] birthPlaces = this.gameInterface.World().BirthPlaces();
 			List<AiBirthPlace> list = new List<AiBirthPlace>();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < birthPlaces.Length; i++)
 			{
-				if (array[i].Army() == player.Army())
+				if (birthPlaces[i].Army() == player.Army())
 				{
-					list.Add(array[i]);
+					list.Add(birthPlaces[i]);
 				}
 			}
 			player.CreateBirthPlaces(idRequest, list.ToArray());
