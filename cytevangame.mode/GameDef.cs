@@ -372,19 +372,19 @@ namespace cytevan.game
 			// Plane counts are clamped against the place's remaining capacity. The caller's flight
 			// array is changed in place. For example, MaxPlanes 6 and flight {4,4,0} become
 			// {4,2,0}, with mask 3 and firstFlight 0.
-			int num = place.MaxPlanes();
-			int num2 = 0;
-			int num3 = 0;
+			int planesLeft = place.MaxPlanes();
+			int planeCount = 0;
+			int flightMask = 0;
 			int firstFlight = -1;
 			for (int i = 0; i < flight.Length; i++)
 			{
 				if (flight[i] > 0)
 				{
-					if (flight[i] > num)
+					if (flight[i] > planesLeft)
 					{
-						flight[i] = num;
+						flight[i] = planesLeft;
 					}
-					num -= flight[i];
+					planesLeft -= flight[i];
 					if (flight[i] > 0)
 					{
 						if(firstFlight == -1)
@@ -393,46 +393,46 @@ namespace cytevan.game
 						}
 						// Bit i is set for each flight that keeps at least one plane after
 						// clamping.
-						num3 |= 1 << i;
+						flightMask |= 1 << i;
 					}
-					num2 += flight[i];
+					planeCount += flight[i];
 				}
 			}
 			// Nothing remains to spawn. This returns without any CreateGroup answer to the player.
-			if (num2 == 0)
+			if (planeCount == 0)
 			{
 				return;
 			}
 			ISectionFile sf = this.gameInterface.SectionFileCreate();
-			string text = "r02";
+			string groupName = "r02";
 			if (place.Regiment() != null)
 			{
-				text = place.Regiment().name();
+				groupName = place.Regiment().name();
 			}
 			// The explicit regiment overrides the place's regiment, which overrides the default.
 			if (regiment != null)
 			{
-				text = regiment.name();
+				groupName = regiment.name();
 			}
-			char c = '0';
+			char maskChar = '0';
 			// The mask becomes one character. Masks 0-9 give digits and 10 and up give letters, so
 			// mask 12 gives 'C'. The group name is then, for example, "r02.1C".
-			if (num3 < 10)
+			if (flightMask < 10)
 			{
-				c = (char)('0' + num3);
+				maskChar = (char)('0' + flightMask);
 			}
 			else
 			{
-				c = (char)('A' + (num3 - 10));
+				maskChar = (char)('A' + (flightMask - 10));
 			}
 
 			// The bare regiment name is kept for building the actor name later.
-			string regimentName = text;
-			text = text + "." + squadron.ToString() + c.ToString();
-			string text2 = text + "_Way";
-			sf.add("AirGroups", text, "");
-			sf.add(text, "Class", aircraftTypes[aircraftIndx]);
-			sf.add(text, "Formation", formation);
+			string regimentName = groupName;
+			groupName = groupName + "." + squadron.ToString() + maskChar.ToString();
+			string wayName = groupName + "_Way";
+			sf.add("AirGroups", groupName, "");
+			sf.add(groupName, "Class", aircraftTypes[aircraftIndx]);
+			sf.add(groupName, "Formation", formation);
 			for (int k = 0; k < flight.Length; k++)
 			{
 				if (flight[k] > 0)
@@ -454,25 +454,25 @@ namespace cytevan.game
 							stringBuilder.AppendFormat("{0}{1} ", k, m + 1);
 						}
 					}
-					sf.add(text, "Flight" + k, stringBuilder.ToString());
+					sf.add(groupName, "Flight" + k, stringBuilder.ToString());
 				}
 			}
-			sf.add(text, "CallSign", callSign.ToString());
-			sf.add(text, "Fuel", fuel.ToString());
-			sf.add(text, "Weapons", place.CheckWeapons(aircraftTypes[aircraftIndx], weapons));
-			ArrayList arrayList = player.AircraftPropBelt(aircraftTypes[aircraftIndx]);
-			for (int n = 0; n < arrayList.Count; n++)
+			sf.add(groupName, "CallSign", callSign.ToString());
+			sf.add(groupName, "Fuel", fuel.ToString());
+			sf.add(groupName, "Weapons", place.CheckWeapons(aircraftTypes[aircraftIndx], weapons));
+			ArrayList belts = player.AircraftPropBelt(aircraftTypes[aircraftIndx]);
+			for (int n = 0; n < belts.Count; n++)
 			{
-				sf.add(text, "Belt", arrayList[n] as string);
+				sf.add(groupName, "Belt", belts[n] as string);
 			}
-			ArrayList arrayList2 = player.AircraftPropDetonator(aircraftTypes[aircraftIndx]);
-			for (int num4 = 0; num4 < arrayList2.Count; num4++)
+			ArrayList detonators = player.AircraftPropDetonator(aircraftTypes[aircraftIndx]);
+			for (int i = 0; i < detonators.Count; i++)
 			{
-				sf.add(text, "Detonator", arrayList2[num4] as string);
+				sf.add(groupName, "Detonator", detonators[i] as string);
 			}
-			sf.add(text, "Parachute", place.IsParachute() ? "1" : "0");
-			sf.add(text, "SetOnPark", place.IsSetOnPark() ? "1" : "0");
-			sf.add(text, "Scramble", place.IsScramble() ? "1" : "0");
+			sf.add(groupName, "Parachute", place.IsParachute() ? "1" : "0");
+			sf.add(groupName, "SetOnPark", place.IsSetOnPark() ? "1" : "0");
+			sf.add(groupName, "Scramble", place.IsScramble() ? "1" : "0");
 			Point3d point3d = place.Pos();
 			// When take-off and landing are off, a ground-level place (below 0.1) is lifted to 500
 			// so the group starts airborne.
@@ -484,7 +484,7 @@ namespace cytevan.game
 			// A ground start instead takes off, flies one leg at 500, and lands where it started.
 			if (point3d.z > 0.0)
 			{
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -493,7 +493,7 @@ namespace cytevan.game
 				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -502,7 +502,7 @@ namespace cytevan.game
 				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -514,21 +514,21 @@ namespace cytevan.game
 			}
 			else
 			{
-				sf.add(text2, "TAKEOFF", string.Concat(new object[]
+				sf.add(wayName, "TAKEOFF", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
 				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" 0.0 0.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
 				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
 				" 500.0 300.0"
 				}));
-				sf.add(text2, "LANDING", string.Concat(new object[]
+				sf.add(wayName, "LANDING", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
