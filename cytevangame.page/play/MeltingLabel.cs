@@ -90,7 +90,7 @@ namespace cytevan.game.play
             // Assigning it locally overrides any Foreground from a style or inheritance.
             SolidColorBrush brush = new SolidColorBrush();
             brush.BeginAnimation(SolidColorBrush.ColorProperty, animation);
-            this.Foreground = (Brush)brush;
+            this.Foreground = brush;
         }
         #endregion
     }
