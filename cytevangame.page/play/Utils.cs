@@ -32,14 +32,14 @@ namespace cytevan.game.play
                 DispatcherPriority.Render,
                 new DispatcherOperationCallback(parameter =>
                 {
-                    FrameworkElement fe1 = parameter as FrameworkElement;
-                    if (fe1.Focusable)
+                    FrameworkElement target = parameter as FrameworkElement;
+                    if (target.Focusable)
                     {
-                        Keyboard.Focus(fe1);
+                        Keyboard.Focus(target);
                     }
                     else
                     {
-                        Keyboard.Focus(fe1.GetLeafFocusableChild());     //find most near focusable child and focus it
+                        Keyboard.Focus(target.GetLeafFocusableChild());     //find most near focusable child and focus it
                     }
                     return null;
                 }),
