@@ -190,27 +190,27 @@ namespace cytevan.game
 			{
 				return;
 			}
-			int[] array = this.gameInterface.World().Armies();
-			int[] array2 = new int[array.Length];
-			int num = 0;
-			for (int i = 0; i < array.Length; i++)
+			int[] armies = this.gameInterface.World().Armies();
+			int[] kept = new int[armies.Length];
+			int keptCount = 0;
+			for (int i = 0; i < armies.Length; i++)
 			{
-				if (!player.IsExpelArmy(array[i]))
+				if (!player.IsExpelArmy(armies[i]))
 				{
-					array2[num++] = array[i];
+					kept[keptCount++] = armies[i];
 				}
 			}
 			// Copies the kept entries into an exact-size array only when some army was dropped.
 			// For example, armies {1,2} with 2 expelled give {1}.
-			if (num != array.Length)
+			if (keptCount != armies.Length)
 			{
-				array = new int[num];
-				for (int j = 0; j < array.Length; j++)
+				armies = new int[keptCount];
+				for (int j = 0; j < armies.Length; j++)
 				{
-					array[j] = array2[j];
+					armies[j] = kept[j];
 				}
 			}
-			player.SelectArmies(array);
+			player.SelectArmies(armies);
 		}
 
 		public virtual void selectArmyRequest(IPlayer player, int army)
@@ -219,14 +219,14 @@ namespace cytevan.game
 			{
 				return;
 			}
-			int[] array = this.gameInterface.World().Armies();
+			int[] armies = this.gameInterface.World().Armies();
 			// A requested army that is not in the world is ignored silently. So is an expelled
 			// one.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < armies.Length; i++)
 			{
-				if (array[i] == army)
+				if (armies[i] == army)
 				{
-					if (!player.IsExpelArmy(array[i]))
+					if (!player.IsExpelArmy(armies[i]))
 					{
 						player.SelectArmy(army);
 					}
@@ -259,64 +259,64 @@ namespace cytevan.game
 			{
 				return;
 			}
-			ArrayList arrayList = new ArrayList();
-			AiAirGroup[] array = this.gameInterface.World().AirGroups(player.Army());
-			if (array != null)
+			ArrayList actors = new ArrayList();
+			AiAirGroup[] airGroups = this.gameInterface.World().AirGroups(player.Army());
+			if (airGroups != null)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < airGroups.Length; i++)
 				{
-					AiActor[] items = array[i].GetItems();
-					for (int j = 0; j < items.Length; j++)
+					AiActor[] airItems = airGroups[i].GetItems();
+					for (int j = 0; j < airItems.Length; j++)
 					{
-						if (!player.IsExpelUnit(items[j]))
+						if (!player.IsExpelUnit(airItems[j]))
 						{
-							AiAircraft aiAircraft = items[j] as AiAircraft;
-							bool flag = false;
+							AiAircraft aiAircraft = airItems[j] as AiAircraft;
+							bool hasCabin = false;
 							for (int k = 0; k < aiAircraft.Places(); k++)
 							{
 								if (aiAircraft.ExistCabin(k))
 								{
-									flag = true;
+									hasCabin = true;
 									break;
 								}
 							}
-							if (flag)
+							if (hasCabin)
 							{
-								arrayList.Add(aiAircraft);
+								actors.Add(aiAircraft);
 							}
 						}
 					}
 				}
 			}
-			AiGroundGroup[] array2 = this.gameInterface.World().GroundGroups(player.Army());
-			if (array2 != null)
+			AiGroundGroup[] groundGroups = this.gameInterface.World().GroundGroups(player.Army());
+			if (groundGroups != null)
 			{
-				for (int l = 0; l < array2.Length; l++)
+				for (int l = 0; l < groundGroups.Length; l++)
 				{
-					AiActor[] items2 = array2[l].GetItems();
-					for (int m = 0; m < items2.Length; m++)
+					AiActor[] groundItems = groundGroups[l].GetItems();
+					for (int m = 0; m < groundItems.Length; m++)
 					{
-						if (!player.IsExpelUnit(items2[m]))
+						if (!player.IsExpelUnit(groundItems[m]))
 						{
-							AiGroundActor aiGroundActor = items2[m] as AiGroundActor;
-							bool flag2 = false;
+							AiGroundActor aiGroundActor = groundItems[m] as AiGroundActor;
+							bool hasCabin = false;
 							for (int n = 0; n < aiGroundActor.Places(); n++)
 							{
 								if (aiGroundActor.ExistCabin(n))
 								{
-									flag2 = true;
+									hasCabin = true;
 									break;
 								}
 							}
-							if (flag2)
+							if (hasCabin)
 							{
-								arrayList.Add(aiGroundActor);
+								actors.Add(aiGroundActor);
 							}
 						}
 					}
 				}
 			}
-			player.SelectActors(idRequest, arrayList);
+			player.SelectActors(idRequest, actors);
 		}
 
 		/// <summary>
@@ -339,13 +339,13 @@ namespace cytevan.game
 			{
 				return;
 			}
-			AiBirthPlace[] array = this.gameInterface.World().BirthPlaces();
+			AiBirthPlace[] birthPlaces = this.gameInterface.World().BirthPlaces();
 			List<AiBirthPlace> list = new List<AiBirthPlace>();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < birthPlaces.Length; i++)
 			{
-				if (array[i].Army() == player.Army())
+				if (birthPlaces[i].Army() == player.Army())
 				{
-					list.Add(array[i]);
+					list.Add(birthPlaces[i]);
 				}
 			}
 			player.CreateBirthPlaces(idRequest, list.ToArray());
@@ -372,19 +372,19 @@ namespace cytevan.game
 			// Plane counts are clamped against the place's remaining capacity. The caller's flight
 			// array is changed in place. For example, MaxPlanes 6 and flight {4,4,0} become
 			// {4,2,0}, with mask 3 and firstFlight 0.
-			int num = place.MaxPlanes();
-			int num2 = 0;
-			int num3 = 0;
+			int planesLeft = place.MaxPlanes();
+			int planeCount = 0;
+			int flightMask = 0;
 			int firstFlight = -1;
 			for (int i = 0; i < flight.Length; i++)
 			{
 				if (flight[i] > 0)
 				{
-					if (flight[i] > num)
+					if (flight[i] > planesLeft)
 					{
-						flight[i] = num;
+						flight[i] = planesLeft;
 					}
-					num -= flight[i];
+					planesLeft -= flight[i];
 					if (flight[i] > 0)
 					{
 						if(firstFlight == -1)
@@ -393,46 +393,46 @@ namespace cytevan.game
 						}
 						// Bit i is set for each flight that keeps at least one plane after
 						// clamping.
-						num3 |= 1 << i;
+						flightMask |= 1 << i;
 					}
-					num2 += flight[i];
+					planeCount += flight[i];
 				}
 			}
 			// Nothing remains to spawn. This returns without any CreateGroup answer to the player.
-			if (num2 == 0)
+			if (planeCount == 0)
 			{
 				return;
 			}
 			ISectionFile sf = this.gameInterface.SectionFileCreate();
-			string text = "r02";
+			string groupName = "r02";
 			if (place.Regiment() != null)
 			{
-				text = place.Regiment().name();
+				groupName = place.Regiment().name();
 			}
 			// The explicit regiment overrides the place's regiment, which overrides the default.
 			if (regiment != null)
 			{
-				text = regiment.name();
+				groupName = regiment.name();
 			}
-			char c = '0';
+			char maskChar = '0';
 			// The mask becomes one character. Masks 0-9 give digits and 10 and up give letters, so
 			// mask 12 gives 'C'. The group name is then, for example, "r02.1C".
-			if (num3 < 10)
+			if (flightMask < 10)
 			{
-				c = (char)('0' + num3);
+				maskChar = (char)('0' + flightMask);
 			}
 			else
 			{
-				c = (char)('A' + (num3 - 10));
+				maskChar = (char)('A' + (flightMask - 10));
 			}
 
 			// The bare regiment name is kept for building the actor name later.
-			string regimentName = text;
-			text = text + "." + squadron.ToString() + c.ToString();
-			string text2 = text + "_Way";
-			sf.add("AirGroups", text, "");
-			sf.add(text, "Class", aircraftTypes[aircraftIndx]);
-			sf.add(text, "Formation", formation);
+			string regimentName = groupName;
+			groupName = groupName + "." + squadron.ToString() + maskChar.ToString();
+			string wayName = groupName + "_Way";
+			sf.add("AirGroups", groupName, "");
+			sf.add(groupName, "Class", aircraftTypes[aircraftIndx]);
+			sf.add(groupName, "Formation", formation);
 			for (int k = 0; k < flight.Length; k++)
 			{
 				if (flight[k] > 0)
@@ -454,25 +454,25 @@ namespace cytevan.game
 							stringBuilder.AppendFormat("{0}{1} ", k, m + 1);
 						}
 					}
-					sf.add(text, "Flight" + k, stringBuilder.ToString());
+					sf.add(groupName, "Flight" + k, stringBuilder.ToString());
 				}
 			}
-			sf.add(text, "CallSign", callSign.ToString());
-			sf.add(text, "Fuel", fuel.ToString());
-			sf.add(text, "Weapons", place.CheckWeapons(aircraftTypes[aircraftIndx], weapons));
-			ArrayList arrayList = player.AircraftPropBelt(aircraftTypes[aircraftIndx]);
-			for (int n = 0; n < arrayList.Count; n++)
+			sf.add(groupName, "CallSign", callSign.ToString());
+			sf.add(groupName, "Fuel", fuel.ToString());
+			sf.add(groupName, "Weapons", place.CheckWeapons(aircraftTypes[aircraftIndx], weapons));
+			ArrayList belts = player.AircraftPropBelt(aircraftTypes[aircraftIndx]);
+			for (int n = 0; n < belts.Count; n++)
 			{
-				sf.add(text, "Belt", arrayList[n] as string);
+				sf.add(groupName, "Belt", belts[n] as string);
 			}
-			ArrayList arrayList2 = player.AircraftPropDetonator(aircraftTypes[aircraftIndx]);
-			for (int num4 = 0; num4 < arrayList2.Count; num4++)
+			ArrayList detonators = player.AircraftPropDetonator(aircraftTypes[aircraftIndx]);
+			for (int i = 0; i < detonators.Count; i++)
 			{
-				sf.add(text, "Detonator", arrayList2[num4] as string);
+				sf.add(groupName, "Detonator", detonators[i] as string);
 			}
-			sf.add(text, "Parachute", place.IsParachute() ? "1" : "0");
-			sf.add(text, "SetOnPark", place.IsSetOnPark() ? "1" : "0");
-			sf.add(text, "Scramble", place.IsScramble() ? "1" : "0");
+			sf.add(groupName, "Parachute", place.IsParachute() ? "1" : "0");
+			sf.add(groupName, "SetOnPark", place.IsSetOnPark() ? "1" : "0");
+			sf.add(groupName, "Scramble", place.IsScramble() ? "1" : "0");
 			Point3d point3d = place.Pos();
 			// When take-off and landing are off, a ground-level place (below 0.1) is lifted to 500
 			// so the group starts airborne.
@@ -484,7 +484,7 @@ namespace cytevan.game
 			// A ground start instead takes off, flies one leg at 500, and lands where it started.
 			if (point3d.z > 0.0)
 			{
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -493,7 +493,7 @@ namespace cytevan.game
 				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -502,7 +502,7 @@ namespace cytevan.game
 				point3d.z.ToString(CultureInfo.InvariantCulture), 
 				" 300.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
@@ -514,21 +514,21 @@ namespace cytevan.game
 			}
 			else
 			{
-				sf.add(text2, "TAKEOFF", string.Concat(new object[]
+				sf.add(wayName, "TAKEOFF", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
 				point3d.y.ToString(CultureInfo.InvariantCulture), 
 				" 0.0 0.0"
 				}));
-				sf.add(text2, "NORMFLY", string.Concat(new object[]
+				sf.add(wayName, "NORMFLY", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
 				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
 				" 500.0 300.0"
 				}));
-				sf.add(text2, "LANDING", string.Concat(new object[]
+				sf.add(wayName, "LANDING", string.Concat(new object[]
 				{
 				point3d.x.ToString(CultureInfo.InvariantCulture), 
 				" ", 
