@@ -484,57 +484,15 @@ namespace cytevan.game
 			// A ground start instead takes off, flies one leg at 500, and lands where it started.
 			if (point3d.z > 0.0)
 			{
-				sf.add(wayName, "NORMFLY", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.y.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.z.ToString(CultureInfo.InvariantCulture), 
-				" 300.0"
-				}));
-				sf.add(wayName, "NORMFLY", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.z.ToString(CultureInfo.InvariantCulture), 
-				" 300.0"
-				}));
-				sf.add(wayName, "NORMFLY", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.y.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.z.ToString(CultureInfo.InvariantCulture), 
-				" 300.0"
-				}));
+				sf.add(wayName, "NORMFLY", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + point3d.y.ToString(CultureInfo.InvariantCulture) + " " + point3d.z.ToString(CultureInfo.InvariantCulture) + " 300.0");
+				sf.add(wayName, "NORMFLY", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + (point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture) + " " + point3d.z.ToString(CultureInfo.InvariantCulture) + " 300.0");
+				sf.add(wayName, "NORMFLY", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + point3d.y.ToString(CultureInfo.InvariantCulture) + " " + point3d.z.ToString(CultureInfo.InvariantCulture) + " 300.0");
 			}
 			else
 			{
-				sf.add(wayName, "TAKEOFF", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.y.ToString(CultureInfo.InvariantCulture), 
-				" 0.0 0.0"
-				}));
-				sf.add(wayName, "NORMFLY", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				(point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture), 
-				" 500.0 300.0"
-				}));
-				sf.add(wayName, "LANDING", string.Concat(new object[]
-				{
-				point3d.x.ToString(CultureInfo.InvariantCulture), 
-				" ", 
-				point3d.y.ToString(CultureInfo.InvariantCulture), 
-				" 0.0 0.0"
-				}));
+				sf.add(wayName, "TAKEOFF", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + point3d.y.ToString(CultureInfo.InvariantCulture) + " 0.0 0.0");
+				sf.add(wayName, "NORMFLY", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + (point3d.y + 1000.0).ToString(CultureInfo.InvariantCulture) + " 500.0 300.0");
+				sf.add(wayName, "LANDING", point3d.x.ToString(CultureInfo.InvariantCulture) + " " + point3d.y.ToString(CultureInfo.InvariantCulture) + " 0.0 0.0");
 			}
 
 			this.gameInterface.MissionPreload(sf, () =>
@@ -553,13 +511,7 @@ namespace cytevan.game
 				}
 				// The lead aircraft is expected to be named "mission:regiment.squadron" plus
 				// firstFlight and 0. For example, "3:r02.10" is flight 0, plane 0.
-				string actorName = string.Format("{0}:{1}.{2}{3}0", new object[]
-					{
-						nMission,
-						regimentName,
-						squadron,
-						firstFlight
-					});
+				string actorName = string.Format("{0}:{1}.{2}{3}0", nMission, regimentName, squadron, firstFlight);
 				AiActor aiActor = this.gameInterface.World().ActorByName(actorName);
 				if (aiActor != null)
 				{
