@@ -316,13 +316,11 @@ namespace cytevan.game.world
 					}
 					if (wp.Count > 1) 	
 					{
-						AiGroundWayPoint tuvw = wp[wp.Count - 2] as AiGroundWayPoint;
-						if (tuvw != null)
+						AiGroundWayPoint beforeLast = wp[wp.Count - 2] as AiGroundWayPoint;
+						if (beforeLast != null)
 						{
-							// Makes the second-to-last waypoint wait 5, which is the negative of
-							// teoriWP_z.
-							double teoriWP_z = -5;                   
-							wp[wp.Count - 2] = new AiGroundWayPoint(ref tuvw.P, tuvw.Speed, -teoriWP_z, tuvw.roadWidth);
+							// Makes the second-to-last waypoint wait 5.
+							wp[wp.Count - 2] = new AiGroundWayPoint(ref beforeLast.P, beforeLast.Speed, 5, beforeLast.roadWidth);
 						}
 					}
 					cur = tr.obj2;  
