@@ -127,8 +127,8 @@ namespace cytevan.game.world
 					ID = "LightTruck_FreightWagon";
 			}
 			WarObject[] objs = new WarObject[2] { tr.obj1, tr.obj2 };
-			AiGroup green = null;
-			for (int i = 0; i < 2 && green == null; i++)
+			AiGroup group = null;
+			for (int i = 0; i < 2 && group == null; i++)
 			{
 				WarObject wo = objs[i];
 				if (wo.tech < 0)
@@ -160,20 +160,20 @@ namespace cytevan.game.world
 									continue;
 								break;
 						}
-						green = a as AiGroup;
+						group = a as AiGroup;
 			
-						if (green.IsTaskComplete())
+						if (group.IsTaskComplete())
 						{
 							with_car = wo;
 							break;
 						}
 					}
-					if (green != null) break;
+					if (group != null) break;
 				}
-				if (green != null)
+				if (group != null)
 					break;
 			}
-			return green;
+			return group;
 		}
 
 
