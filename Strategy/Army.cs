@@ -463,63 +463,63 @@ namespace cytevan.game.world
 		{
 			for (int i = 0; i < enemy.Count; i++)
 			{
-				EnemyAirForce eaef = enemy.getElem(i);
+				EnemyAirForce eaf = enemy.getElem(i);
 				// Sends groups only at enemies with a danger value above 0.9 that have no assigned
 				// opponents yet.
-				if (eaef.danType[0] > 0.9 && eaef.antiAG.Count == 0)
+				if (eaf.danType[0] > 0.9 && eaf.antiAG.Count == 0)
 				{
-					if (eaef.danType[3] > 0)
+					if (eaf.danType[3] > 0)
 					{
-						AiAirGroup anemy = enemy[i];
-						Point3d P = eaef.P;
+						AiAirGroup enemyGroup = enemy[i];
+						Point3d P = eaf.P;
 						double r = 50000;
 						AiAirGroup ag = getGroupByGoal(AiAirWayPointType.BOMBER_STRAFING, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 						ag = getGroupByGoal(AiAirWayPointType.ASSAULT_AREA, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 						ag = getGroupByGoal(AiAirWayPointType.FIGHTER_SWEEP, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 						ag = getGroupByGoal(AiAirWayPointType.NORMFLY, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 					}
-					if (eaef.danType[1] > 0)
+					if (eaf.danType[1] > 0)
 					{
-						AiAirGroup anemy = enemy[i];
-						Point3d P = eaef.P;
+						AiAirGroup enemyGroup = enemy[i];
+						Point3d P = eaf.P;
 						double r = 50000;
 						AiAirGroup ag = getGroupByGoal(AiAirWayPointType.BOMBER_RUN, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 						ag = getGroupByGoal(AiAirWayPointType.BOMBER_TORPEDO, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 						ag = getGroupByGoal(AiAirWayPointType.ASSAULT_AREA, ref P, r, TargDef.NOT_DEF);
 						if (ag != null)
 						{
-							ag.changeGoalTarget(anemy);
-							eaef.antiAG.Add(ag);
+							ag.changeGoalTarget(enemyGroup);
+							eaf.antiAG.Add(ag);
 						}
 					}
 				}
@@ -535,30 +535,30 @@ namespace cytevan.game.world
 		{
 			for (int i = 0; i < enemy.Count; i++)
 			{
-				EnemyAirForce eaef = enemy.getElem(i);
+				EnemyAirForce eaf = enemy.getElem(i);
 				// Sends the pending message to every friendly group once its time has passed, then
 				// clears it.
-				if (eaef.msgType > 0 && eaef.msgTime < Strategy.THIS.Time.current())
+				if (eaf.msgType > 0 && eaf.msgTime < Strategy.THIS.Time.current())
 				{
 					for (int j = 0; j < own.Count; j++)
 					{
-						switch (eaef.msgType)
+						switch (eaf.msgType)
 						{
 							case MsgAboutEnemy.NEW:
-								own[j].SayNewEnemyGroup(eaef as EnemyAirInterf);
+								own[j].SayNewEnemyGroup(eaf as EnemyAirInterf);
 								break;
 							case MsgAboutEnemy.COURSE:
-								own[j].SayEnemyGroupChangedCourse(eaef as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedCourse(eaf as EnemyAirInterf);
 								break;
 							case MsgAboutEnemy.HEIGHT:
-								own[j].SayEnemyGroupChangedHeight(eaef as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedHeight(eaf as EnemyAirInterf);
 								break;
 							case MsgAboutEnemy.IDENT:
-								own[j].SayEnemyGroupChangedIdent(eaef as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedIdent(eaf as EnemyAirInterf);
 								break;
 						}
 					}
-					eaef.msgType = MsgAboutEnemy.NONE;
+					eaf.msgType = MsgAboutEnemy.NONE;
 				}
 			}
 
