@@ -545,16 +545,16 @@ namespace cytevan.game.world
 						switch (eaf.msgType)
 						{
 							case MsgAboutEnemy.NEW:
-								own[j].SayNewEnemyGroup(eaf as EnemyAirInterf);
+								own[j].SayNewEnemyGroup(eaf);
 								break;
 							case MsgAboutEnemy.COURSE:
-								own[j].SayEnemyGroupChangedCourse(eaf as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedCourse(eaf);
 								break;
 							case MsgAboutEnemy.HEIGHT:
-								own[j].SayEnemyGroupChangedHeight(eaf as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedHeight(eaf);
 								break;
 							case MsgAboutEnemy.IDENT:
-								own[j].SayEnemyGroupChangedIdent(eaf as EnemyAirInterf);
+								own[j].SayEnemyGroupChangedIdent(eaf);
 								break;
 						}
 					}
