@@ -268,9 +268,9 @@ namespace cytevan.game.world
 
                 // enemy detected
                 case GameEventId.AiAirNewEnemy:
-                    AiAirEnemyElement bv = eventArg0 as AiAirEnemyElement;
-                    AirGroupID k = new AirGroupID(bv.agID, bv.army);
-                    army[eventArgInt - 1].updateEnemy(k, (IDState)bv.state);
+                    AiAirEnemyElement enemyElem = eventArg0 as AiAirEnemyElement;
+                    AirGroupID enemyID = new AirGroupID(enemyElem.agID, enemyElem.army);
+                    army[eventArgInt - 1].updateEnemy(enemyID, (IDState)enemyElem.state);
                     break;
 
             }
