@@ -769,7 +769,7 @@ namespace cytevan.game.world
             // An empty group has no first item to name, so it is skipped.
             if (group.NOfAirc == 0)
                 return;
-            int aivi = actor.Army();
+            int actorArmy = actor.Army();
             // Recipients are sorted only when ally and enemy levels differ. With equal levels one
             // broadcast is sent.
             if (!isAll)
@@ -779,9 +779,9 @@ namespace cytevan.game.world
 
                 Player player = GamePlay.gpPlayer();
                 // A dedicated server has no local player.
-                if (isAlly && player != null && player.Army() == aivi)
+                if (isAlly && player != null && player.Army() == actorArmy)
                     toAlly.Add(player);
-                if (isEnemy && player != null && player.Army() != aivi)
+                if (isEnemy && player != null && player.Army() != actorArmy)
                     toEnemy.Add(player);
 
                 foreach (Player p in GamePlay.gpRemotePlayers())
@@ -789,16 +789,16 @@ namespace cytevan.game.world
                     // Remote players with army 0 have no side yet and get neither message.
                     if (p.Army() == 0)
                         continue;
-                    if (isAlly && p.Army() == aivi)
+                    if (isAlly && p.Army() == actorArmy)
                         toAlly.Add(p);
-                    if (isEnemy && p.Army() != aivi)
+                    if (isEnemy && p.Army() != actorArmy)
                         toEnemy.Add(p);
                 }
             }
             if (isAll)
             { // all
                 GamePlay.gpLogServerBegin(null, getActorCreateStr(logLevelActorCreateAlly));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
@@ -810,7 +810,7 @@ namespace cytevan.game.world
             if (isAlly && toAlly.Count > 0)
             {
                 GamePlay.gpLogServerBegin(toAlly.ToArray(), getActorCreateStr(logLevelActorCreateAlly));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
@@ -821,7 +821,7 @@ namespace cytevan.game.world
             if (isEnemy && toEnemy.Count > 0)
             {
                 GamePlay.gpLogServerBegin(toEnemy.ToArray(), getActorCreateStr(logLevelActorCreateEnemy));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
