@@ -1011,9 +1011,9 @@ namespace cytevan.game.world
             {
                 // With AI, only the pilot's exit is reported. In a one-seat aircraft it is worded
                 // as the pilot, otherwise as the crew.
-                if ((aircraft as AiCart).CrewFunctionPlace(fromPlaceIndex) != CrewFunction.Pilot)
+                if (aircraft.CrewFunctionPlace(fromPlaceIndex) != CrewFunction.Pilot)
                     return;
-                if ((aircraft as AiCart).Places() == 1)
+                if (aircraft.Places() == 1)
                 {
                     switch (LogServerRnd.nextInt(0, 2))
                     {
@@ -1034,9 +1034,9 @@ namespace cytevan.game.world
             }
             else
             {
-                if ((aircraft as AiCart).CrewFunctionPlace(fromPlaceIndex) == CrewFunction.Pilot)
+                if (aircraft.CrewFunctionPlace(fromPlaceIndex) == CrewFunction.Pilot)
                 {
-                    if ((aircraft as AiCart).Places() == 1)
+                    if (aircraft.Places() == 1)
                     {
                         switch (LogServerRnd.nextInt(0, 2))
                         {
