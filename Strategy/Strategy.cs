@@ -224,8 +224,6 @@ namespace cytevan.game.world
                         if (resource != null && resource.Tag == actor)
                             resource.Tag = null;
 
-                        WarObject of = LocalAppDomainTag.getTag(actor) as WarObject;
-
                         break;
                     }
 
