@@ -72,16 +72,16 @@ namespace cytevan.game.world
             get { return base[index].get(); }
             set
             {
-                AirGroupID _EAG = base[index];
-                _EAG.set(value);
-                base[index] = _EAG;
+                AirGroupID agid = base[index];
+                agid.set(value);
+                base[index] = agid;
             }
         }
 
         public new void Add(AiAirGroup ag)
         {
-            AirGroupID _EAG = new AirGroupID(ag);
-            Add(_EAG);
+            AirGroupID agid = new AirGroupID(ag);
+            Add(agid);
         }
 
         public void AddElem(AirGroupID AGID)
@@ -96,10 +96,10 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AirGroupID _EAG = base[i];
-                if (_EAG.get() == ag)
+                AirGroupID agid = base[i];
+                if (agid.get() == ag)
                 {
-                    Remove(_EAG);
+                    Remove(agid);
                     return;
                 }
             }
@@ -137,10 +137,10 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AirGroupID _EAG = getElem(i);
-                if (_EAG.get() == null)
+                AirGroupID agid = getElem(i);
+                if (agid.get() == null)
                 {
-                    Remove(_EAG);
+                    Remove(agid);
                     return;
                 }
             }

@@ -23,9 +23,9 @@ namespace cytevan.game.world
         /// </summary>
         public void Add(AiAirGroup ag)
         {
-            FriendlyAirForce EAG = new FriendlyAirForce();
-            EAG.AG.set(ag);
-            Add(EAG);
+            FriendlyAirForce FAG = new FriendlyAirForce();
+            FAG.AG.set(ag);
+            Add(FAG);
         }
 
         public new AiAirGroup this[int index]
