@@ -80,8 +80,7 @@ namespace cytevan.game.world
 
         public new void Add(AiAirGroup ag)
         {
-            AirGroupID agid = new AirGroupID(ag);
-            Add(agid);
+            Add(new AirGroupID(ag));
         }
 
         public void AddElem(AirGroupID AGID)
