@@ -399,8 +399,7 @@ namespace cytevan.game.world
 					p = p1.P;
 					if(p1.BridgeIdx >= 0)
 					{
-						AiGroundWayPoint target = new AiGroundWayPoint(ref p1.P, p1.Speed, p1.waitTime, 20);
-						newp.Add(target);
+						newp.Add(new AiGroundWayPoint(ref p1.P, p1.Speed, p1.waitTime, 20));
 						break;
 					}
 					newp.Add(p1);
@@ -419,8 +418,7 @@ namespace cytevan.game.world
 					p = p1.P;
 					if(p1.BridgeIdx >= 0)
 					{
-						AiGroundWayPoint target = new AiGroundWayPoint(ref p1.P, p1.Speed, p1.waitTime, 20);
-						newp.Add(target);
+						newp.Add(new AiGroundWayPoint(ref p1.P, p1.Speed, p1.waitTime, 20));
 						break;
 					}
 					newp.Add(p1);
