@@ -538,7 +538,7 @@ namespace cytevan.game.world
 				EnemyAirForce eaf = enemy.getElem(i);
 				// Sends the pending message to every friendly group once its time has passed, then
 				// clears it.
-				if (eaf.msgType > 0 && eaf.msgTime < Strategy.THIS.Time.current())
+				if (eaf.msgType > MsgAboutEnemy.NONE && eaf.msgTime < Strategy.THIS.Time.current())
 				{
 					for (int j = 0; j < own.Count; j++)
 					{
