@@ -224,8 +224,6 @@ namespace cytevan.game.world
                         if (resource != null && resource.Tag == actor)
                             resource.Tag = null;
 
-                        WarObject of = LocalAppDomainTag.getTag(actor) as WarObject;
-
                         break;
                     }
 
@@ -268,9 +266,9 @@ namespace cytevan.game.world
 
                 // enemy detected
                 case GameEventId.AiAirNewEnemy:
-                    AiAirEnemyElement bv = eventArg0 as AiAirEnemyElement;
-                    AirGroupID k = new AirGroupID(bv.agID, bv.army);
-                    army[eventArgInt - 1].updateEnemy(k, (IDState)bv.state);
+                    AiAirEnemyElement enemyElem = eventArg0 as AiAirEnemyElement;
+                    AirGroupID enemyID = new AirGroupID(enemyElem.agID, enemyElem.army);
+                    army[eventArgInt - 1].updateEnemy(enemyID, (IDState)enemyElem.state);
                     break;
 
             }
@@ -769,7 +767,7 @@ namespace cytevan.game.world
             // An empty group has no first item to name, so it is skipped.
             if (group.NOfAirc == 0)
                 return;
-            int aivi = actor.Army();
+            int actorArmy = actor.Army();
             // Recipients are sorted only when ally and enemy levels differ. With equal levels one
             // broadcast is sent.
             if (!isAll)
@@ -779,9 +777,9 @@ namespace cytevan.game.world
 
                 Player player = GamePlay.gpPlayer();
                 // A dedicated server has no local player.
-                if (isAlly && player != null && player.Army() == aivi)
+                if (isAlly && player != null && player.Army() == actorArmy)
                     toAlly.Add(player);
-                if (isEnemy && player != null && player.Army() != aivi)
+                if (isEnemy && player != null && player.Army() != actorArmy)
                     toEnemy.Add(player);
 
                 foreach (Player p in GamePlay.gpRemotePlayers())
@@ -789,16 +787,16 @@ namespace cytevan.game.world
                     // Remote players with army 0 have no side yet and get neither message.
                     if (p.Army() == 0)
                         continue;
-                    if (isAlly && p.Army() == aivi)
+                    if (isAlly && p.Army() == actorArmy)
                         toAlly.Add(p);
-                    if (isEnemy && p.Army() != aivi)
+                    if (isEnemy && p.Army() != actorArmy)
                         toEnemy.Add(p);
                 }
             }
             if (isAll)
             { // all
                 GamePlay.gpLogServerBegin(null, getActorCreateStr(logLevelActorCreateAlly));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
@@ -810,7 +808,7 @@ namespace cytevan.game.world
             if (isAlly && toAlly.Count > 0)
             {
                 GamePlay.gpLogServerBegin(toAlly.ToArray(), getActorCreateStr(logLevelActorCreateAlly));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
@@ -821,7 +819,7 @@ namespace cytevan.game.world
             if (isEnemy && toEnemy.Count > 0)
             {
                 GamePlay.gpLogServerBegin(toEnemy.ToArray(), getActorCreateStr(logLevelActorCreateEnemy));
-                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(aivi), null);
+                GamePlay.gpLogServerArg(true, GamePlay.gpArmyName(actorArmy), null);
                 GamePlay.gpLogServerArg(true, "{0}", group.NOfAirc);
                 GamePlay.gpLogServerArg(true, "{0}", group.GetItems()[0]);
                 GamePlay.gpLogServerArg(true,
@@ -1011,9 +1009,9 @@ namespace cytevan.game.world
             {
                 // With AI, only the pilot's exit is reported. In a one-seat aircraft it is worded
                 // as the pilot, otherwise as the crew.
-                if ((aircraft as AiCart).CrewFunctionPlace(fromPlaceIndex) != CrewFunction.Pilot)
+                if (aircraft.CrewFunctionPlace(fromPlaceIndex) != CrewFunction.Pilot)
                     return;
-                if ((aircraft as AiCart).Places() == 1)
+                if (aircraft.Places() == 1)
                 {
                     switch (LogServerRnd.nextInt(0, 2))
                     {
@@ -1034,9 +1032,9 @@ namespace cytevan.game.world
             }
             else
             {
-                if ((aircraft as AiCart).CrewFunctionPlace(fromPlaceIndex) == CrewFunction.Pilot)
+                if (aircraft.CrewFunctionPlace(fromPlaceIndex) == CrewFunction.Pilot)
                 {
-                    if ((aircraft as AiCart).Places() == 1)
+                    if (aircraft.Places() == 1)
                     {
                         switch (LogServerRnd.nextInt(0, 2))
                         {
