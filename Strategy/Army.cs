@@ -133,10 +133,10 @@ namespace cytevan.game.world
 				WarObject wo = objs[i];
 				if (wo.tech < 0)
 					continue;
-				List<TechSet> wotg = ((wo.resources[wo.tech] as Technics).GetTechSets(ID));
-				if (wotg == null)
+				List<TechSet> techSets = ((wo.resources[wo.tech] as Technics).GetTechSets(ID));
+				if (techSets == null)
 					continue;
-				foreach (TechSet ts in wotg)
+				foreach (TechSet ts in techSets)
 				{
 					if (ts == null || ts.Instances.Count == 0)
 						continue;
@@ -211,8 +211,8 @@ namespace cytevan.game.world
 					if (r.type != ResourceType.TECHNICS || transports[i].type != PathType.AVIA)
 					{
 						WarObject with_car;
-						AiGroup grr = FindGroupForTransport(transports[i], null, r, out with_car);
-						if (grr == null)
+						AiGroup group = FindGroupForTransport(transports[i], null, r, out with_car);
+						if (group == null)
 							continue;
 						if (with_car.waitTimer > 0)
 							continue;

@@ -155,20 +155,20 @@ namespace cytevan.game.world
                             ai.army = army.IndexOf(ai);
                         }
 
-                        Army ia = army[armyIndex];
+                        Army actorArmy = army[armyIndex];
 
                         if (eventArg0 is AiAirGroup)
                         {
                             AiAirGroup ag = eventArg0 as AiAirGroup;
-                            if (!ia.own.Contains(ag)) ia.own.Add(ag);
+                            if (!actorArmy.own.Contains(ag)) actorArmy.own.Add(ag);
                         }
 
                         if (eventArg0 is AiAirport)
                         {
-                            Airdrome aid = new Airdrome(ia);
+                            Airdrome aid = new Airdrome(actorArmy);
                             LocalAppDomainTag.setTag(actor, aid);
                             aid.P = new cytevan.GP.Point2d(actor.Pos().x, actor.Pos().y);
-                            ia.warObjects.Add(aid);
+                            actorArmy.warObjects.Add(aid);
                             // An airport is fully registered here. The break keeps it out of the
                             // ship-group checks below.
                             break;
@@ -181,7 +181,7 @@ namespace cytevan.game.world
                             if (ac.GroupType() != AiGroundGroupType.Ship) break;
 
                             AiActor[] items = ac.GetItems();
-                            Port p = new Port(ia);
+                            Port p = new Port(actorArmy);
                             LocalAppDomainTag.setTag(actor, p);
                             p.R = ac.FieldR();
                             // A negative food or staff index means the port has no such resource,
@@ -191,24 +191,24 @@ namespace cytevan.game.world
 
                             if (items != null)
                             {
-                                Technics gtr = new Technics(p);
+                                Technics technics = new Technics(p);
                                 // tech is read before Add, so it equals the index the Technics
                                 // resource lands at.
                                 p.tech = p.resources.Count;
-                                p.resources.Add(gtr);
+                                p.resources.Add(technics);
 
                                 foreach (AiActor it in items)
                                 {
                                     AiGroundGroup ggrp = it as AiGroundGroup;
                                     if (ggrp != null)
-                                        gtr.Add(ggrp.ID(), it);
+                                        technics.Add(ggrp.ID(), it);
                                     else
-                                        gtr.Add(null, it);
+                                        technics.Add(null, it);
                                 }
                             }
 
                             p.P = new cytevan.GP.Point2d(actor.Pos().x, actor.Pos().y);
-                            ia.warObjects.Add(p);
+                            actorArmy.warObjects.Add(p);
 
                         }
                         break;

@@ -294,12 +294,12 @@ namespace cytevan.game.world
 		{
 			if(recalcPathParam == null)
 			{
-				cytevan.game.IRecalcPathParams ppara = Strategy.THIS.GamePlay.gpFindPath(obj1.P, obj1.R, obj2.P, obj2.R, type, army.army);
-				if(ppara == null || ppara.State == cytevan.game.RecalcPathState.FAILED)
+				cytevan.game.IRecalcPathParams pathParams = Strategy.THIS.GamePlay.gpFindPath(obj1.P, obj1.R, obj2.P, obj2.R, type, army.army);
+				if(pathParams == null || pathParams.State == cytevan.game.RecalcPathState.FAILED)
 				{
 					return cytevan.game.RecalcPathState.FAILED;
 				}
-				recalcPathParam = ppara;
+				recalcPathParam = pathParams;
 			}
 			// The search may finish on a later call; until then this returns WAIT and keeps
 			// recalcPathParam so the same request is polled.
@@ -337,18 +337,18 @@ namespace cytevan.game.world
 			{
 				return null;
 			}
-			cytevan.game.IRecalcPathParams ppara = Strategy.THIS.GamePlay.gpFindPath(o1.P, o1.R, o2.P, o2.R, t, a.army);
-			if(ppara == null || ppara.State == cytevan.game.RecalcPathState.FAILED)
+			cytevan.game.IRecalcPathParams pathParams = Strategy.THIS.GamePlay.gpFindPath(o1.P, o1.R, o2.P, o2.R, t, a.army);
+			if(pathParams == null || pathParams.State == cytevan.game.RecalcPathState.FAILED)
 			{
 				return null;
 			}
 			int waiting_timeout = 0;
 			// Waits for the path search, polling every 20 ms for about 21 polls, so roughly 420 ms
 			// before giving up with null.
-			while(ppara.State == cytevan.game.RecalcPathState.WAIT)
+			while(pathParams.State == cytevan.game.RecalcPathState.WAIT)
 			{
 				Thread.Sleep(20);
-				if(ppara.State == cytevan.game.RecalcPathState.FAILED)
+				if(pathParams.State == cytevan.game.RecalcPathState.FAILED)
 				{
 					return null;
 				}
@@ -358,9 +358,9 @@ namespace cytevan.game.world
 				}
 			}
 			Transport tr = new Transport(a, o1, o2, t);
-			tr.len = ppara.Length;
-			tr.path = new List<AiWayPoint>(ppara.Path);
-			AiBridge[] bl = ppara.Bridges;
+			tr.len = pathParams.Length;
+			tr.path = new List<AiWayPoint>(pathParams.Path);
+			AiBridge[] bl = pathParams.Bridges;
 			if(bl.Length == 0)
 			{
 				tr.bridges = null;
