@@ -340,8 +340,7 @@ namespace cytevan.GP
 		/// </summary>
 		static Point2d()
 		{ 
-			Point2d invalidPoint = new Point2d(double.MaxValue, 0.0);
-			invalid = invalidPoint;
+			invalid = new Point2d(double.MaxValue, 0.0);
 		}
 	}
 

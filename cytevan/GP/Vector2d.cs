@@ -348,8 +348,7 @@ namespace cytevan.GP
 		/// </summary>
 		static Vector2d()
 		{ 
-			Vector2d invalidVector = new Vector2d(double.MaxValue, 0.0);
-			invalid = invalidVector;
+			invalid = new Vector2d(double.MaxValue, 0.0);
 		}
 	}
 
