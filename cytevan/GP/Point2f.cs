@@ -150,19 +150,14 @@ namespace cytevan.GP
 
         public override int GetHashCode()
         {
-            int xHash;
-            float xValue = this.x;
-            xHash = xValue.GetHashCode();
-            float yValue = this.y;
-            return yValue.GetHashCode() ^ xHash;
+            return this.y.GetHashCode() ^ this.x.GetHashCode();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Equals(ref Point2f t1)
         {
-            // Widening to double does not change the comparison: NaN is still unequal to itself
-            // and -0 equals +0.
-            return ((double)this.x != (double)t1.x ? false : (double)this.y == (double)t1.y);
+            // NaN is unequal to itself and -0 equals +0.
+            return (this.x != t1.x ? false : this.y == t1.y);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -170,7 +165,7 @@ namespace cytevan.GP
         {
             // Each difference is rounded to float before the comparison, so the test is a per-axis
             // box of half-width epsilon.
-            return ((double)(float)Math.Abs((float)((double)t1.x - (double)this.x)) <= (double)epsilon ? (double)(float)Math.Abs((float)((double)t1.y - (double)this.y)) <= (double)epsilon : false);
+            return (Math.Abs((float)((double)t1.x - this.x)) <= epsilon ? Math.Abs((float)((double)t1.y - this.y)) <= epsilon : false);
         }
 
         public override string ToString()
@@ -204,11 +199,11 @@ namespace cytevan.GP
 
         public void clampMin(float min)
         {
-            if ((double)this.x < (double)min)
+            if (this.x < min)
             {
                 this.x = min;
             }
-            if ((double)this.y < (double)min)
+            if (this.y < min)
             {
                 this.y = min;
             }
@@ -222,11 +217,11 @@ namespace cytevan.GP
 
         public void clampMax(float max)
         {
-            if ((double)this.x > (double)max)
+            if (this.x > max)
             {
                 this.x = max;
             }
-            if ((double)this.y > (double)max)
+            if (this.y > max)
             {
                 this.y = max;
             }
@@ -241,12 +236,12 @@ namespace cytevan.GP
         public void absolute()
         {
             float xValue = this.x;
-            if ((double)xValue < 0)
+            if (xValue < 0)
             {
                 this.x = -xValue;
             }
             float yValue = this.y;
-            if ((double)yValue < 0)
+            if (yValue < 0)
             {
                 this.y = -yValue;
             }
@@ -291,9 +286,8 @@ namespace cytevan.GP
 
         public float distance(ref Point2f p1)
         {
-            float squared = this.distanceSquared(ref p1);
             // Euclidean distance; for (0,0) and (3,4) it is 5.
-            return Module1.sqrtf(squared);
+            return Module1.sqrtf(this.distanceSquared(ref p1));
         }
 
         /// <summary>
@@ -301,8 +295,8 @@ namespace cytevan.GP
         /// </summary>
         public float distanceL1(ref Point2f p1)
         {
-            float absX = (float)Math.Abs((float)((double)this.x - (double)p1.x));
-            return (float)((double)(float)Math.Abs((float)((double)this.y - (double)p1.y)) + (double)absX);
+            float absX = Math.Abs((float)((double)this.x - p1.x));
+            return (float)((double)Math.Abs((float)((double)this.y - p1.y)) + absX);
         }
 
         /// <summary>
@@ -311,11 +305,9 @@ namespace cytevan.GP
         /// </summary>
         public float distanceLinf(ref Point2f p1)
         {
-            float result;
-            float absX = (float)Math.Abs((float)((double)this.x - (double)p1.x));
-            float absY = (float)Math.Abs((float)((double)this.y - (double)p1.y));
-            result = (double)absX > (double)absY ? absX : absY;
-            return result;
+            float absX = Math.Abs((float)((double)this.x - p1.x));
+            float absY = Math.Abs((float)((double)this.y - p1.y));
+            return absX > absY ? absX : absY;
         }
     }
 }

@@ -151,23 +151,19 @@ namespace cytevan.GP
         /// </summary>
         public override int GetHashCode()
         {
-            int xHash;
-            float xValue = this.x;
-            xHash = xValue.GetHashCode();
-            float yValue = this.y;
-            return yValue.GetHashCode() ^ xHash;
+            return this.y.GetHashCode() ^ this.x.GetHashCode();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Equals(ref Vector2f t1)
         {
-            return ((double)this.x != (double)t1.x ? false : (double)this.y == (double)t1.y);
+            return (this.x != t1.x ? false : this.y == t1.y);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool epsilonEquals(ref Vector2f t1, float epsilon)
         {
-            return ((double)(float)Math.Abs((float)((double)t1.x - (double)this.x)) <= (double)epsilon ? (double)(float)Math.Abs((float)((double)t1.y - (double)this.y)) <= (double)epsilon : false);
+            return (Math.Abs((float)((double)t1.x - this.x)) <= epsilon ? Math.Abs((float)((double)t1.y - this.y)) <= epsilon : false);
         }
 
         public override string ToString()
@@ -196,11 +192,11 @@ namespace cytevan.GP
 
         public void clampMin(float min)
         {
-            if ((double)this.x < (double)min)
+            if (this.x < min)
             {
                 this.x = min;
             }
-            if ((double)this.y < (double)min)
+            if (this.y < min)
             {
                 this.y = min;
             }
@@ -214,11 +210,11 @@ namespace cytevan.GP
 
         public void clampMax(float max)
         {
-            if ((double)this.x > (double)max)
+            if (this.x > max)
             {
                 this.x = max;
             }
-            if ((double)this.y > (double)max)
+            if (this.y > max)
             {
                 this.y = max;
             }
@@ -233,12 +229,12 @@ namespace cytevan.GP
         public void absolute()
         {
             float xValue = this.x;
-            if ((double)xValue < 0)
+            if (xValue < 0)
             {
                 this.x = -xValue;
             }
             float yValue = this.y;
-            if ((double)yValue < 0)
+            if (yValue < 0)
             {
                 this.y = -yValue;
             }
@@ -310,10 +306,8 @@ namespace cytevan.GP
         /// </summary>
         public float angle(ref Vector2f v1)
         {
-            float angleValue;
             float dotValue = this.dot(ref v1);
-            angleValue = Module1.atan2f((float)(v1.y * (double)this.x - v1.x * (double)this.y), dotValue);
-            return (float)Math.Abs(angleValue);
+            return Math.Abs(Module1.atan2f((float)(v1.y * (double)this.x - v1.x * (double)this.y), dotValue));
         }
 
         /// <summary>
@@ -322,11 +316,8 @@ namespace cytevan.GP
         /// </summary>
         public float direction()
         {
-            float yValue;
-            float xValue = this.x;
-            yValue = this.y;
-            float result = Module1.atan2f(yValue, xValue);
-            if ((double)result < 0)
+            float result = Module1.atan2f(this.y, this.x);
+            if (result < 0)
             {
                 // Negative headings are shifted by the float nearest to 2*pi, so the result is
                 // never negative.
