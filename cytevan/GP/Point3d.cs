@@ -46,9 +46,9 @@ namespace cytevan.GP
 		/// </summary>
 		public Point3d(float _x, float _y, float _z)
 		{
-			x = (double)_x;
-			y = (double)_y;
-			z = (double)_z;
+			x = _x;
+			y = _y;
+			z = _z;
 		}
 		
 		public Point3d(double _x, double _y, double _z)
@@ -236,10 +236,7 @@ namespace cytevan.GP
 		
 		public override int GetHashCode()
 		{
-			int i = x.GetHashCode();
-			int i1 = y.GetHashCode();
-			int i2 = z.GetHashCode();
-			return i2 ^ i1 ^ i;
+			return z.GetHashCode() ^ y.GetHashCode() ^ x.GetHashCode();
 		}
 		
 		/// <summary>
@@ -252,7 +249,7 @@ namespace cytevan.GP
 		
 		public bool epsilonEquals(ref Point3d t1, double epsilon)
 		{
-			return Math.Abs((double)(t1.x - x)) <= epsilon && Math.Abs((double)(t1.y - y)) <= epsilon && Math.Abs((double)(t1.z - z)) <= epsilon;
+			return Math.Abs(t1.x - x) <= epsilon && Math.Abs(t1.y - y) <= epsilon && Math.Abs(t1.z - z) <= epsilon;
 		}
 		
 		public override string ToString()
@@ -378,16 +375,15 @@ namespace cytevan.GP
 		
 		public double distanceSquared(ref Point3d p1)
 		{
-			double d = x - p1.x;
-			double d1 = y - p1.y;
-			double d2 = z - p1.z;
-			return d1 * d1 + d * d + d2 * d2;
+			double dx = x - p1.x;
+			double dy = y - p1.y;
+			double dz = z - p1.z;
+			return dy * dy + dx * dx + dz * dz;
 		}
 		
 		public double distance(ref Point3d p1)
 		{
-			double d = distanceSquared(ref p1);
-			return Math.Sqrt(d);
+			return Math.Sqrt(distanceSquared(ref p1));
 		}
 		
 		/// <summary>
@@ -403,18 +399,18 @@ namespace cytevan.GP
 		/// </summary>
 		public double distanceLinf(ref Point3d p1)
 		{
-			double d = Math.Abs(x - p1.x);
-			double d1 = Math.Abs(y - p1.y);
-			double d2 = Math.Abs(z - p1.z);
-			double d3 = d1;
-			if (d > d1)
+			double dx = Math.Abs(x - p1.x);
+			double dy = Math.Abs(y - p1.y);
+			double dz = Math.Abs(z - p1.z);
+			double maxXY = dy;
+			if (dx > dy)
 			{
-				d3 = d;
+				maxXY = dx;
 			}
-			double result = d2;
-			if (d3 > d2)
+			double result = dz;
+			if (maxXY > dz)
 			{
-				result = d3;
+				result = maxXY;
 			}
 			return result;
 		}

@@ -189,10 +189,7 @@ namespace cytevan.GP
 		
 		public override int GetHashCode()
 		{
-			int i = x.GetHashCode();
-			int i1 = y.GetHashCode();
-			int i2 = z.GetHashCode();
-			return i2 ^ i1 ^ i;
+			return z.GetHashCode() ^ y.GetHashCode() ^ x.GetHashCode();
 		}
 		
 		/// <summary>
@@ -335,13 +332,13 @@ namespace cytevan.GP
 		/// </summary>
 		public float distanceSquared(ref Point3f p1)
 		{
-			float f = (float)(x - p1.x);
-			float f1 = (float)(y - p1.y);
-			float f2 = (float)(z - p1.z);
-			double d = f1;
-			double d1 = f;
-			double d2 = f2;
-			return (float)(d1 * d1 + d * d + d2 * d2);
+			float dx = (float)(x - p1.x);
+			float dy = (float)(y - p1.y);
+			float dz = (float)(z - p1.z);
+			double dyWide = dy;
+			double dxWide = dx;
+			double dzWide = dz;
+			return (float)(dxWide * dxWide + dyWide * dyWide + dzWide * dzWide);
 		}
 		
 		/// <summary>
@@ -349,8 +346,7 @@ namespace cytevan.GP
 		/// </summary>
 		public float distance(ref Point3f p1)
 		{
-			float t = distanceSquared(ref p1);
-			return Module1.sqrtf(t);
+			return Module1.sqrtf(distanceSquared(ref p1));
 		}
 		
 		/// <summary>
@@ -358,9 +354,9 @@ namespace cytevan.GP
 		/// </summary>
 		public float distanceL1(ref Point3f p1)
 		{
-			float f = (float)Math.Abs((float)(x - p1.x));
-			float f1 = (float)Math.Abs((float)(y - p1.y));
-			return (float)(Math.Abs((float)(z - p1.z)) + ((double)f1 + f));
+			float absX = Math.Abs((float)(x - p1.x));
+			float absY = Math.Abs((float)(y - p1.y));
+			return (float)(Math.Abs((float)(z - p1.z)) + ((double)absY + absX));
 		}
 		
 		/// <summary>
@@ -368,18 +364,18 @@ namespace cytevan.GP
 		/// </summary>
 		public float distanceLinf(ref Point3f p1)
 		{
-			float f = (float)Math.Abs((float)(x - p1.x));
-			float f1 = (float)Math.Abs((float)(y - p1.y));
-			float f2 = (float)Math.Abs((float)(z - p1.z));
-			float f3 = f1;
-			if (f > f1)
+			float absX = Math.Abs((float)(x - p1.x));
+			float absY = Math.Abs((float)(y - p1.y));
+			float absZ = Math.Abs((float)(z - p1.z));
+			float maxXY = absY;
+			if (absX > absY)
 			{
-				f3 = f;
+				maxXY = absX;
 			}
-			float result = f2;
-			if (f3 > f2)
+			float result = absZ;
+			if (maxXY > absZ)
 			{
-				result = f3;
+				result = maxXY;
 			}
 			return result;
 		}
