@@ -71,10 +71,10 @@ namespace cytevan.GP
         /// <summary>
         /// z is forced to zero, so a 2D vector becomes a vector lying in the xy plane.
         /// </summary>
-        public void set(ref Vector2d tuple2f)
+        public void set(ref Vector2d tuple2d)
         {
-            x = tuple2f.x;
-            y = tuple2f.y;
+            x = tuple2d.x;
+            y = tuple2d.y;
             z = 0.0;
         }
 
@@ -124,10 +124,10 @@ namespace cytevan.GP
         /// Unlike set, this leaves z untouched, so a prior z survives when only x and y are
         /// replaced.
         /// </summary>
-        public void set2(ref Vector2d tuple2f)
+        public void set2(ref Vector2d tuple2d)
         {
-            x = tuple2f.x;
-            y = tuple2f.y;
+            x = tuple2d.x;
+            y = tuple2d.y;
         }
 
         public void get(ref Vector3d t)
@@ -299,14 +299,7 @@ namespace cytevan.GP
         /// </summary>
         public override int GetHashCode()
         {
-            int xHash;
-            double xValue = this.x;
-            xHash = xValue.GetHashCode();
-            double yValue = this.y;
-            int yHash = yValue.GetHashCode();
-            double zValue = this.z;
-            int zHash = zValue.GetHashCode();
-            return zHash ^ yHash ^ xHash;
+            return this.z.GetHashCode() ^ this.y.GetHashCode() ^ this.x.GetHashCode();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -190,10 +190,7 @@ namespace cytevan.GP
 		/// </summary>
 		public override int GetHashCode()
 		{
-			int i = x.GetHashCode();
-			int i1 = y.GetHashCode();
-			int i2 = z.GetHashCode();
-			return i2 ^ i1 ^ i;
+			return z.GetHashCode() ^ y.GetHashCode() ^ x.GetHashCode();
 		}
 		
 		/// <summary>
@@ -342,8 +339,7 @@ namespace cytevan.GP
 		
 		public float length()
 		{
-			float t = lengthSquared();
-			return Module1.sqrtf(t);
+			return Module1.sqrtf(lengthSquared());
 		}
 		
 		/// <summary>
@@ -352,17 +348,17 @@ namespace cytevan.GP
 		/// </summary>
 		public void cross(ref Vector3f v1, ref Vector3f v2)
 		{
-			float f = v1.x;
-			float f1 = v2.y;
-			float f2 = v1.y;
-			float f3 = v2.x;
-			float f4 = (float)((double)f1 * f - (double)f3 * f2);
-			float f5 = v1.z;
-			float f6 = v2.z;
-			float f7 = (float)((double)f5 * f3 - (double)f6 * f);
-			x = (float)((double)f6 * f2 - (double)f5 * f1);
-			y = f7;
-			z = f4;
+			float ax = v1.x;
+			float by = v2.y;
+			float ay = v1.y;
+			float bx = v2.x;
+			float crossZ = (float)((double)by * ax - (double)bx * ay);
+			float az = v1.z;
+			float bz = v2.z;
+			float crossY = (float)((double)az * bx - (double)bz * ax);
+			x = (float)((double)bz * ay - (double)az * by);
+			y = crossY;
+			z = crossZ;
 		}
 		
 		public double dot(ref Vector3d v1)
@@ -381,13 +377,12 @@ namespace cytevan.GP
 		/// </summary>
 		public float normalize()
 		{
-			float t = lengthSquared();
-			float t1 = Module1.sqrtf(t);
-			t1 = (float)(t1 > 1E-35 ? (double)t1 : 1E-35);
-			x = (float)(x / t1);
-			y = (float)(y / t1);
-			z = (float)(z / t1);
-			return t1;
+			float divisor = Module1.sqrtf(lengthSquared());
+			divisor = (float)(divisor > 1E-35 ? (double)divisor : 1E-35);
+			x = (float)(x / divisor);
+			y = (float)(y / divisor);
+			z = (float)(z / divisor);
+			return divisor;
 		}
 		
 		public float normalize(ref Vector3f v1)
@@ -402,22 +397,21 @@ namespace cytevan.GP
 		/// </summary>
 		public float angle(ref Vector3f v1)
 		{
-			float t = v1.z;
-			float f = y;
-			float f1 = v1.y;
-			float f2 = z;
-			float f3 = (float)((double)f * t - (double)f2 * f1);
-			float g = v1.x;
-			float g1 = x;
-			float f4 = (float)((double)g * f2 - (double)g1 * t);
-			float f5 = (float)((double)g1 * f1 - (double)g * f);
-			double d = f5;
-			double d1 = f3;
-			double d2 = f4;
-			float f6 = Module1.sqrtf((float)(d1 * d1 + d2 * d2 + d * d));
-			float f7 = dot(ref v1);
-			float f8 = Module1.atan2f(f6, f7);
-			return Math.Abs(f8);
+			float vz = v1.z;
+			float ty = y;
+			float vy = v1.y;
+			float tz = z;
+			float cx = (float)((double)ty * vz - (double)tz * vy);
+			float vx = v1.x;
+			float tx = x;
+			float cy = (float)((double)vx * tz - (double)tx * vz);
+			float cz = (float)((double)tx * vy - (double)vx * ty);
+			double d = cz;
+			double d1 = cx;
+			double d2 = cy;
+			float crossLength = Module1.sqrtf((float)(d1 * d1 + d2 * d2 + d * d));
+			float dotValue = dot(ref v1);
+			return Math.Abs(Module1.atan2f(crossLength, dotValue));
 		}
 		/// <summary>
 		/// Only x carries the sentinel value, matching the single-field test in isValid.
