@@ -158,8 +158,7 @@ public struct Vector4f
     {
        x = x * s + t1.x;
        y = y * s + t1.y;
-       float _z = z * s + t1.z;
-       z = _z;
+       z = z * s + t1.z;
        w = w * s + t1.w;
     }
 
@@ -178,16 +177,7 @@ public struct Vector4f
     /// </summary>
     public override int GetHashCode()
     {
-       int _w, _z, _y;
-       float f, g, h;
-       float _x = this.x;
-       _y = _x.GetHashCode();
-       h = y;
-       _z = h.GetHashCode();
-       g = z;
-       _w = g.GetHashCode();
-       f = w;
-       return (f.GetHashCode() ^ _w ^ _z ^ _y);
+       return (w.GetHashCode() ^ z.GetHashCode() ^ y.GetHashCode() ^ x.GetHashCode());
     }
 
 
@@ -298,19 +288,19 @@ public struct Vector4f
 
     public void absolute()
     {
-       float _w, f, g;
-       float _x = x;
-       if (_x < 0)
-          x = -_x;
-       g = y;
-       if (g < 0)
-          y = -g;
-       f = z;
-       if (f < 0)
-          z = -f;
-       _w = w;
-       if (_w < 0)
-          w = -_w;
+       float aw, az, ay;
+       float ax = x;
+       if (ax < 0)
+          x = -ax;
+       ay = y;
+       if (ay < 0)
+          y = -ay;
+       az = z;
+       if (az < 0)
+          z = -az;
+       aw = w;
+       if (aw < 0)
+          w = -aw;
     }
 
 
@@ -327,29 +317,29 @@ public struct Vector4f
     /// </summary>
     public void interpolate(ref Vector4f t1, float alpha)
     {
-       float _w, f, g;
-       float _x = x;
-       x = (t1.x - _x) * alpha + _x;
-       g = y;
-       y = (t1.y - g) * alpha + g;
-       f = z;
-       z = (t1.z - f) * alpha + f;
-       _w = w;
-       w = (t1.w - _w) * alpha + _w;
+       float startW, startZ, startY;
+       float startX = x;
+       x = (t1.x - startX) * alpha + startX;
+       startY = y;
+       y = (t1.y - startY) * alpha + startY;
+       startZ = z;
+       z = (t1.z - startZ) * alpha + startZ;
+       startW = w;
+       w = (t1.w - startW) * alpha + startW;
     }
 
 
     public void interpolate(ref Vector4f t1, ref Vector4f t2, float alpha)
     {
-       float _w, _x, f;
-       float _y = t1.x;
-       x = (t2.x - _y) * alpha + _y;
-       _x = t1.y;
-       y = (t2.y - _x) * alpha + _x;
-       f = t1.z;
-       z = (t2.z - f) * alpha + f;
-       _w = t1.w;
-       w = (t2.w - _w) * alpha + _w;
+       float startW, startY, startZ;
+       float startX = t1.x;
+       x = (t2.x - startX) * alpha + startX;
+       startY = t1.y;
+       y = (t2.y - startY) * alpha + startY;
+       startZ = t1.z;
+       z = (t2.z - startZ) * alpha + startZ;
+       startW = t1.w;
+       w = (t2.w - startW) * alpha + startW;
     }
 
 
@@ -359,19 +349,18 @@ public struct Vector4f
     /// </summary>
     public float lengthSquared(ref Vector4f t)
     {
-       double _w, _x, l2, _y;
-       _y = t.y;
-       _x = t.x;
-       l2 = t.z;
-       _w = t.w;
-       return (float)(_x * _x + _y * _y + l2 * l2 + _w * _w);
+       double tw, tx, tz, ty;
+       ty = t.y;
+       tx = t.x;
+       tz = t.z;
+       tw = t.w;
+       return (float)(tx * tx + ty * ty + tz * tz + tw * tw);
     }
 
 
     public float length(ref Vector4f t)
     {
-       float f = lengthSquared(ref t);
-       return Module1.sqrtf(f);
+       return Module1.sqrtf(lengthSquared(ref t));
     }
 
 
@@ -391,13 +380,11 @@ public struct Vector4f
     /// </summary>
     public void normalize(ref Vector4f t)
     {
-       float _w;
-       float _x = lengthSquared(ref t);
-       _w = Module1.sqrtf(_x);
-       t.x /= _w;
-       t.y /= _w;
-       t.z /= _w;
-       t.w /= _w;
+       float len = Module1.sqrtf(lengthSquared(ref t));
+       t.x /= len;
+       t.y /= len;
+       t.z /= len;
+       t.w /= len;
     }
 
 
@@ -407,13 +394,10 @@ public struct Vector4f
     /// </summary>
     public float angle(ref Vector4f t, ref Vector4f v1)
     {
-       float _x, _y, _z, _w;
        float d = dot(ref t, ref v1);
-       _w = lengthSquared(ref v1);
-       _z = Module1.sqrtf(_w);
-       _w = lengthSquared(ref t);
-       _y = Module1.sqrtf(_w);
-       return Module1.acosf((float)Math.Max(-1.0, Math.Min(1.0, (double)d / (double)_z / _y)));
+       float lengthV1 = Module1.sqrtf(lengthSquared(ref v1));
+       float lengthT = Module1.sqrtf(lengthSquared(ref t));
+       return Module1.acosf((float)Math.Max(-1.0, Math.Min(1.0, (double)d / lengthV1 / lengthT)));
     }
 
 }
