@@ -31,7 +31,7 @@ namespace cytevan.GP
 		// Constructors
 		/**
 		* Constructs a new point given the array.
-		* @param x the array of length 4 containing x,y,z,w in order.
+		* @param t the array of length 4 containing x,y,z,w in order.
 		*/
 		public Point4d(double[] t) : this()
 		{
@@ -55,9 +55,6 @@ namespace cytevan.GP
 		}
 
 		// Methods
-
-		// Use these instead of accessing variables directly to convert to the
-		// correct size
 
 		public void set(ref Point4d t1)
 		{
@@ -99,7 +96,6 @@ namespace cytevan.GP
 			t[3] = w;
 		}
 
-		// Other abstract primitive methods
 		public void add(ref Point4d t1)
 		{
 			x = t1.x + x;
@@ -175,7 +171,7 @@ namespace cytevan.GP
 		{
 			x = t1.x + x * s;
 			y = t1.y + y * s;
-			z = (this.z = t1.z + z * s);
+			z = t1.z + z * s;
 			w = t1.w + w * s;
 
 		}
@@ -224,8 +220,6 @@ namespace cytevan.GP
 
 		public bool  epsilonEquals(ref Point4d t1, double epsilon) 
 		{
-			bool status;
-
 			double diff;
 
 			// A difference equal to epsilon still counts as equal, and so does a NaN difference,
@@ -233,33 +227,28 @@ namespace cytevan.GP
 			diff = Math.Abs(t1.x - x);
 			if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.y - y);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.z - z);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.w - w);
 		  	if(diff > epsilon)
 		    {
-		      status = false;
-		      return status;
+		      return false;
 			}
 
-		  	status = true;
-		  	return status;
+		  	return true;
 		}
 
 		/// <summary>
@@ -428,7 +417,7 @@ namespace cytevan.GP
 	   * parameter <i>a</i>, placing the result into this point.
 	   * @param t1  the first point.
 	   * @param t2  the second point.
-	   * @param a  the alpha interpolation parameter.
+	   * @param alpha  the alpha interpolation parameter.
 	   */
 		public void interpolate(ref Point4d t1, ref Point4d t2, double alpha)
 		{

@@ -19,7 +19,7 @@ namespace cytevan.GP
 		// Constructors
 		/**
 		* Constructs a new quaternion given the array.
-		* @param x the array of length 4 containing x,y,z,w in order.
+		* @param t the array of length 4 containing x,y,z,w in order.
 		*/
 		public Quat4d(double[] t) : this()
 		{
@@ -200,7 +200,7 @@ namespace cytevan.GP
 		}
 		/**
 		* Sets the value of this vector to the vector difference of itself 
-		* and vector t1 (this = this - vl)
+		* and vector t1 (this = this - t1)
 		* @param t1 the other vector
 		*/
 		public void sub(ref Quat4d t1)
@@ -265,7 +265,7 @@ namespace cytevan.GP
 		{
 			x = t.x + x * s1;
 			y = t.y + y * s1;
-			z = (this.z = t.z + z * s1);
+			z = t.z + z * s1;
 			w = t.w + w * s1;
 
 		}
@@ -318,40 +318,33 @@ namespace cytevan.GP
 
 		public bool  epsilonEquals(ref Quat4d t1, double epsilon) 
 		{
-			bool status;
-
 			double diff;
 
 			diff = Math.Abs(t1.x - x);
 			if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.y - y);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.z - z);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.w - w);
 		  	if(diff > epsilon)
 		    {
-		      	status = false;
-		      	return status;
+		      	return false;
 			}
 
-		  	status = true;
-		  	return status;
+		  	return true;
 		}
 
 		public override string ToString()

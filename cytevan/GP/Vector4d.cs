@@ -30,7 +30,7 @@ namespace cytevan.GP
 		// Constructors
 		/**
 		* Constructs a new vector given the vector array.
-		* @param x the array of length 4 containing x,y,z,w in order.
+		* @param t the array of length 4 containing x,y,z,w in order.
 		*/
 		public Vector4d(double[] t) : this()
 		{
@@ -56,9 +56,6 @@ namespace cytevan.GP
 		}
 
 		// Methods
-
-		// Use these instead of accessing variables directly to convert to the
-		// correct size
 
 		public void set(ref Vector4d t1)
 		{
@@ -109,7 +106,6 @@ namespace cytevan.GP
 			t[3] = w;
 		}
 
-		// Other abstract primitive methods
 		public void add(ref Vector4d t1)
 		{
 			x = t1.x + x;
@@ -186,7 +182,7 @@ namespace cytevan.GP
 		{
 			x = t1.x + x * s;
 			y = t1.y + y * s;
-			z = (this.z = t1.z + z * s);
+			z = t1.z + z * s;
 			w = t1.w + w * s;
 
 		}
@@ -238,8 +234,6 @@ namespace cytevan.GP
 
 		public bool  epsilonEquals(ref Vector4d t1, double epsilon) 
 	  	{
-		  	bool status;
-
 		  	double diff;
 
 		  	// Because the tests use diff > epsilon, a difference exactly equal to epsilon still
@@ -247,33 +241,28 @@ namespace cytevan.GP
 		  	diff = Math.Abs(t1.x - x);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.y - y);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.z - z);
 		  	if(diff > epsilon)
 			{
-			  	status = false;
-			  	return status;
+			  	return false;
 			}
 
 		  	diff = Math.Abs(t1.w - w);
 		  	if(diff > epsilon)
 		    {
-		      status = false;
-		      return status;
+		      return false;
 			}
 
-		  	status = true;
-		  	return status;
+		  	return true;
 		}
 		/// <summary>
 		/// StringBuilder.Append(double) formats with the current culture, so the decimal separator
@@ -447,7 +436,7 @@ namespace cytevan.GP
 	   * parameter <i>a</i>, placing the result into this vector.
 	   * @param t1  the first vector.
 	   * @param t2  the second vector.
-	   * @param a  the alpha interpolation parameter.
+	   * @param alpha  the alpha interpolation parameter.
 	   */
 		public void interpolate(ref Vector4d t1, ref Vector4d t2, double alpha)
 		{
