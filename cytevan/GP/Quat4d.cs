@@ -66,7 +66,7 @@ namespace cytevan.GP
 				// The dot product of the two unit vectors is the cosine of the angle between them.
 				// Rounding can push it just past 1 or below -1, so it is clamped before Acos.
 				th = (float)Math.Acos(Math.Max(-1f, Math.Min(1f, v1.dot(ref v2))));
-				mag = (float)Math.Abs(th);
+				mag = Math.Abs(th);
 
 				// For nearly parallel vectors the cross product is too small to normalise, so the
 				// method returns the identity instead.
@@ -78,7 +78,6 @@ namespace cytevan.GP
 					// opposite can fall about 3.5e-4 short of pi, so the test allows 1e-3.
 					if (mag > 3.140592653589793) {
 						// vec1 nearly equal to -vec2 .
-						// Rotation of P1 about X by masAngle is P2.
 						th = (float)Math.PI;
 						axis.x = 1.0f;
 						axis.y = 0.0f;
@@ -117,10 +116,9 @@ namespace cytevan.GP
 		public void set(ref Vector3f v)
 		{
 			double a, b, c;
-			float lengthSquared = v.lengthSquared();
 			// The tiny offset keeps c from being zero, so a zero vector gives sin(~0)/~0 ≈ 0.5
 			// rather than 0/0. The result is then the identity quaternion.
-			c = Module1.sqrtf(lengthSquared) + 1e-35d;
+			c = Module1.sqrtf(v.lengthSquared()) + 1e-35d;
 			b = c * 0.5d;
 			// Uses sin(θ/2)/θ so that v*a equals unit_axis*sin(θ/2). For example, θ=π gives a=1/π,
 			// and a vector of length π then has an xyz part of length 1.
@@ -799,21 +797,19 @@ namespace cytevan.GP
 	  /**
 	   * Initialize this quaternion from a rotation matrix given by its
 	   * elements.
-	   * Method changed so that it doesn't crash when
-	   * trace+1 > 0 && trace < 0
 	   */
 	  public void setFromMat(	double m00, double m01, double m02,
 				    double m10,double m11, double m12,
 				    double m20, double m21, double m22)
 	  {
-	    double s, tmp;
+	    double s, trace;
 
-	    tmp = m00 + m11 + m22 ;
+	    trace = m00 + m11 + m22 ;
 	    // A non-negative trace means w is the largest component, so dividing by 4w stays well
 	    // conditioned.
-	    if( tmp >= 0.0 )
+	    if( trace >= 0.0 )
 	    {
-	      s = Math.Sqrt( tmp + 1.0);
+	      s = Math.Sqrt( trace + 1.0);
 	      w = s * .5;
 	      s = .5 /s;
 	      x = ( m21 - m12 ) *s;
