@@ -571,9 +571,7 @@ namespace cytevan.GP
 
 	  public double determinant()
 	  {
-			double det = m00 * (m11 * m22 - m21 * m12) - m01 * (m10 * m22 - m20 * m12) + m02 * (m10 * m21 - m20 * m11);
-
-			return det;
+			return m00 * (m11 * m22 - m21 * m12) - m01 * (m10 * m22 - m20 * m12) + m02 * (m10 * m21 - m20 * m11);
 	  }
 
 	  public void rotX(double angle)
@@ -896,7 +894,7 @@ namespace cytevan.GP
 	  /// </summary>
 	  public double SVD()
 	  {
-			double s, n1, n2, n3;
+			double n1, n2, n3;
 
 			n1 = m00;
 			n2 = m10;
@@ -908,9 +906,7 @@ namespace cytevan.GP
 			double n8 = m12;
 			double n9 = m22;
 
-			s = System.Math.Sqrt((n1 * n1 + n2 * n2 + n3 * n3 + n4 * n4 + n5 * n5 + n6 * n6 + n7 * n7 + n8 * n8 + n9 * n9) / 3d);
-
-			return s;
+			return System.Math.Sqrt((n1 * n1 + n2 * n2 + n3 * n3 + n4 * n4 + n5 * n5 + n6 * n6 + n7 * n7 + n8 * n8 + n9 * n9) / 3d);
 	  }
 
 	  /// <summary>
