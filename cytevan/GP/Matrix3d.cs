@@ -950,24 +950,24 @@ namespace cytevan.GP
 	  /// </summary>
 	  public void setEulers(double h, double p, double r)
 	  {
-			double ci = System.Math.Cos(h);
-			double cj = System.Math.Cos(p);
-			double ch = System.Math.Cos(r);
-			double si = System.Math.Sin(h);
-			double sj = System.Math.Sin(p);
-			double sh = System.Math.Sin(r);
+			double ch = System.Math.Cos(h);
+			double cp = System.Math.Cos(p);
+			double cr = System.Math.Cos(r);
+			double sh = System.Math.Sin(h);
+			double sp = System.Math.Sin(p);
+			double sr = System.Math.Sin(r);
 
-			m00 = cj * ci;
-			double tmp1 = sj * ci;
-			m01 = tmp1 * sh - ch * si;
-			m02 = tmp1 * ch + sh * si;
-			m10 = cj * si;
-			double tmp2 = sj * si;
-			m11 = tmp2 * sh + ch * ci;
-			m12 = tmp2 * ch - sh * ci;
-			m20 = -sj;
-			m21 = sh * cj;
-			m22 = ch * cj;
+			m00 = cp * ch;
+			double spch = sp * ch;
+			m01 = spch * sr - cr * sh;
+			m02 = spch * cr + sr * sh;
+			m10 = cp * sh;
+			double spsh = sp * sh;
+			m11 = spsh * sr + cr * ch;
+			m12 = spsh * cr - sr * ch;
+			m20 = -sp;
+			m21 = sr * cp;
+			m22 = cr * cp;
 
 
 
@@ -1028,24 +1028,24 @@ namespace cytevan.GP
 	  /// </summary>
 	  public void setEulersInv(double h, double p, double r)
 	  {
-			double ci = System.Math.Cos(h);
-			double cj = System.Math.Cos(p);
-			double ch = System.Math.Cos(r);
-			double si = System.Math.Sin(h);
-			double sj = System.Math.Sin(p);
-			double sh = System.Math.Sin(r);
+			double ch = System.Math.Cos(h);
+			double cp = System.Math.Cos(p);
+			double cr = System.Math.Cos(r);
+			double sh = System.Math.Sin(h);
+			double sp = System.Math.Sin(p);
+			double sr = System.Math.Sin(r);
 
-			m00 = cj * ci;
-			m01 = cj * si;
-			m02 = -sj;
-			double tmp1 = sh * sj;
-			m10 = tmp1 * ci - ch * si;
-			m11 = tmp1 * si + ch * ci;
-			m12 = sh * cj;
-			double tmp2 = ch * sj;
-			m20 = tmp2 * ci + sh * si;
-			m21 = tmp2 * si - sh * ci;
-			m22 = ch * cj;
+			m00 = cp * ch;
+			m01 = cp * sh;
+			m02 = -sp;
+			double srsp = sr * sp;
+			m10 = srsp * ch - cr * sh;
+			m11 = srsp * sh + cr * ch;
+			m12 = sr * cp;
+			double crsp = cr * sp;
+			m20 = crsp * ch + sr * sh;
+			m21 = crsp * sh - sr * ch;
+			m22 = cr * cp;
 	  }
 	}
 }
