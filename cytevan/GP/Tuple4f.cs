@@ -236,21 +236,20 @@ namespace cytevan.GP
 
 		public void clampMin(float min)
 		{ 
-			// Comparisons widen to double; NaN fails every comparison, so a NaN component is left
-			// as it is.
-			if ((double)x < (double)min)
+			// NaN fails every comparison, so a NaN component is left as it is.
+			if (x < min)
 			{ 
 				x = min;
 			}
-			if ((double)y < (double)min)
+			if (y < min)
 			{ 
 				y = min;
 			}
-			if ((double)z < (double)min)
+			if (z < min)
 			{ 
 				z = min;
 			}
-			if ((double)w < (double)min)
+			if (w < min)
 			{ 
 				w = min;
 			}
@@ -264,19 +263,19 @@ namespace cytevan.GP
 
 		public void clampMax(float max)
 		{ 
-			if ((double)x > (double)max)
+			if (x > max)
 			{ 
 				x = max;
 			}
-			if ((double)y > (double)max)
+			if (y > max)
 			{ 
 				y = max;
 			}
-			if ((double)z > (double)max)
+			if (z > max)
 			{ 
 				z = max;
 			}
-			if ((double)w > (double)max)
+			if (w > max)
 			{ 
 				w = max;
 			}
@@ -327,13 +326,13 @@ namespace cytevan.GP
 		{ 
 			float startX = x;
 			// The arithmetic runs in double and is narrowed back to float only once per component.
-			x = (float)(((double)t1.x - (double)startX) * alpha + startX);
+			x = (float)(((double)t1.x - startX) * alpha + startX);
 			float startY = y;
-			y = (float)(((double)t1.y - (double)startY) * alpha + startY);
+			y = (float)(((double)t1.y - startY) * alpha + startY);
 			float startZ = z;
-			z = (float)(((double)t1.z - (double)startZ) * alpha + startZ);
+			z = (float)(((double)t1.z - startZ) * alpha + startZ);
 			float startW = w;
-			w = (float)(((double)t1.w - (double)startW) * alpha + startW);
+			w = (float)(((double)t1.w - startW) * alpha + startW);
 		}
 
 		/// <summary>
@@ -343,13 +342,13 @@ namespace cytevan.GP
 		public void interpolate(ref Tuple4f t1, ref Tuple4f t2, float alpha)
 		{ 
 			float startX = t1.x;
-			x = (float)(((double)t2.x - (double)startX) * alpha + startX);
+			x = (float)(((double)t2.x - startX) * alpha + startX);
 			float startY = t1.y;
-			y = (float)(((double)t2.y - (double)startY) * alpha + startY);
+			y = (float)(((double)t2.y - startY) * alpha + startY);
 			float startZ = t1.z;
-			z = (float)(((double)t2.z - (double)startZ) * alpha + startZ);
+			z = (float)(((double)t2.z - startZ) * alpha + startZ);
 			float startW = t1.w;
-			w = (float)(((double)t2.w - (double)startW) * alpha + startW);
+			w = (float)(((double)t2.w - startW) * alpha + startW);
 		}
 	}
 }
