@@ -378,7 +378,7 @@ namespace cytevan.GP
 		public float normalize()
 		{
 			float divisor = Module1.sqrtf(lengthSquared());
-			divisor = (float)(divisor > 1E-35 ? (double)divisor : 1E-35);
+			divisor = (float)(divisor > 1E-35 ? divisor : 1E-35);
 			x = (float)(x / divisor);
 			y = (float)(y / divisor);
 			z = (float)(z / divisor);
