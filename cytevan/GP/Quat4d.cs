@@ -271,7 +271,7 @@ namespace cytevan.GP
 		/**
 		* Sets the value of this tuple to the scalar multiplication
 		* of tuple t1 and then adds tuple t2 (this = s*t1 + t2).
-		* @param s the scalar value
+		* @param s1 the scalar value
 		* @param t1 the tuple to be multipled
 		* @param t2 the tuple to be added
 		*/
@@ -858,14 +858,14 @@ namespace cytevan.GP
 	    // All three angles are halved because the quaternion uses half-angle sines and cosines.
 	    double sh, ch, sp, cp, sr, cr,
 	    cpch, spsh, spch, cpsh,
-	    X = head * .5, Y = pitch * .5, Z = roll * .5;
+	    halfHead = head * .5, halfPitch = pitch * .5, halfRoll = roll * .5;
 
-	    sh = Math.Sin(X);
-	    ch = Math.Cos(X);
-	    sp = Math.Sin(Y);
-	    cp = Math.Cos(Y);
-	    sr = Math.Sin(Z);
-	    cr = Math.Cos(Z);
+	    sh = Math.Sin(halfHead);
+	    ch = Math.Cos(halfHead);
+	    sp = Math.Sin(halfPitch);
+	    cp = Math.Cos(halfPitch);
+	    sr = Math.Sin(halfRoll);
+	    cr = Math.Cos(halfRoll);
 
 	    cpch = cp * ch;
 	    spsh = sp * sh;
