@@ -871,13 +871,11 @@ namespace cytevan.core
 
         public unsafe void chunkVisibe(int ChunkID, bool on)
         {
-            int b = (on) ? 1 : 0; int a = b;
-            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, on ? 1 : 0);
         }
         public unsafe void chunkVisibe(bool on)
         {
-            int b = (on) ? 1 : 0; int a = b;
-            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), on ? 1 : 0);
         }
         public unsafe float GetDarkening()
         {
