@@ -30,11 +30,9 @@ public class WBmpUtils
 		// Any nonzero result from bqk counts as success.
 		if (converted == 0)
 		{
-			bool result = false;
-			return result;
+			return false;
 		}
-		bool result2 = true;
-		return result2;
+		return true;
 	}
 	
     [return: MarshalAs(UnmanagedType.U1)]
