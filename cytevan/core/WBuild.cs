@@ -27,7 +27,7 @@ public class WBuild
 	{
 		// Only the version numbers are compared; config is ignored, so any configuration of 5.42.0
 		// passes.
-		return majorVersion == 5 && minorVersion == 42 && revision == 0;
+		return majorVersion == MajorVersion && minorVersion == MinorVersion && revision == Revision;
 	}
 
 	private WBuild()
