@@ -229,16 +229,11 @@ namespace cytevan.core
 			}
 			else
 			{
-				double x;
-				double y;
 				// The vector is read as doubles and narrowed to float for the native call.
-				double z = vForce.z;
-				y = vForce.y;
-				x = vForce.x;
 				// CordList_At returns a slot holding the cord handle, so it is dereferenced as a
 				// 64-bit value; cord_idx is cast to uint, so a negative index wraps to a large
 				// value.
-				result = Native.Cord_AddForce(*(long*)Native.CordList_At(pM, (uint)cord_idx), (float)cord_t, (float)x, (float)y, (float)z);
+				result = Native.Cord_AddForce(*(long*)Native.CordList_At(pM, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
 			}
 			return result;
 		}
