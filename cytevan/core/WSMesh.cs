@@ -49,11 +49,11 @@ namespace cytevan.core
 		/// </summary>
 		private unsafe void ReleaseCords()
 		{
-			CordList* pM;
-			if ((pM = m_cords) != null)
+			CordList* cords;
+			if ((cords = m_cords) != null)
 			{
-				Native.CordList_Destroy(pM);
-				Native.delete((void*)pM, 16uL);
+				Native.CordList_Destroy(cords);
+				Native.delete((void*)cords, 16uL);
 			}
 		}
 
@@ -142,12 +142,12 @@ namespace cytevan.core
 				{
 					// Both names become ANSI copies in unmanaged memory that must outlive the
 					// native call, and are freed after it.
-					IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
-					IntPtr intPtr2 = Marshal.StringToHGlobalAnsi(newName);
-					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)intPtr.ToPointer(), (sbyte*)intPtr2.ToPointer());
+					IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
+					IntPtr newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (sbyte*)newNameAnsi.ToPointer());
 					// If the native call throws, these frees are skipped and the copies leak.
-					Marshal.FreeHGlobal(intPtr);
-					Marshal.FreeHGlobal(intPtr2);
+					Marshal.FreeHGlobal(nameAnsi);
+					Marshal.FreeHGlobal(newNameAnsi);
 				}
 			}
 		}
@@ -159,10 +159,10 @@ namespace cytevan.core
 			{
 				using (lock_ = new Lock(this))
 				{
-					IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
+					IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
 					// newMat must be non-null; its native material is passed without a null check.
-					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)intPtr.ToPointer(), (MeshMaterial_t*)newMat.cppObj());
-					Marshal.FreeHGlobal(intPtr);
+					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (MeshMaterial_t*)newMat.cppObj());
+					Marshal.FreeHGlobal(nameAnsi);
 				}
 			}
 		}
@@ -174,9 +174,9 @@ namespace cytevan.core
 			{
 				using (lock_ = new Lock(this))
 				{
-					IntPtr intPtr = Marshal.StringToHGlobalAnsi(newName);
-					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), indx, (sbyte*)intPtr.ToPointer());
-					Marshal.FreeHGlobal(intPtr);
+					IntPtr newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
+					Marshal.FreeHGlobal(newNameAnsi);
 				}
 			}
 		}
@@ -200,18 +200,18 @@ namespace cytevan.core
 		{
 			if (Native.IsRenderEnabled())
 			{
-				IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
-				Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)intPtr.ToPointer(), (MeshMaterial_t*)null);
-				Marshal.FreeHGlobal(intPtr);
+				IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
+				Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (MeshMaterial_t*)null);
+				Marshal.FreeHGlobal(nameAnsi);
 			}
 		}
 
 		public virtual unsafe void RemoveEffect(int cord_idx)
 		{
-			CordList* pM = m_cords;
-			if (pM != null)
+			CordList* cords = m_cords;
+			if (cords != null)
 			{
-				Native.CordList_Erase(pM, (uint)cord_idx);
+				Native.CordList_Erase(cords, (uint)cord_idx);
 			}
 		}
 
@@ -221,9 +221,9 @@ namespace cytevan.core
 		/// </summary>
 		public virtual unsafe int AddCordForce(int cord_idx, float cord_t, ref Vector3d vForce)
 		{
-			CordList* pM = m_cords;
+			CordList* cords = m_cords;
 			int result;
-			if (pM == null)
+			if (cords == null)
 			{
 				result = 0;
 			}
@@ -233,7 +233,7 @@ namespace cytevan.core
 				// CordList_At returns a slot holding the cord handle, so it is dereferenced as a
 				// 64-bit value; cord_idx is cast to uint, so a negative index wraps to a large
 				// value.
-				result = Native.Cord_AddForce(*(long*)Native.CordList_At(pM, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
+				result = Native.Cord_AddForce(*(long*)Native.CordList_At(cords, (uint)cord_idx), cord_t, (float)vForce.x, (float)vForce.y, (float)vForce.z);
 			}
 			return result;
 		}
@@ -246,17 +246,17 @@ namespace cytevan.core
 		{
 			if (Native.IsRenderEnabled())
 			{
-				IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
-				Native.LightedMesh_SetDiffuseTexture((LightedMesh*)cppObj(), (sbyte*)intPtr.ToPointer());
-				Marshal.FreeHGlobal(intPtr);
+				IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
+				Native.LightedMesh_SetDiffuseTexture((LightedMesh*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+				Marshal.FreeHGlobal(nameAnsi);
 			}
 		}
 
 		public virtual unsafe int addLinkedSkin(string skinFileName)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(skinFileName);
-			int result = Native.SkinedObj_AddLinkedSkin((SkinedObj*)cppObj(), (sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr skinFileNameAnsi = Marshal.StringToHGlobalAnsi(skinFileName);
+			int result = Native.SkinedObj_AddLinkedSkin((SkinedObj*)cppObj(), (sbyte*)skinFileNameAnsi.ToPointer());
+			Marshal.FreeHGlobal(skinFileNameAnsi);
 			return result;
 		}
 
@@ -350,9 +350,9 @@ namespace cytevan.core
 
 		public virtual unsafe int boneGetIndex(string name)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
-			int result = Native.SkinedObj_BoneGetIndex((SkinedObj*)cppObj(), (sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
+			int result = Native.SkinedObj_BoneGetIndex((SkinedObj*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+			Marshal.FreeHGlobal(nameAnsi);
 			return result;
 		}
 
@@ -378,9 +378,9 @@ namespace cytevan.core
 
 		public virtual unsafe int animLoad(string name)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(name);
-			int result = Native.SkinedObj_AnimLoad((SkinedObj*)cppObj(), (sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
+			int result = Native.SkinedObj_AnimLoad((SkinedObj*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+			Marshal.FreeHGlobal(nameAnsi);
 			return result;
 		}
 
@@ -452,9 +452,9 @@ namespace cytevan.core
 
 		public virtual unsafe void animChannelSetBonesMask(int channel, string boneName)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(boneName);
-			Native.SkinedObj_AnimChannelSetBonesMask((SkinedObj*)cppObj(), channel, (sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr boneNameAnsi = Marshal.StringToHGlobalAnsi(boneName);
+			Native.SkinedObj_AnimChannelSetBonesMask((SkinedObj*)cppObj(), channel, (sbyte*)boneNameAnsi.ToPointer());
+			Marshal.FreeHGlobal(boneNameAnsi);
 		}
 
 		public virtual unsafe void animChannelResetBonesMask(int channel)
