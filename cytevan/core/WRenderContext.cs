@@ -138,8 +138,8 @@ namespace cytevan.core
 		/// </summary>
 		protected unsafe void checkValidContext()
 		{
-			Context* pH = context;
-			if (pH == null || Native.Context_IsCreated(pH) == 0)
+			Context* ctx = context;
+			if (ctx == null || Native.Context_IsCreated(ctx) == 0)
 			{
 				throw new Exception("RenderContext NOT created");
 			}
@@ -172,26 +172,24 @@ namespace cytevan.core
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool isCreated()
 		{
-			Context* pH = context;
+			Context* ctx = context;
 			int result;
-			if (pH == null)
+			if (ctx == null)
 			{
 				result = 0;
 			}
 			else
 			{
-				int num;
-				if (Native.Context_IsCreated(pH) == 0)
+				if (Native.Context_IsCreated(ctx) == 0)
 				{
-					num = 0;
+					result = 0;
 				}
 				else
 				{
-					num = 1;
+					result = 1;
 				}
-				result = (byte)num;
 			}
-			return (byte)result != 0;
+			return result != 0;
 		}
 
 		public string getType()
@@ -201,14 +199,13 @@ namespace cytevan.core
 
 		public unsafe IntPtr getWindowHandle()
 		{
-			Context* pH = context;
+			Context* ctx = context;
 			IntPtr result;
-			if (pH != null && Native.Context_IsValid(pH))
+			if (ctx != null && Native.Context_IsValid(ctx))
 			{
 				// Returns a zero handle only when checkValidContext does not throw, that is for a
 				// created context that reports itself invalid.
-				IntPtr intPtr = new IntPtr((void*)Native.Context_GetWindowHandle(this.context));
-				result = intPtr;
+				result = new IntPtr((void*)Native.Context_GetWindowHandle(this.context));
 			}
 			else
 			{
@@ -222,24 +219,24 @@ namespace cytevan.core
 		public unsafe bool isFocused()
 		{
 			this.checkValidContext();
-			int num;
+			int focused;
 			if (Native.Context_IsFocused(this.context) == 0)
 			{
-				num = 0;
+				focused = 0;
 			}
 			else
 			{
-				num = 1;
+				focused = 1;
 			}
-			return (byte)num != 0;
+			return focused != 0;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool isEnabled()
 		{
-			Context* pH = context;
+			Context* ctx = context;
 			bool result;
-			if (pH != null && Native.Context_IsValid(pH))
+			if (ctx != null && Native.Context_IsValid(ctx))
 			{
 				result = Native.Context_IsEnabled(this.context);
 			}
@@ -253,9 +250,9 @@ namespace cytevan.core
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool isWireFrame()
 		{
-			Context* pH = context;
+			Context* ctx = context;
 			bool result;
-			if (pH != null && Native.Context_IsValid(pH))
+			if (ctx != null && Native.Context_IsValid(ctx))
 			{
 				result = Native.Context_IsWireFrame(this.context);
 			}
@@ -270,9 +267,9 @@ namespace cytevan.core
 		{
 			this.checkValidContext();
 			// The title is copied as UTF-16, unlike the ANSI strings used elsewhere.
-			IntPtr intPtr = Marshal.StringToHGlobalUni(title);
-			Native.Context_SetWindowTitle(this.context, (char*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr titleUni = Marshal.StringToHGlobalUni(title);
+			Native.Context_SetWindowTitle(this.context, (char*)titleUni.ToPointer());
+			Marshal.FreeHGlobal(titleUni);
 		}
 
 		public unsafe void setWindowPos(int left, int top)
