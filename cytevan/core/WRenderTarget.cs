@@ -24,42 +24,41 @@ namespace cytevan.core
 			{
 				throw new Exception("RenderTarget already exist");
 			}
-			sbyte* pM;
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(rtName);
-			pM = (sbyte*)intPtr.ToPointer();
+			sbyte* name;
+			IntPtr rtNameAnsi = Marshal.StringToHGlobalAnsi(rtName);
+			name = (sbyte*)rtNameAnsi.ToPointer();
 			// 424 bytes is the native RenderTarget size and must match the size passed to delete.
-			RenderTarget* pH = (RenderTarget*)Native.@new(424uL);
-			RenderTarget* pH5;
+			RenderTarget* mem = (RenderTarget*)Native.@new(424uL);
+			RenderTarget* target;
 			try
 			{
-				if (pH != null)
+				if (mem != null)
 				{
-					RenderTarget* ptr2 = Native.RenderTarget_Construct(pH, pM, w, h, bHDR, bSRGB);
-					pH5 = ptr2;
+					target = Native.RenderTarget_Construct(mem, name, w, h, bHDR, bSRGB);
 				}
 				else
 				{
-					pH5 = null;
+					target = null;
 				}
 			}
 			catch
 			{
 				// The raw block and the name copy are freed if construction throws.
-				Native.delete((void*)pH, 424uL);
-				Marshal.FreeHGlobal(intPtr);
+				Native.delete((void*)mem, 424uL);
+				Marshal.FreeHGlobal(rtNameAnsi);
 				throw;
 			}
-			this.cppObj = pH5;
-			Marshal.FreeHGlobal(intPtr);
+			this.cppObj = target;
+			Marshal.FreeHGlobal(rtNameAnsi);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool exist(string rtName)
 		{
 			bool result;
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(rtName);
-			result = Native.RenderTarget_Exist((sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr rtNameAnsi = Marshal.StringToHGlobalAnsi(rtName);
+			result = Native.RenderTarget_Exist((sbyte*)rtNameAnsi.ToPointer());
+			Marshal.FreeHGlobal(rtNameAnsi);
 			return result;
 		}
 
