@@ -47,13 +47,12 @@ public class WRenderWorld
 
 	public unsafe static void ReplaceMeshMaterial(IntPtr meshObj, string matName, WMeshMat newMat)
 	{
-		MeshObj* meshObj2 = (MeshObj*)meshObj.ToPointer();
-		IntPtr intPtr = Marshal.StringToHGlobalAnsi(matName);
+		IntPtr matNameAnsi = Marshal.StringToHGlobalAnsi(matName);
 		// newMat is dereferenced without a check, so it must not be null.
-		Module1.azs(meshObj2, (sbyte*)intPtr.ToPointer(), (MeshMaterial_t*)newMat.cppObj());
+		Module1.azs((MeshObj*)meshObj.ToPointer(), (sbyte*)matNameAnsi.ToPointer(), (MeshMaterial_t*)newMat.cppObj());
 		// The ANSI copy is freed only after the native call returns; an exception in azs would
 		// leak it.
-		Marshal.FreeHGlobal(intPtr);
+		Marshal.FreeHGlobal(matNameAnsi);
 	}
 
 	public unsafe static void ClearChildsMeshObj(IntPtr pentity)
@@ -94,8 +93,7 @@ public class WRenderWorld
 			lightPtr = null;
 		}
 		GObj* entity = obj.cppObj();
-		GObj* light2 = lightPtr;
-		Module1.bne(entity, light2);
+		Module1.bne(entity, lightPtr);
 	}
 
 	public unsafe static void AddDynamicHierMeshObj(WGObj obj, WGObj light)
@@ -110,8 +108,7 @@ public class WRenderWorld
 			lightPtr = null;
 		}
 		GObj* entity = obj.cppObj();
-		GObj* light2 = lightPtr;
-		Module1.bnc(entity, light2);
+		Module1.bnc(entity, lightPtr);
 	}
 
 	public unsafe static void AddDynamicHierMeshObj2(WGObj obj, WGObj light)
@@ -126,8 +123,7 @@ public class WRenderWorld
 			lightPtr = null;
 		}
 		GObj* entity = obj.cppObj();
-		GObj* light2 = lightPtr;
-		Module1.bnd(entity, light2);
+		Module1.bnd(entity, lightPtr);
 	}
 
 	public unsafe static void AddDynamicMeshObj(WGObj obj, WGObj light, [MarshalAs(UnmanagedType.I1)] bool bPlate)
@@ -142,8 +138,7 @@ public class WRenderWorld
 			lightPtr = null;
 		}
 		GObj* entity = obj.cppObj();
-		GObj* light2 = lightPtr;
-		Module1.bnh(entity, light2, bPlate);
+		Module1.bnh(entity, lightPtr, bPlate);
 	}
 
 	public unsafe static void AddDynamicSkinedObj(WGObj obj, WGObj light)
@@ -158,8 +153,7 @@ public class WRenderWorld
 			lightPtr = null;
 		}
 		GObj* entity = obj.cppObj();
-		GObj* light2 = lightPtr;
-		Module1.bni(entity, light2);
+		Module1.bni(entity, lightPtr);
 	}
 
 	public unsafe static void AddDynamicEffObj(WGObj obj)
@@ -170,8 +164,7 @@ public class WRenderWorld
 
 	public unsafe static void AddDynamicTile(float x, float y, float dx, float dy, float z, WGObj mat, uint color, float u, float v, float du, float dv, int mirror_idx)
 	{
-		GObj* mat2 = mat.cppObj();
-		Module1.bnn(x, y, dx, dy, z, mat2, color, u, v, du, dv, (TPrerenderResults)mirror_idx);
+		Module1.bnn(x, y, dx, dy, z, mat.cppObj(), color, u, v, du, dv, (TPrerenderResults)mirror_idx);
 	}
 
 	/// <summary>
@@ -179,15 +172,13 @@ public class WRenderWorld
 	/// </summary>
 	public unsafe static IntPtr NewDynamicSprites(int DrawMode, WGObj mat)
 	{
-		GObj* mat2 = mat.cppObj();
-		return (IntPtr)((void*)Module1.bnl(DrawMode, mat2));
+		return (IntPtr)((void*)Module1.bnl(DrawMode, mat.cppObj()));
 	}
 
 	public unsafe static void AddDynamicSprite(IntPtr sprites, float x, float y, float z, float r, uint rgba, float angle)
 	{
-		SDrawSprites* sprites2 = (SDrawSprites*)sprites.ToPointer();
 		// The packed rgba value keeps its bits through the cast from uint to int.
-		Module1.bnm(sprites2, x, y, z, r, (int)rgba, angle);
+		Module1.bnm((SDrawSprites*)sprites.ToPointer(), x, y, z, r, (int)rgba, angle);
 	}
 
 	public static void ClearStatic()
