@@ -35,21 +35,21 @@ namespace cytevan.core
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual unsafe bool init(string MapName, double worldSizeX, double worldSizeY)
         {
-            IntPtr ptrToStringAnsi = IntPtr.Zero;
-            bool num;
+            IntPtr mapNameAnsi = IntPtr.Zero;
+            bool initialized;
             try
             {
-                ptrToStringAnsi = Marshal.StringToHGlobalAnsi(MapName);
-                num = NativeModule.Land2DInit(land2d, (sbyte*)((void*)ptrToStringAnsi), worldSizeX, worldSizeY);
+                mapNameAnsi = Marshal.StringToHGlobalAnsi(MapName);
+                initialized = NativeModule.Land2DInit(land2d, (sbyte*)((void*)mapNameAnsi), worldSizeX, worldSizeY);
             }
             finally
             {
-                if (ptrToStringAnsi != IntPtr.Zero)
+                if (mapNameAnsi != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(ptrToStringAnsi);
+                    Marshal.FreeHGlobal(mapNameAnsi);
                 }
             }
-            return num;
+            return initialized;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -105,9 +105,9 @@ namespace cytevan.core
             return result;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 DestroyCopyAllland2dShaderDatas();
             }

@@ -29,21 +29,21 @@ namespace cytevan.core
         [return: MarshalAs(UnmanagedType.U1)]
         protected static unsafe bool cLoadMap(string MapLoadIni)
         {
-            IntPtr ptrToStringAnsi = IntPtr.Zero;
-            bool flag = false;
+            IntPtr mapLoadIniAnsi = IntPtr.Zero;
+            bool loaded = false;
             try
             {
-                ptrToStringAnsi = Marshal.StringToHGlobalAnsi(MapLoadIni);
-                flag = NativeModule.LoadMap((sbyte*)ptrToStringAnsi.ToPointer()) >= 0;
+                mapLoadIniAnsi = Marshal.StringToHGlobalAnsi(MapLoadIni);
+                loaded = NativeModule.LoadMap((sbyte*)mapLoadIniAnsi.ToPointer()) >= 0;
             }
             finally
             {
-                if (ptrToStringAnsi != IntPtr.Zero)
+                if (mapLoadIniAnsi != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(ptrToStringAnsi);
+                    Marshal.FreeHGlobal(mapLoadIniAnsi);
                 }
             }
-            return flag;
+            return loaded;
         }
 
         protected static void cUnLoadMap()
@@ -105,20 +105,20 @@ namespace cytevan.core
         /// </summary>
         public static unsafe void SetStaticsStorageMode(string horizontMatName, [MarshalAs(UnmanagedType.U1)] bool bOn)
         {
-            IntPtr ptrToStringAnsi = IntPtr.Zero;
+            IntPtr horizontMatNameAnsi = IntPtr.Zero;
             if (horizontMatName != null)
             {
-                ptrToStringAnsi = Marshal.StringToHGlobalAnsi(horizontMatName);
+                horizontMatNameAnsi = Marshal.StringToHGlobalAnsi(horizontMatName);
             }
             try
             {
-                NativeModule.SetStaticsStorageMode((sbyte*)ptrToStringAnsi.ToPointer(), bOn);
+                NativeModule.SetStaticsStorageMode((sbyte*)horizontMatNameAnsi.ToPointer(), bOn);
             }
             finally
             {
-                if (ptrToStringAnsi != IntPtr.Zero)
+                if (horizontMatNameAnsi != IntPtr.Zero)
                 {
-                    Marshal.FreeHGlobal(ptrToStringAnsi);
+                    Marshal.FreeHGlobal(horizontMatNameAnsi);
                 }
             }
         }
