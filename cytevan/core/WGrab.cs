@@ -25,16 +25,16 @@ namespace cytevan.core
 
 		public unsafe static void screenShotEnd(string fileName)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(fileName);
-			Native.ScreenShotEnd((sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr fileNameAnsi = Marshal.StringToHGlobalAnsi(fileName);
+			Native.ScreenShotEnd((sbyte*)fileNameAnsi.ToPointer());
+			Marshal.FreeHGlobal(fileNameAnsi);
 		}
 
 		public unsafe static void screenShotOne(string fileName)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAnsi(fileName);
-			Native.ScreenShotOne((sbyte*)intPtr.ToPointer());
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr fileNameAnsi = Marshal.StringToHGlobalAnsi(fileName);
+			Native.ScreenShotOne((sbyte*)fileNameAnsi.ToPointer());
+			Marshal.FreeHGlobal(fileNameAnsi);
 		}
 
 		/// <summary>

@@ -15,17 +15,17 @@ public class WTTFont : WFObj
 	public unsafe static WTTFont get(string nameFont)
 	{
 		TTFont* ptr = null;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr nameFontAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(nameFont);
-			ptr = Module1.bqh((sbyte*)intPtr.ToPointer());
+			nameFontAnsi = Marshal.StringToHGlobalAnsi(nameFont);
+			ptr = Module1.bqh((sbyte*)nameFontAnsi.ToPointer());
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (nameFontAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(nameFontAnsi);
 			}
 		}
 		WTTFont result = null;

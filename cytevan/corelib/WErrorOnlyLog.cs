@@ -8,35 +8,35 @@ public class WErrorOnlyLog
 {
 	public unsafe static void setLog(string sPath)
 	{
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(sPath);
-			Module1.bpz((sbyte*)intPtr.ToPointer());
+			pathAnsi = Marshal.StringToHGlobalAnsi(sPath);
+			Module1.bpz((sbyte*)pathAnsi.ToPointer());
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 	}
 
 	public unsafe static void log(string sText)
 	{
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr textAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(sText);
+			textAnsi = Marshal.StringToHGlobalAnsi(sText);
 			// The second argument is always true here.
-			Module1.bpy((sbyte*)intPtr.ToPointer(), true);
+			Module1.bpy((sbyte*)textAnsi.ToPointer(), true);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (textAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(textAnsi);
 			}
 		}
 	}

@@ -15,18 +15,18 @@ public class WSFS
 	public unsafe static bool contains(string path)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(path);
+			pathAnsi = Marshal.StringToHGlobalAnsi(path);
 			// Native calls return 0 for success; each wrapper turns that into true.
-			result = (Module1.SFS_contains((sbyte*)intPtr.ToPointer()) == 0);
+			result = (Module1.SFS_contains((sbyte*)pathAnsi.ToPointer()) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 		return result;
@@ -36,19 +36,19 @@ public class WSFS
 	public unsafe static bool exist(string path)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathUni = IntPtr.Zero;
 		try
 		{
 			// exist and open use the wide-character entry points, while the other path calls take
 			// ANSI.
-			intPtr = Marshal.StringToHGlobalUni(path);
-			result = (Module1.SFS_existw((char*)intPtr.ToPointer()) == 0);
+			pathUni = Marshal.StringToHGlobalUni(path);
+			result = (Module1.SFS_existw((char*)pathUni.ToPointer()) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathUni != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathUni);
 			}
 		}
 		return result;
@@ -56,19 +56,19 @@ public class WSFS
 
 	public unsafe static long open(string path, int access)
 	{
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathUni = IntPtr.Zero;
 		// -1 is returned if the call throws before a handle is obtained.
 		long result = -1L;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalUni(path);
-			result = Module1.SFS_openw((char*)intPtr.ToPointer(), access);
+			pathUni = Marshal.StringToHGlobalUni(path);
+			result = Module1.SFS_openw((char*)pathUni.ToPointer(), access);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathUni != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathUni);
 			}
 		}
 		return result;
@@ -102,17 +102,17 @@ public class WSFS
 	public unsafe static bool IsFile(string path, int access)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(path);
-			result = (Module1.SFS_IsFile((sbyte*)intPtr.ToPointer(), access) == 0);
+			pathAnsi = Marshal.StringToHGlobalAnsi(path);
+			result = (Module1.SFS_IsFile((sbyte*)pathAnsi.ToPointer(), access) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 		return result;
@@ -122,18 +122,18 @@ public class WSFS
 	public unsafe static bool Mount(string path, int access, int flag)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(path);
+			pathAnsi = Marshal.StringToHGlobalAnsi(path);
 			// access and flag pass through unchanged.
-			result = (Module1.SFS_Mount((sbyte*)intPtr.ToPointer(), access, flag) == 0);
+			result = (Module1.SFS_Mount((sbyte*)pathAnsi.ToPointer(), access, flag) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 		return result;
@@ -143,17 +143,17 @@ public class WSFS
 	public unsafe static bool MountSingle(string path)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(path);
-			result = (Module1.SFS_MountSingle((sbyte*)intPtr.ToPointer()) == 0);
+			pathAnsi = Marshal.StringToHGlobalAnsi(path);
+			result = (Module1.SFS_MountSingle((sbyte*)pathAnsi.ToPointer()) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 		return result;
@@ -163,17 +163,17 @@ public class WSFS
 	public unsafe static bool UnMount(string path)
 	{
 		bool result = false;
-		IntPtr intPtr = IntPtr.Zero;
+		IntPtr pathAnsi = IntPtr.Zero;
 		try
 		{
-			intPtr = Marshal.StringToHGlobalAnsi(path);
-			result = (Module1.SFS_UnMount((sbyte*)intPtr.ToPointer()) == 0);
+			pathAnsi = Marshal.StringToHGlobalAnsi(path);
+			result = (Module1.SFS_UnMount((sbyte*)pathAnsi.ToPointer()) == 0);
 		}
 		finally
 		{
-			if (intPtr != IntPtr.Zero)
+			if (pathAnsi != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(intPtr);
+				Marshal.FreeHGlobal(pathAnsi);
 			}
 		}
 		return result;
