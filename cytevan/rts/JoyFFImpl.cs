@@ -62,15 +62,14 @@ public class JoyFFImpl
 
 	public unsafe long NewEffect(string fileName)
 	{
-		IntPtr intPtr = IntPtr.Zero;
-		intPtr = Marshal.StringToHGlobalUni(fileName);
+		IntPtr fileNameUni = Marshal.StringToHGlobalUni(fileName);
 		// The effect handle is returned as a long and must later go to DelEffect.
-		IDirectInputEffect** result = Module1.bod((char*)intPtr.ToPointer());
-		if (intPtr != IntPtr.Zero)
+		IDirectInputEffect** effect = Module1.bod((char*)fileNameUni.ToPointer());
+		if (fileNameUni != IntPtr.Zero)
 		{
-			Marshal.FreeHGlobal(intPtr);
+			Marshal.FreeHGlobal(fileNameUni);
 		}
-		return (long)result;
+		return (long)effect;
 	}
 
 	public unsafe void DelEffect(long cObj)
@@ -80,10 +79,10 @@ public class JoyFFImpl
 
 	public unsafe int GetEffectDuration(long cObj)
 	{
-		int num = Module1.bof(cObj);
+		int duration = Module1.bof(cObj);
 		// The native duration is rounded up by dividing by 1000, e.g. 1500 becomes 2 and 1000
 		// stays 1.
-		return (num + 999) / 1000;
+		return (duration + 999) / 1000;
 	}
 
 	public unsafe void StartEffect(long cObj)
