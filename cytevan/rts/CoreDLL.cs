@@ -21,8 +21,7 @@ public class CoreDLL
 
 	public static int terminate()
 	{
-		int num = 0;
-		Exception ex = null;
+		int result = 0;
 		// Only clears the flag while it equals 1; the try block never does more than that.
 		if (Module1.alo == 1)
 		{
@@ -30,16 +29,15 @@ public class CoreDLL
 			{
 				Module1.alo = 0;
 			}
-			catch (Exception caught)
+			catch (Exception ex)
 			{
-				ex = caught;
 				Console.WriteLine(ex);
-				num = 1;
+				result = 1;
 			}
 		}
 		// Always ends the timer period, even when the flag was not set.
 		Module1.timeEndPeriod(CoreDLL.wTimerRes);
-		return num;
+		return result;
 	}
 
 	public static void setLogLevel(int level)
