@@ -11,17 +11,16 @@ public class MainWin32Impl
 	public unsafe void @set(IntPtr hWnd, [MarshalAs(UnmanagedType.I1)] bool bFull)
 	{
 		// Converted to 0 or 1 because the native side takes an int flag.
-		int bFull2;
+		int full;
 		if (!bFull)
 		{
-			bFull2 = 0;
+			full = 0;
 		}
 		else
 		{
-			bFull2 = 1;
+			full = 1;
 		}
-		HWND__* hWnd2 = (HWND__*)hWnd.ToPointer();
-		Module1.bpl(hWnd2, bFull2);
+		Module1.bpl((HWND__*)hWnd.ToPointer(), full);
 	}
 
 	public void setCheckWinEnabled([MarshalAs(UnmanagedType.I1)] bool bCheck)
