@@ -35,7 +35,7 @@ namespace cytevan.core.pathfind
             {
                 result = 1;
             }
-            return (byte)result != 0;
+            return result != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -50,7 +50,7 @@ namespace cytevan.core.pathfind
             {
                 result = 1;
             }
-            return (byte)result != 0;
+            return result != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -65,7 +65,7 @@ namespace cytevan.core.pathfind
             {
                 result = 1;
             }
-            return (byte)result != 0;
+            return result != 0;
         }
 
         /// <summary>
