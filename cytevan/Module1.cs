@@ -13,12 +13,12 @@ internal struct VmVect
     private float m_value;
 
     /// <summary>
-    /// Copies the native vector at A_1 into A_0 through the native assignment; both pointers must
-    /// be valid.
+    /// Copies the native vector at source into target through the native assignment; both
+    /// pointers must be valid.
     /// </summary>
-    public static unsafe void CopyVector(VmVect* A_0, VmVect* A_1)
+    public static unsafe void CopyVector(VmVect* target, VmVect* source)
     {
-        NativeModule.AssignVector(A_0, A_1);
+        NativeModule.AssignVector(target, source);
     }
 }
 
@@ -32,10 +32,10 @@ internal struct VmRot
     private float m_value;
 
     /// <summary>
-    /// Copies the rotation at A_1 into A_0 natively; both pointers must be valid.
+    /// Copies the rotation at source into target natively; both pointers must be valid.
     /// </summary>
-    public static unsafe void CopyRotation(VmRot* A_0, VmRot* A_1)
+    public static unsafe void CopyRotation(VmRot* target, VmRot* source)
     {
-        NativeModule.AssignRotation(A_0, A_1);
+        NativeModule.AssignRotation(target, source);
     }
 }
