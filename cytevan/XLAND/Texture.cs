@@ -136,9 +136,9 @@ namespace XLAND
             return NativeModule.GetTexturePointer(m_tex);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Destroy();
             }

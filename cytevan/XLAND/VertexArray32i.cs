@@ -50,9 +50,9 @@ namespace XLAND
             NativeModule.SetZEnable(rs1, enable);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Destroy();
             }

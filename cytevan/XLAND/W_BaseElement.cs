@@ -20,7 +20,7 @@ namespace XLAND
             return m_BaseElement;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
         }
 

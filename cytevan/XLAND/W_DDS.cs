@@ -158,7 +158,7 @@ namespace XLAND
             }
         }
 
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (m_img != null)
             {

@@ -27,9 +27,9 @@ namespace XLAND
             return ((el1 as W_BaseElement).GetNativeElement() == (el2 as W_BaseElement).GetNativeElement()) ? 1 : 0;
         }
 
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 // Dispose is not guarded against a second call, which would pass the same pointer
                 // to the destroy routine again.

@@ -10,7 +10,7 @@ namespace XLAND
     {
         private unsafe I_RoadManager* m_RoadManager;
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
         }
 

@@ -121,7 +121,7 @@ namespace XLAND
             return (@object == TECreateObject.eToolLayerObject) ? NativeModule.bG_UseToolLayer : 0;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
         }
 

@@ -43,7 +43,7 @@ namespace cytevan.core
         /// <summary>
         /// Private constructors, so Instance is the only instance.
         /// </summary>
-        private WRenderDistances(WRenderDistances A_0)
+        private WRenderDistances(WRenderDistances other)
         {
         }
 

@@ -43,7 +43,7 @@ namespace cytevan.core
         /// <summary>
         /// Both constructors are private, so only the static Instance ever exists.
         /// </summary>
-        private WTerrainTextureSize(WTerrainTextureSize A_0)
+        private WTerrainTextureSize(WTerrainTextureSize other)
         {
         }
 
