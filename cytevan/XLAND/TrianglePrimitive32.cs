@@ -30,15 +30,15 @@ namespace XLAND
         /// </summary>
         public unsafe void Destroy()
         {
-            TVertexAndIndexBuffer* m_prim = this.m_prim;
-            if (m_prim != null)
+            TVertexAndIndexBuffer* prim = this.m_prim;
+            if (prim != null)
             {
-                NativeModule.DestroyVertexAndIndexBuffer(m_prim);
-                TVertexAndIndexBuffer* pTVertexAndIndexBuffer2 = this.m_prim;
-                if (pTVertexAndIndexBuffer2 != null)
+                NativeModule.DestroyVertexAndIndexBuffer(prim);
+                TVertexAndIndexBuffer* buffer = this.m_prim;
+                if (buffer != null)
                 {
-                    NativeModule.DestructVertexAndIndexBuffer(pTVertexAndIndexBuffer2);
-                    NativeModule.delete(pTVertexAndIndexBuffer2, 16ul);
+                    NativeModule.DestructVertexAndIndexBuffer(buffer);
+                    NativeModule.delete(buffer, 16ul);
                 }
                 this.m_prim = null;
             }
