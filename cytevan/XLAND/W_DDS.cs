@@ -90,8 +90,8 @@ namespace XLAND
             {
                 return -1;
             }
-            int num = NativeModule.GetImageNumMips(img);
-            for (int idx = 0; idx < num; ++idx)
+            int mipCount = NativeModule.GetImageNumMips(img);
+            for (int idx = 0; idx < mipCount; ++idx)
             {
                 current = m_img;
                 int imageWidth;
