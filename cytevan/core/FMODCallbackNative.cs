@@ -11,6 +11,6 @@ public class FMODCallBackNative
 	/// </summary>
 	public unsafe static IntPtr GetCallBackPtr()
 	{
-		return new IntPtr((void*)Module1.akm);
+		return new IntPtr(Module1.akm);
 	}
 }

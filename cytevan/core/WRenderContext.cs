@@ -205,7 +205,7 @@ namespace cytevan.core
 			{
 				// Returns a zero handle only when checkValidContext does not throw, that is for a
 				// created context that reports itself invalid.
-				result = new IntPtr((void*)Native.Context_GetWindowHandle(this.context));
+				result = new IntPtr(Native.Context_GetWindowHandle(this.context));
 			}
 			else
 			{

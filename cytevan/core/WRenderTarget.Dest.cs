@@ -15,7 +15,7 @@ namespace cytevan.core
 			RenderTarget* target = this.cppObj;
 			if (target != null)
 			{
-				Native.delete((void*)target, 424uL);
+				Native.delete(target, 424uL);
 				this.cppObj = null;
 			}
 		}

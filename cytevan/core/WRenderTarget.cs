@@ -44,7 +44,7 @@ namespace cytevan.core
 			catch
 			{
 				// The raw block and the name copy are freed if construction throws.
-				Native.delete((void*)mem, 424uL);
+				Native.delete(mem, 424uL);
 				Marshal.FreeHGlobal(rtNameAnsi);
 				throw;
 			}

@@ -172,7 +172,7 @@ public class WRenderWorld
 	/// </summary>
 	public unsafe static IntPtr NewDynamicSprites(int DrawMode, WGObj mat)
 	{
-		return (IntPtr)((void*)Module1.bnl(DrawMode, mat.cppObj()));
+		return (IntPtr)Module1.bnl(DrawMode, mat.cppObj());
 	}
 
 	public unsafe static void AddDynamicSprite(IntPtr sprites, float x, float y, float z, float r, uint rgba, float angle)

@@ -53,7 +53,7 @@ namespace cytevan.core
 			if ((cords = m_cords) != null)
 			{
 				Native.CordList_Destroy(cords);
-				Native.delete((void*)cords, 16uL);
+				Native.delete(cords, 16uL);
 			}
 		}
 

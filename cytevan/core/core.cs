@@ -62,7 +62,7 @@ namespace cytevan.core
             }
             catch
             {
-                CoreLib.delete((void*)mem, 24);
+                CoreLib.delete(mem, 24);
                 throw;
             }
         }
@@ -94,7 +94,7 @@ namespace cytevan.core
             if (ptr != null)
             {
                 CoreLib.Markings_destruct(ptr);
-                CoreLib.delete((void*)ptr, 24);
+                CoreLib.delete(ptr, 24);
             }
             m_pMarks = null;
         }
@@ -322,7 +322,7 @@ namespace cytevan.core
                 }
                 catch
                 {
-                    CoreLib.alignedDelete((void*)pLight, 112);
+                    CoreLib.alignedDelete(pLight, 112);
                     throw;
                 }
                 // The wrapper is bound to the native object before the construction reference is
@@ -382,7 +382,7 @@ namespace cytevan.core
             if (m_cords != null)
             {
                 CoreLib.CordList_destruct(m_cords);
-                CoreLib.delete((void*)m_cords, 16);
+                CoreLib.delete(m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)
@@ -494,7 +494,7 @@ namespace cytevan.core
                     if (ptr != null)
                     {
                         CoreLib.CordList_destruct(ptr);
-                        CoreLib.delete((void*)ptr, 16);
+                        CoreLib.delete(ptr, 16);
                         m_cords = null;
                     }
                 }
@@ -657,7 +657,7 @@ namespace cytevan.core
             if (m_cords != null)
             {
                 CoreLib.CordList_destruct(m_cords);
-                CoreLib.delete((void*)m_cords, 16);
+                CoreLib.delete(m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)

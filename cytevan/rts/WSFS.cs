@@ -210,6 +210,6 @@ public class WSFS
 	/// </summary>
 	public unsafe static IntPtr Interf()
 	{
-		return (IntPtr)((void*)Module1.SFS_Interf());
+		return (IntPtr)Module1.SFS_Interf();
 	}
 }
