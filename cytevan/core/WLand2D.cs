@@ -93,10 +93,10 @@ namespace cytevan.core
         protected unsafe bool destroyed()
         {
             bool result;
-            corelib.Land2D* land2d = this.land2d;
-            if (land2d != null)
+            corelib.Land2D* land = land2d;
+            if (land != null)
             {
-                result = NativeModule.Land2DDestroyed(land2d);
+                result = NativeModule.Land2DDestroyed(land);
             }
             else
             {
