@@ -376,7 +376,7 @@ namespace cytevan.core
         /// match the size used in RemoveEffect. m_cords is not nulled here, so this must run only
         /// once, which Dispose provides.
         /// </summary>
-        private unsafe void __core_Dispose()
+        private unsafe void DetachAndReleaseCords()
         {
             CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
@@ -612,7 +612,7 @@ namespace cytevan.core
             {
                 try
                 {
-                    __core_Dispose();
+                    DetachAndReleaseCords();
                 }
                 finally
                 {
@@ -651,7 +651,7 @@ namespace cytevan.core
 
         public abstract void setAging(float aging);
         public abstract void makeAllMaterialsDarker(float mulAmbient, float mulDiffuse);
-        private unsafe void __core_Dispose()
+        private unsafe void DetachAndReleaseCords()
         {
             CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
@@ -940,7 +940,7 @@ namespace cytevan.core
             {
                 try
                 {
-                    __core_Dispose();
+                    DetachAndReleaseCords();
                 }
                 finally
                 {
