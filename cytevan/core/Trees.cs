@@ -3,7 +3,7 @@ using cytevan.core;
 namespace cytevan.core
 {
     /// <summary>
-    /// Empty type kept under this name.
+    /// Has no members.
     /// </summary>
     public class Trees
     {

@@ -2,7 +2,7 @@ using corelib;
 namespace cytevan.core
 {
     /// <summary>
-    /// Empty type kept under this name.
+    /// Has no members.
     /// </summary>
     public class WCfgCore
     {

@@ -1,7 +1,7 @@
 namespace cytevan.core
 {
 	/// <summary>
-	/// The other half of WLand2D: the native Land2D's release.
+	/// WLand2D: the native Land2D's release.
 	/// </summary>
 	public partial class WLand2D
 	{

@@ -1,7 +1,7 @@
 namespace cytevan.core
 {
 	/// <summary>
-	/// The other half of WRenderContext: letting go of the native context.
+	/// WRenderContext: letting go of the native context.
 	/// </summary>
 	public abstract partial class WRenderContext
 	{

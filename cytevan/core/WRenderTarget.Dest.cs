@@ -3,7 +3,7 @@ namespace cytevan.core
 	using corelib;
 
 	/// <summary>
-	/// The other half of WRenderTarget: the native target's release.
+	/// WRenderTarget: the native target's release.
 	/// </summary>
 	public partial class WRenderTarget
 	{

@@ -3,7 +3,7 @@ namespace cytevan.core
 	using cytevan.GP;
 
 	/// <summary>
-	/// The other half of WWeather: the wind asked of the engine's weather.
+	/// WWeather: the wind asked of the engine's weather.
 	/// </summary>
 	public partial class WWeather
 	{

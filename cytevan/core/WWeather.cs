@@ -9,7 +9,7 @@ namespace cytevan.core {
 public partial class WWeather : IDisposable
 {
     /// <summary>
-    /// Reports the flag only; the constructor sets it false and nothing shown sets it true.
+    /// Reports the flag only; the constructor sets it false and nothing here sets it true.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
 	public bool cloudsLoaded()

@@ -1,7 +1,7 @@
 namespace cytevan.rts
 {
     /// <summary>
-    /// Empty type kept under this name.
+    /// Has no members.
     /// </summary>
     public class Util
     {
