@@ -90,8 +90,8 @@ namespace XLAND
             {
                 return -1;
             }
-            int num = NativeModule.GetImageNumMips(img);
-            for (int idx = 0; idx < num; ++idx)
+            int mipCount = NativeModule.GetImageNumMips(img);
+            for (int idx = 0; idx < mipCount; ++idx)
             {
                 current = m_img;
                 int imageWidth;
@@ -158,7 +158,7 @@ namespace XLAND
             }
         }
 
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (m_img != null)
             {

@@ -3,7 +3,7 @@ namespace cytevan.core
 	using corelib;
 
 	/// <summary>
-	/// The other half of WRenderTarget: the native target's release.
+	/// WRenderTarget: the native target's release.
 	/// </summary>
 	public partial class WRenderTarget
 	{
@@ -15,7 +15,7 @@ namespace cytevan.core
 			RenderTarget* target = this.cppObj;
 			if (target != null)
 			{
-				Native.delete((void*)target, 424uL);
+				Native.delete(target, 424uL);
 				this.cppObj = null;
 			}
 		}

@@ -62,7 +62,7 @@ namespace cytevan.core
             }
             catch
             {
-                CoreLib.delete((void*)mem, 24);
+                CoreLib.delete(mem, 24);
                 throw;
             }
         }
@@ -94,7 +94,7 @@ namespace cytevan.core
             if (ptr != null)
             {
                 CoreLib.Markings_destruct(ptr);
-                CoreLib.delete((void*)ptr, 24);
+                CoreLib.delete(ptr, 24);
             }
             m_pMarks = null;
         }
@@ -322,7 +322,7 @@ namespace cytevan.core
                 }
                 catch
                 {
-                    CoreLib.alignedDelete((void*)pLight, 112);
+                    CoreLib.alignedDelete(pLight, 112);
                     throw;
                 }
                 // The wrapper is bound to the native object before the construction reference is
@@ -376,13 +376,13 @@ namespace cytevan.core
         /// match the size used in RemoveEffect. m_cords is not nulled here, so this must run only
         /// once, which Dispose provides.
         /// </summary>
-        private unsafe void __core_Dispose()
+        private unsafe void DetachAndReleaseCords()
         {
             CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
             {
                 CoreLib.CordList_destruct(m_cords);
-                CoreLib.delete((void*)m_cords, 16);
+                CoreLib.delete(m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)
@@ -494,7 +494,7 @@ namespace cytevan.core
                     if (ptr != null)
                     {
                         CoreLib.CordList_destruct(ptr);
-                        CoreLib.delete((void*)ptr, 16);
+                        CoreLib.delete(ptr, 16);
                         m_cords = null;
                     }
                 }
@@ -612,7 +612,7 @@ namespace cytevan.core
             {
                 try
                 {
-                    __core_Dispose();
+                    DetachAndReleaseCords();
                 }
                 finally
                 {
@@ -651,13 +651,13 @@ namespace cytevan.core
 
         public abstract void setAging(float aging);
         public abstract void makeAllMaterialsDarker(float mulAmbient, float mulDiffuse);
-        private unsafe void __core_Dispose()
+        private unsafe void DetachAndReleaseCords()
         {
             CoreLib.LightedMesh_detach((corelib.LightedMesh*)cppObj(), null);
             if (m_cords != null)
             {
                 CoreLib.CordList_destruct(m_cords);
-                CoreLib.delete((void*)m_cords, 16);
+                CoreLib.delete(m_cords, 16);
             }
         }
         public virtual unsafe void setPhysPos(ref Loc l, bool bKinematic)
@@ -871,13 +871,11 @@ namespace cytevan.core
 
         public unsafe void chunkVisibe(int ChunkID, bool on)
         {
-            int b = (on) ? 1 : 0; int a = b;
-            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), ChunkID, on ? 1 : 0);
         }
         public unsafe void chunkVisibe(bool on)
         {
-            int b = (on) ? 1 : 0; int a = b;
-            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), a);
+            CoreLib.HierMeshObj_chunkVisible((corelib.HierMeshObj*)cppObj(), on ? 1 : 0);
         }
         public unsafe float GetDarkening()
         {
@@ -942,7 +940,7 @@ namespace cytevan.core
             {
                 try
                 {
-                    __core_Dispose();
+                    DetachAndReleaseCords();
                 }
                 finally
                 {
