@@ -417,14 +417,14 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1, i2;
+                IntPtr nameAnsi, newNameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(name);
-                    i2 = Marshal.StringToHGlobalAnsi(newName);
-                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
-                    Marshal.FreeHGlobal(i1);
-                    Marshal.FreeHGlobal(i2);
+                    nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                    newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (sbyte*)newNameAnsi.ToPointer());
+                    Marshal.FreeHGlobal(nameAnsi);
+                    Marshal.FreeHGlobal(newNameAnsi);
                 }
             }
         }
@@ -433,12 +433,12 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
+                IntPtr nameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(name);
-                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
-                    Marshal.FreeHGlobal(i1);
+                    nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
+                    Marshal.FreeHGlobal(nameAnsi);
                 }
             }
         }
@@ -447,12 +447,12 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
+                IntPtr newNameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(newName);
-                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
-                    Marshal.FreeHGlobal(i1);
+                    newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+                    CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
+                    Marshal.FreeHGlobal(newNameAnsi);
                 }
             }
         }
@@ -474,10 +474,10 @@ namespace cytevan.core
         {
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
-                i1 = Marshal.StringToHGlobalAnsi(name);
-                CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
-                Marshal.FreeHGlobal(i1);
+                IntPtr nameAnsi;
+                nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)null);
+                Marshal.FreeHGlobal(nameAnsi);
             }
         }
 
@@ -514,10 +514,10 @@ namespace cytevan.core
         {
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
-                i1 = Marshal.StringToHGlobalAnsi(name);
-                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
-                Marshal.FreeHGlobal(i1);
+                IntPtr nameAnsi;
+                nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+                Marshal.FreeHGlobal(nameAnsi);
             }
         }
         public virtual unsafe double Scale
@@ -685,10 +685,10 @@ namespace cytevan.core
         }
         public virtual unsafe int hookFind(string name)
         {
-            IntPtr i1;
-            i1 = Marshal.StringToHGlobalAnsi(name);
-            int result = CoreLib.HierMeshObj_hookFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
-            Marshal.FreeHGlobal(i1);
+            IntPtr nameAnsi;
+            nameAnsi = Marshal.StringToHGlobalAnsi(name);
+            int result = CoreLib.HierMeshObj_hookFind((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+            Marshal.FreeHGlobal(nameAnsi);
             return (result);
         }
         public virtual unsafe string hookName(int i)
@@ -700,10 +700,10 @@ namespace cytevan.core
         {
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
-                i1 = Marshal.StringToHGlobalAnsi(name);
-                int result = CoreLib.HierMeshObj_materialFind((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
-                Marshal.FreeHGlobal(i1);
+                IntPtr nameAnsi;
+                nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                int result = CoreLib.HierMeshObj_materialFind((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+                Marshal.FreeHGlobal(nameAnsi);
                 return result;
             }
             else
@@ -728,14 +728,14 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1, i2;
+                IntPtr nameAnsi, newNameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(name);
-                    i2 = Marshal.StringToHGlobalAnsi(newName);
-                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (sbyte*)i2.ToPointer());
-                    Marshal.FreeHGlobal(i1);
-                    Marshal.FreeHGlobal(i2);
+                    nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                    newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (sbyte*)newNameAnsi.ToPointer());
+                    Marshal.FreeHGlobal(nameAnsi);
+                    Marshal.FreeHGlobal(newNameAnsi);
                 }
             }
         }
@@ -744,12 +744,12 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
+                IntPtr nameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(name);
-                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
-                    Marshal.FreeHGlobal(i1);
+                    nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
+                    Marshal.FreeHGlobal(nameAnsi);
                 }
             }
         }
@@ -758,12 +758,12 @@ namespace cytevan.core
             Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
+                IntPtr newNameAnsi;
                 using (lockT = new Lock(this))
                 {
-                    i1 = Marshal.StringToHGlobalAnsi(newName);
-                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (sbyte*)i1.ToPointer());
-                    Marshal.FreeHGlobal(i1);
+                    newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
+                    CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
+                    Marshal.FreeHGlobal(newNameAnsi);
                 }
             }
         }
@@ -782,10 +782,10 @@ namespace cytevan.core
         {
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
-                i1 = Marshal.StringToHGlobalAnsi(name);
-                CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer(), (corelib.MeshMaterial_t*)null);
-                Marshal.FreeHGlobal(i1);
+                IntPtr nameAnsi;
+                nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)null);
+                Marshal.FreeHGlobal(nameAnsi);
             }
         }
 
@@ -827,10 +827,10 @@ namespace cytevan.core
         {
             if (CoreLib.isRenderReady())
             {
-                IntPtr i1;
-                i1 = Marshal.StringToHGlobalAnsi(name);
-                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)i1.ToPointer());
-                Marshal.FreeHGlobal(i1);
+                IntPtr nameAnsi;
+                nameAnsi = Marshal.StringToHGlobalAnsi(name);
+                CoreLib.LightedMesh_setDiffuseTexture((corelib.LightedMesh*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+                Marshal.FreeHGlobal(nameAnsi);
             }
         }
         public unsafe bool IsSimilar(WHMesh m2)
@@ -844,10 +844,10 @@ namespace cytevan.core
         public unsafe int chunkFindCheck(string name)
         {
             int result;
-            IntPtr i1;
-            i1 = Marshal.StringToHGlobalAnsi(name);
-            result = CoreLib.HierMeshObj_chunkFindCheck((corelib.HierMeshObj*)cppObj(), (sbyte*)i1.ToPointer());
-            Marshal.FreeHGlobal(i1);
+            IntPtr nameAnsi;
+            nameAnsi = Marshal.StringToHGlobalAnsi(name);
+            result = CoreLib.HierMeshObj_chunkFindCheck((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer());
+            Marshal.FreeHGlobal(nameAnsi);
             return result;
         }
         public unsafe string chunkName()
