@@ -181,7 +181,7 @@ namespace cytevan.game
 		}
 
 		/// <summary>
-		/// Sends the player every world army not expelled for them. The result never has null gaps,
+		/// Sends the player every world army not expelled for them. The result has no unused slots,
 		/// and it may be empty.
 		/// </summary>
 		public virtual void selectArmiesRequest(IPlayer player)
@@ -510,7 +510,7 @@ namespace cytevan.game
 					return;
 				}
 				// The lead aircraft is expected to be named "mission:regiment.squadron" plus
-				// firstFlight and 0. For example, "3:r02.10" is flight 0, plane 0.
+				// firstFlight and 0. For example, "3:r02.100" is squadron 1, flight 0, plane 0.
 				string actorName = string.Format("{0}:{1}.{2}{3}0", nMission, regimentName, squadron, firstFlight);
 				AiActor aiActor = this.gameInterface.World().ActorByName(actorName);
 				if (aiActor != null)
