@@ -10,12 +10,12 @@ using cytevan.game;
 namespace cytevan.game.play
 {
 	//##############################################################################
+	/// <summary>
+	/// Base page that binds a name to a WPF element and stores the last focused button by name
+	/// through the game interface.
+	/// </summary>
 	public class PageDefImpl : PageInterface
 	{
-		/// <summary>
-		/// Base page that binds a name to a WPF element and stores the last focused button by name
-		/// through the game interface.
-		/// </summary>
 		private System.Windows.FrameworkElement _fe;
 		public System.Windows.FrameworkElement FE { get { return _fe; } private set { _fe = value; } }
 
