@@ -57,15 +57,15 @@ namespace cytevan.game.play
             MeltingLabel label = (MeltingLabel)sender;
             if (e.Property == MeltingFromColorProperty)
             {
-                label.SetCurrentValue(MeltingFromColorProperty, (Color)e.NewValue);
+                label.SetCurrentValue(MeltingFromColorProperty, e.NewValue);
             }
             else if (e.Property == MeltingToColorProperty)
             {
-                label.SetCurrentValue(MeltingToColorProperty, (Color)e.NewValue);
+                label.SetCurrentValue(MeltingToColorProperty, e.NewValue);
             }
             else if (e.Property == MeltingTimeProperty)
             {
-                label.SetCurrentValue(MeltingTimeProperty, (TimeSpan)e.NewValue);
+                label.SetCurrentValue(MeltingTimeProperty, e.NewValue);
             }
         }
         #endregion
