@@ -18,18 +18,18 @@ namespace cytevan.core
 
 		public static WMeshTools2.delegateTrigger pClrTrigger = null;
 
-		public static void AddDelegates(WMeshTools2.delegateContact pClrInv, WMeshTools2.delegateTrigger pClrRest)
+		public static void AddDelegates(WMeshTools2.delegateContact contact, WMeshTools2.delegateTrigger trigger)
 		{
 			// Combine appends, so registering the same handler twice makes it run twice; Remove
 			// takes away one instance.
-			WMeshTools2.pClrContact = (WMeshTools2.delegateContact)Delegate.Combine(WMeshTools2.pClrContact, pClrInv);
-			WMeshTools2.pClrTrigger = (WMeshTools2.delegateTrigger)Delegate.Combine(WMeshTools2.pClrTrigger, pClrRest);
+			WMeshTools2.pClrContact = (WMeshTools2.delegateContact)Delegate.Combine(WMeshTools2.pClrContact, contact);
+			WMeshTools2.pClrTrigger = (WMeshTools2.delegateTrigger)Delegate.Combine(WMeshTools2.pClrTrigger, trigger);
 		}
 
-		public static void RemoveDelegates(WMeshTools2.delegateContact pClrInv, WMeshTools2.delegateTrigger pClrRest)
+		public static void RemoveDelegates(WMeshTools2.delegateContact contact, WMeshTools2.delegateTrigger trigger)
 		{
-			WMeshTools2.pClrContact = (WMeshTools2.delegateContact)Delegate.Remove(WMeshTools2.pClrContact, pClrInv);
-			WMeshTools2.pClrTrigger = (WMeshTools2.delegateTrigger)Delegate.Remove(WMeshTools2.pClrTrigger, pClrRest);
+			WMeshTools2.pClrContact = (WMeshTools2.delegateContact)Delegate.Remove(WMeshTools2.pClrContact, contact);
+			WMeshTools2.pClrTrigger = (WMeshTools2.delegateTrigger)Delegate.Remove(WMeshTools2.pClrTrigger, trigger);
 		}
 
 		public static void resetGame()
