@@ -19,14 +19,14 @@ namespace cytevan.core
             get { return m_Instance; }
         }
 
-        public void AddOnConfigChange(delegateOnConfigChange pClrInv)
+        public void AddOnConfigChange(delegateOnConfigChange listener)
         {
-            pOnConfigChange = (delegateOnConfigChange)Delegate.Combine(pOnConfigChange, pClrInv);
+            pOnConfigChange = (delegateOnConfigChange)Delegate.Combine(pOnConfigChange, listener);
         }
 
-        public void RemoveOnConfigChange(delegateOnConfigChange pClrInv)
+        public void RemoveOnConfigChange(delegateOnConfigChange listener)
         {
-            pOnConfigChange = (delegateOnConfigChange)Delegate.Remove(pOnConfigChange, pClrInv);
+            pOnConfigChange = (delegateOnConfigChange)Delegate.Remove(pOnConfigChange, listener);
         }
 
         /// <summary>
