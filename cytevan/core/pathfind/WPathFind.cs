@@ -26,46 +26,19 @@ namespace cytevan.core.pathfind
         [return: MarshalAs(UnmanagedType.U1)]
         protected static bool SetMoverType(int movertype)
         {
-            int result;
-            if (NativeModule.setMoverType(movertype) == 0)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-            return result != 0;
+            return NativeModule.setMoverType(movertype) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         protected static bool SetStartPoint(int indx, float posX, float posY)
         {
-            int result;
-            if (NativeModule.setStartPoint(indx, posX, posY) == 0)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-            return result != 0;
+            return NativeModule.setStartPoint(indx, posX, posY) != 0;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         protected static bool IsPointReacheable(int indx, float posX, float posY)
         {
-            int result;
-            if (NativeModule.isPointReacheable(indx, posX, posY) == 0)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-            return result != 0;
+            return NativeModule.isPointReacheable(indx, posX, posY) != 0;
         }
 
         /// <summary>
