@@ -173,23 +173,7 @@ namespace cytevan.core
 		public unsafe bool isCreated()
 		{
 			Context* ctx = context;
-			int result;
-			if (ctx == null)
-			{
-				result = 0;
-			}
-			else
-			{
-				if (Native.Context_IsCreated(ctx) == 0)
-				{
-					result = 0;
-				}
-				else
-				{
-					result = 1;
-				}
-			}
-			return result != 0;
+			return ctx != null && Native.Context_IsCreated(ctx) != 0;
 		}
 
 		public string getType()
@@ -219,16 +203,7 @@ namespace cytevan.core
 		public unsafe bool isFocused()
 		{
 			this.checkValidContext();
-			int focused;
-			if (Native.Context_IsFocused(this.context) == 0)
-			{
-				focused = 0;
-			}
-			else
-			{
-				focused = 1;
-			}
-			return focused != 0;
+			return Native.Context_IsFocused(this.context) != 0;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
