@@ -135,10 +135,9 @@ namespace cytevan.core
 		{
 			// Each replacement runs under a Lock on this mesh and does nothing when rendering is
 			// disabled.
-			Lock lock_ = null;
 			if (Native.IsRenderEnabled())
 			{
-				using (lock_ = new Lock(this))
+				using (new Lock(this))
 				{
 					// Both names become ANSI copies in unmanaged memory that must outlive the
 					// native call, and are freed after it.
@@ -154,10 +153,9 @@ namespace cytevan.core
 
 		public virtual unsafe void materialReplace(string name, WMeshMat newMat)
 		{
-			Lock lock_ = null;
 			if (Native.IsRenderEnabled())
 			{
-				using (lock_ = new Lock(this))
+				using (new Lock(this))
 				{
 					IntPtr nameAnsi = Marshal.StringToHGlobalAnsi(name);
 					// newMat must be non-null; its native material is passed without a null check.
@@ -169,10 +167,9 @@ namespace cytevan.core
 
 		public virtual unsafe void materialReplace(int indx, string newName)
 		{
-			Lock lock_ = null;
 			if (Native.IsRenderEnabled())
 			{
-				using (lock_ = new Lock(this))
+				using (new Lock(this))
 				{
 					IntPtr newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
 					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
@@ -183,10 +180,9 @@ namespace cytevan.core
 
 		public virtual unsafe void materialReplace(int indx, WMeshMat newMat)
 		{
-			Lock lock_ = null;
 			if (Native.IsRenderEnabled())
 			{
-				using (lock_ = new Lock(this))
+				using (new Lock(this))
 				{
 					Native.MeshObj_MaterialReplace((MeshObj*)cppObj(), indx, (MeshMaterial_t*)newMat.cppObj());
 				}

@@ -414,11 +414,10 @@ namespace cytevan.core
         {
             // Every materialReplace overload holds a Lock on this mesh for the native call and
             // does nothing when the renderer is not ready.
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr nameAnsi, newNameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     nameAnsi = Marshal.StringToHGlobalAnsi(name);
                     newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
@@ -430,11 +429,10 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(string name, WMeshMat newMat)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr nameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     nameAnsi = Marshal.StringToHGlobalAnsi(name);
                     CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
@@ -444,11 +442,10 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(int indx, string newName)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr newNameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
                     CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
@@ -458,10 +455,9 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(int indx, WMeshMat newMat)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     CoreLib.MeshObj_materialReplace((corelib.MeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
                 }
@@ -725,11 +721,10 @@ namespace cytevan.core
 
         public virtual unsafe void materialReplace(string name, string newName)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr nameAnsi, newNameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     nameAnsi = Marshal.StringToHGlobalAnsi(name);
                     newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
@@ -741,11 +736,10 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(string name, WMeshMat newMat)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr nameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     nameAnsi = Marshal.StringToHGlobalAnsi(name);
                     CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), (sbyte*)nameAnsi.ToPointer(), (corelib.MeshMaterial_t*)newMat.cppObj());
@@ -755,11 +749,10 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(int indx, string newName)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
                 IntPtr newNameAnsi;
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     newNameAnsi = Marshal.StringToHGlobalAnsi(newName);
                     CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (sbyte*)newNameAnsi.ToPointer());
@@ -769,10 +762,9 @@ namespace cytevan.core
         }
         public virtual unsafe void materialReplace(int indx, WMeshMat newMat)
         {
-            Lock lockT = null;
             if (CoreLib.isRenderReady())
             {
-                using (lockT = new Lock(this))
+                using (new Lock(this))
                 {
                     CoreLib.HierMeshObj_materialReplace((corelib.HierMeshObj*)cppObj(), indx, (corelib.MeshMaterial_t*)newMat.cppObj());
                 }
