@@ -22,7 +22,7 @@ public class WBmpUtils
 		
 		int converted;
 		
-		converted = Module1.bqk((sbyte*)((void*)bmpName), (char*)((void*)ddsName));
+		converted = Module1.bqk((sbyte*)bmpName.ToPointer(), (char*)ddsName.ToPointer());
 		
 		// Both buffers are freed only on a normal return; if bqk throws, they stay allocated.
 		Marshal.FreeHGlobal(ddsName);
@@ -68,16 +68,7 @@ public class WBmpUtils
 		IntPtr bmpName = Marshal.StringToHGlobalAnsi(fileNameBmp);
 		srcName = Marshal.StringToHGlobalAnsi(srcPathNameTGA);
 		destName = Marshal.StringToHGlobalAnsi(destPathNameTGA);
-		bool result;
-		
-		if (Module1.bqj((sbyte*)((void*)bmpName), (sbyte*)((void*)srcName), (sbyte*)((void*)destName)) == 0)
-		{
-			result = false;
-		}
-		else
-		{
-			result = true;
-		}
+		bool result = Module1.bqj((sbyte*)bmpName.ToPointer(), (sbyte*)srcName.ToPointer(), (sbyte*)destName.ToPointer()) != 0;
 		// Buffers are freed after the result is taken, so the native call can read them
 		// throughout.
 		Marshal.FreeHGlobal(bmpName);
@@ -94,16 +85,7 @@ public class WBmpUtils
 		IntPtr bmpName = Marshal.StringToHGlobalAnsi(fileNameBmp);
 		srcName = Marshal.StringToHGlobalAnsi(srcPathNameTGA);
 		destName = Marshal.StringToHGlobalAnsi(destPathNameTGA);
-		bool result;
-		
-		if (Module1.bqq((sbyte*)((void*)bmpName), (sbyte*)((void*)srcName), (sbyte*)((void*)destName)) == 0)
-		{
-			result = false;
-		}
-		else
-		{
-			result = true;
-		}
+		bool result = Module1.bqq((sbyte*)bmpName.ToPointer(), (sbyte*)srcName.ToPointer(), (sbyte*)destName.ToPointer()) != 0;
 		Marshal.FreeHGlobal(bmpName);
 		Marshal.FreeHGlobal(srcName);
 		Marshal.FreeHGlobal(destName);

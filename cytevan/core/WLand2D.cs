@@ -40,7 +40,7 @@ namespace cytevan.core
             try
             {
                 mapNameAnsi = Marshal.StringToHGlobalAnsi(MapName);
-                initialized = NativeModule.Land2DInit(land2d, (sbyte*)((void*)mapNameAnsi), worldSizeX, worldSizeY);
+                initialized = NativeModule.Land2DInit(land2d, (sbyte*)mapNameAnsi.ToPointer(), worldSizeX, worldSizeY);
             }
             finally
             {
