@@ -57,7 +57,7 @@ public class JoyFFImpl
 
 	public void SetAutoCenter([MarshalAs(UnmanagedType.I1)] bool bOn)
 	{
-		Module1.bop((!bOn) ? 0 : 1);
+		Module1.bop(bOn ? 1 : 0);
 	}
 
 	public unsafe long NewEffect(string fileName)
