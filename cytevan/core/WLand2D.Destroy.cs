@@ -9,7 +9,7 @@ namespace cytevan.core
 		/// Frees the textures with their array and the 264-byte Land2D block made by the
 		/// constructor, once; destroyed() then reports true.
 		/// </summary>
-		private unsafe void DestroyCopyAllland2dShaderDatas()
+		private unsafe void DestroyLand2D()
 		{
 			corelib.Land2D* land = land2d;
 			if (land != null)

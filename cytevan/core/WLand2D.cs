@@ -6,7 +6,7 @@ namespace cytevan.core
     public partial class WLand2D : IDisposable
     {
         /// <summary>
-        /// Owns a 264-byte native Land2D. Dispose runs the shader-data cleanup, which frees this
+        /// Owns a 264-byte native Land2D. Dispose runs DestroyLand2D, which frees this
         /// allocation once.
         /// </summary>
         private unsafe corelib.Land2D* land2d;
@@ -109,7 +109,7 @@ namespace cytevan.core
         {
             if (disposing)
             {
-                DestroyCopyAllland2dShaderDatas();
+                DestroyLand2D();
             }
         }
 
