@@ -295,16 +295,16 @@ namespace cytevan.game
           m.OnBuildingKilled(title, pos, initiator, eventArgInt);
     }
 
-    public virtual void OnStationaryKilled(int missionNumber, world.GroundStationary _stationary, world.AiDamageInitiator initiator, int eventArgInt)
+    public virtual void OnStationaryKilled(int missionNumber, world.GroundStationary stationary, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnStationaryKilled(missionNumber, _stationary, initiator, eventArgInt);
+          m.OnStationaryKilled(missionNumber, stationary, initiator, eventArgInt);
     }
 
-    public virtual void OnBombExplosion(world.GroundBombExplosion _bombExplosion, world.AiDamageInitiator initiator, int eventArgInt)
+    public virtual void OnBombExplosion(world.GroundBombExplosion bombExplosion, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnBombExplosion(_bombExplosion.Title, _bombExplosion.Mass, _bombExplosion.pos, initiator, eventArgInt);
+          m.OnBombExplosion(bombExplosion.Title, bombExplosion.Mass, bombExplosion.pos, initiator, eventArgInt);
     }
 
     public virtual void OnUserCreateUserLabel(world.GPUserLabel ul)

@@ -126,7 +126,7 @@ namespace cytevan.game
 		public virtual void OnOrderMissionMenuSelected(Player player, int ID, int menuItemIndex) { }
 
 		public virtual void OnBuildingKilled(string title, Point3d pos, AiDamageInitiator initiator, int eventArgInt) { }
-		public virtual void OnStationaryKilled(int missionNumber, GroundStationary _stationary, AiDamageInitiator initiator, int eventArgInt) { }
+		public virtual void OnStationaryKilled(int missionNumber, GroundStationary stationary, AiDamageInitiator initiator, int eventArgInt) { }
 		
 		public virtual void OnBombExplosion(string title, double mass, Point3d pos, 
 			AiDamageInitiator initiator, int eventArgInt) { }
