@@ -498,15 +498,15 @@ namespace cytevan.game
           break;
 
         case GameEventId.UserCreateUserLabel:
-          world.GPUserLabel ul = eventArg0 as world.GPUserLabel;
-          if (ul != null)
-            OnUserCreateUserLabel(ul);
+          world.GPUserLabel createdLabel = eventArg0 as world.GPUserLabel;
+          if (createdLabel != null)
+            OnUserCreateUserLabel(createdLabel);
           break;
 
         case GameEventId.UserLabelDelete:
-          world.GPUserLabel ud = eventArg0 as world.GPUserLabel;
-          if (ud != null)
-            OnUserDeleteUserLabel(ud);
+          world.GPUserLabel deletedLabel = eventArg0 as world.GPUserLabel;
+          if (deletedLabel != null)
+            OnUserDeleteUserLabel(deletedLabel);
           break;
       }
     }
