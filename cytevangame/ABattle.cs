@@ -618,7 +618,7 @@ namespace cytevan.game
       mission.PathMyself = sScriptFileName;
       if (missionNumber == 0)
       {
-          string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) +
+          AMission.BaseMissionPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) +
               Path.DirectorySeparatorChar +
               "1C VelsaFen" +
               Path.DirectorySeparatorChar +
@@ -626,7 +626,6 @@ namespace cytevan.game
               Path.DirectorySeparatorChar +
               Path.GetDirectoryName(sScriptFileName) +
               Path.DirectorySeparatorChar;
-          AMission.BaseMissionPath = path;
       }
       // Drops the last three characters of the file name and appends ".mis". For example, "m.cs"
       // becomes "m.mis". A file name shorter than three characters makes Substring throw.
