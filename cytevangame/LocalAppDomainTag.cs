@@ -20,9 +20,8 @@ namespace cytevan.game
 
     public static object getTag(AiActor actor)
     {
-      object o = actor.Tag;
       // A Tag of another type holds no wrapper, so it gives null.
-      return o == null ? null : (o as LocalAppDomainTag)?.Tag;
+      return (actor.Tag as LocalAppDomainTag)?.Tag;
     }
 
     public static void setTag(AiActor actor, object tag)
@@ -39,21 +38,20 @@ namespace cytevan.game
       ldt.Tag = tag;
     }
 
-    public static object getTag(AiBirthPlace actor)
+    public static object getTag(AiBirthPlace birthPlace)
     {
-      object o = actor.Tag;
-      return o == null ? null : (o as LocalAppDomainTag)?.Tag;
+      return (birthPlace.Tag as LocalAppDomainTag)?.Tag;
     }
 
-    public static void setTag(AiBirthPlace actor, object tag)
+    public static void setTag(AiBirthPlace birthPlace, object tag)
     {
-      LocalAppDomainTag ldt = actor.Tag as LocalAppDomainTag;
+      LocalAppDomainTag ldt = birthPlace.Tag as LocalAppDomainTag;
       if (ldt == null)
       {
         if (tag == null)
           return;
         ldt = new LocalAppDomainTag();
-        actor.Tag = ldt;
+        birthPlace.Tag = ldt;
       }
       ldt.Tag = tag;
     }
