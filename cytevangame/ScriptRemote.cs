@@ -28,7 +28,7 @@ namespace cytevan.game
 			{
 				try
 				{
-					if (assemblyFileName != null && File.Exists(assemblyFileName))
+					if (File.Exists(assemblyFileName))
 					{
 						Assembly assembly = Assembly.LoadFrom(assemblyFileName);
 						// CreateInstance matches the full type name, so the assembly must define a
