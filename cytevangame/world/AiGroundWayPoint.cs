@@ -3,7 +3,7 @@ using System;
 namespace cytevan.game.world
 {
 	[Serializable]
-	public partial class AiGroundWayPoint : AiWayPoint
+	public class AiGroundWayPoint : AiWayPoint
 	{
 		public double roadWidth;
 		public double waitTime;
