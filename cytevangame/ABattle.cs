@@ -295,16 +295,16 @@ namespace cytevan.game
           m.OnBuildingKilled(title, pos, initiator, eventArgInt);
     }
 
-    public virtual void OnStationaryKilled(int missionNumber, world.GroundStationary _stationary, world.AiDamageInitiator initiator, int eventArgInt)
+    public virtual void OnStationaryKilled(int missionNumber, world.GroundStationary stationary, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnStationaryKilled(missionNumber, _stationary, initiator, eventArgInt);
+          m.OnStationaryKilled(missionNumber, stationary, initiator, eventArgInt);
     }
 
-    public virtual void OnBombExplosion(world.GroundBombExplosion _bombExplosion, world.AiDamageInitiator initiator, int eventArgInt)
+    public virtual void OnBombExplosion(world.GroundBombExplosion bombExplosion, world.AiDamageInitiator initiator, int eventArgInt)
     {
       foreach (AMission m in missions)
-          m.OnBombExplosion(_bombExplosion.Title, _bombExplosion.Mass, _bombExplosion.pos, initiator, eventArgInt);
+          m.OnBombExplosion(bombExplosion.Title, bombExplosion.Mass, bombExplosion.pos, initiator, eventArgInt);
     }
 
     public virtual void OnUserCreateUserLabel(world.GPUserLabel ul)
@@ -498,15 +498,15 @@ namespace cytevan.game
           break;
 
         case GameEventId.UserCreateUserLabel:
-          world.GPUserLabel ul = eventArg0 as world.GPUserLabel;
-          if (ul != null)
-            OnUserCreateUserLabel(ul);
+          world.GPUserLabel createdLabel = eventArg0 as world.GPUserLabel;
+          if (createdLabel != null)
+            OnUserCreateUserLabel(createdLabel);
           break;
 
         case GameEventId.UserLabelDelete:
-          world.GPUserLabel ud = eventArg0 as world.GPUserLabel;
-          if (ud != null)
-            OnUserDeleteUserLabel(ud);
+          world.GPUserLabel deletedLabel = eventArg0 as world.GPUserLabel;
+          if (deletedLabel != null)
+            OnUserDeleteUserLabel(deletedLabel);
           break;
       }
     }
@@ -618,7 +618,7 @@ namespace cytevan.game
       mission.PathMyself = sScriptFileName;
       if (missionNumber == 0)
       {
-          string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) +
+          AMission.BaseMissionPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) +
               Path.DirectorySeparatorChar +
               "1C VelsaFen" +
               Path.DirectorySeparatorChar +
@@ -626,7 +626,6 @@ namespace cytevan.game
               Path.DirectorySeparatorChar +
               Path.GetDirectoryName(sScriptFileName) +
               Path.DirectorySeparatorChar;
-          AMission.BaseMissionPath = path;
       }
       // Drops the last three characters of the file name and appends ".mis". For example, "m.cs"
       // becomes "m.mis". A file name shorter than three characters makes Substring throw.
