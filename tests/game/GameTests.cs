@@ -30,7 +30,7 @@ public class Mission : AMission
 		Log("health " + deltaHealth.ToString(System.Globalization.CultureInfo.InvariantCulture));
 	}
 	public override void OnBuildingKilled(string title, Point3d pos, AiDamageInitiator initiator, int eventArgInt) { Log("building " + eventArgInt); }
-	public override void OnStationaryKilled(int missionNumber, GroundStationary _stationary, AiDamageInitiator initiator, int eventArgInt) { Log("stationary " + eventArgInt); }
+	public override void OnStationaryKilled(int missionNumber, GroundStationary stationary, AiDamageInitiator initiator, int eventArgInt) { Log("stationary " + eventArgInt); }
 	public override void OnBombExplosion(string title, double mass, Point3d pos, AiDamageInitiator initiator, int eventArgInt) { Log("bomb " + eventArgInt); }
 }
 
