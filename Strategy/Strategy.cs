@@ -999,9 +999,9 @@ namespace cytevan.game.world
         {
             if (person.Cart() != null)
                 return;
-            if (fromCart is AiAircraft == false)
+            if (!(fromCart is AiAircraft))
                 return;
-            if ((fromCart as AiAircraft).IsAirborne() == false)
+            if (!(fromCart as AiAircraft).IsAirborne())
                 return;
             Player player = person.Player();
             AiAircraft aircraft = fromCart as AiAircraft;
