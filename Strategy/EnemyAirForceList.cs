@@ -207,7 +207,6 @@ namespace cytevan.game.world
             for (int i = 0; i < Count; i++)
             {
                 EnemyAirForce EAG = base[i];
-                AiAirGroup _AG = EAG.AG.get();
                 if (EAG.AG.army == army && EAG.AG.ID == agID)
                     return true;
             }
