@@ -178,8 +178,8 @@ namespace cytevan.game.world
             for (int i = 0; i < Count; i++)
             {
                 EnemyAirForce EAG = base[i];
-                AiAirGroup _AG = EAG.AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = EAG.AG.get();
+                if (group != null && group == ag)
                 {
                     Remove(EAG);
                     return;
@@ -192,8 +192,8 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AiAirGroup _AG = base[i].AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = base[i].AG.get();
+                if (group != null && group == ag)
                     return true;
             }
             return false;
@@ -231,8 +231,8 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AiAirGroup _AG = base[i].AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = base[i].AG.get();
+                if (group != null && group == ag)
                     return i;
             }
             return -1;
@@ -251,8 +251,8 @@ namespace cytevan.game.world
             for (int i = 0; i < Count; i++)
             {
                 EnemyAirForce EAG = getElem(i);
-                AiAirGroup _AG = EAG.AG.get();
-                if (_AG == null || _AG.NOfAirc == 0)
+                AiAirGroup group = EAG.AG.get();
+                if (group == null || group.NOfAirc == 0)
                 {
                     Remove(EAG);
                     return;

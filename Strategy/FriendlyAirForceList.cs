@@ -39,8 +39,8 @@ namespace cytevan.game.world
             for (int i = 0; i < Count; i++)
             {
                 FriendlyAirForce FAG = base[i];
-                AiAirGroup _AG = FAG.AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = FAG.AG.get();
+                if (group != null && group == ag)
                 {
                     Remove(FAG);
                     return;
@@ -53,8 +53,8 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AiAirGroup _AG = base[i].AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = base[i].AG.get();
+                if (group != null && group == ag)
                     return true;
             }
             return false;
@@ -78,8 +78,8 @@ namespace cytevan.game.world
         {
             for (int i = 0; i < Count; i++)
             {
-                AiAirGroup _AG = base[i].AG.get();
-                if (_AG != null && _AG == ag)
+                AiAirGroup group = base[i].AG.get();
+                if (group != null && group == ag)
                     return i;
             }
             return -1;
@@ -98,8 +98,8 @@ namespace cytevan.game.world
             for (int i = 0; i < Count; i++)
             {
                 FriendlyAirForce FAG = getElem(i);
-                AiAirGroup _AG = FAG.AG.get();
-                if (_AG == null || _AG.NOfAirc == 0)
+                AiAirGroup group = FAG.AG.get();
+                if (group == null || group.NOfAirc == 0)
                 {
                     Remove(FAG);
                     return;
