@@ -353,7 +353,7 @@ namespace cytevan.game.world
 		/// <summary>
 		/// Expects ID to resolve; a null group would throw at NOfAirc.
 		/// </summary>
-		internal void updateEnemy(AirGroupID ID, IDState idenCoeff)
+		internal void updateEnemy(AirGroupID ID, IDState ident)
 		{			
 			AiAirGroup AG_ = ID.get();
 
@@ -374,7 +374,7 @@ namespace cytevan.game.world
 
 				EG = enemy.getElem(n_);
 
-				EG.ident = idenCoeff;
+				EG.ident = ident;
 				Point3d PP = AG_.Pos();
 				EG.P.set(ref PP);
 				EG.randomizeP();
@@ -449,9 +449,9 @@ namespace cytevan.game.world
 						EG.P.z = AG_.Pos().z;
 						EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.HEIGHT);
 					}
-					if (EG.ident < idenCoeff)
+					if (EG.ident < ident)
 					{
-						EG.ident = idenCoeff;
+						EG.ident = ident;
 						EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.IDENT);
 					}
 				}
