@@ -355,46 +355,46 @@ namespace cytevan.game.world
 		/// </summary>
 		internal void updateEnemy(AirGroupID ID, IDState ident)
 		{			
-			AiAirGroup AG_ = ID.get();
+			AiAirGroup ag = ID.get();
 
-			if (AG_.NOfAirc < 1) return;
+			if (ag.NOfAirc < 1) return;
 
-			int n_ = enemy.IndexOf(AG_);
+			int index = enemy.IndexOf(ag);
 
 			EnemyAirForce EG;
 
 			// A first sighting stores a noisy position, heading and count. A NEW report is queued
 			// only for a top-level group, or for a detached group more than 10 km (100000000
 			// squared) from its tracked mother group.
-			if (n_ == -1)
+			if (index == -1)
 			{
-				enemy.Add(AG_);
+				enemy.Add(ag);
 
-				n_ = enemy.Count - 1;
+				index = enemy.Count - 1;
 
-				EG = enemy.getElem(n_);
+				EG = enemy.getElem(index);
 
 				EG.ident = ident;
-				Point3d PP = AG_.Pos();
+				Point3d PP = ag.Pos();
 				EG.P.set(ref PP);
 				EG.randomizeP();
-				if (AG_.NOfAirc > 0)
+				if (ag.NOfAirc > 0)
 				{
-					EG.V.set(AG_.Vwld().x, AG_.Vwld().y);
+					EG.V.set(ag.Vwld().x, ag.Vwld().y);
 					EG.randomizeV();
 					EG.V.normalize();
 				}
-				EG.nOfAirc = AG_.NOfAirc;
+				EG.nOfAirc = ag.NOfAirc;
 				EG.randomizeN();
 
-				AiAirGroup mg_ = AG_.motherGroup();
+				AiAirGroup mother = ag.motherGroup();
 
-				if (mg_ != null)
+				if (mother != null)
 				{
-					if (enemy.Contains(mg_))
+					if (enemy.Contains(mother))
 					{
-						Point3d M = mg_.Pos();
-						if (AG_.Pos().distanceSquared(ref M) > 100000000)
+						Point3d M = mother.Pos();
+						if (ag.Pos().distanceSquared(ref M) > 100000000)
 						{
 							EG.setMessage(Strategy.THIS.Time.current() + 70, MsgAboutEnemy.NEW);
 						}
@@ -407,21 +407,21 @@ namespace cytevan.game.world
 			}
 			else
 			{
-				EG = enemy.getElem(n_);
+				EG = enemy.getElem(index);
 
 				EG.visState = EnemyAirForce.VisState.VISIBLE;
 
 				// Stops here for groups whose task is INTERCEPT or later.
-				if (AG_.getTask() >= AiAirGroupTask.INTERCEPT)
+				if (ag.getTask() >= AiAirGroupTask.INTERCEPT)
 					return;
 
-				AiAirGroup mg_ = AG_.motherGroup();
-				if (mg_ != null)
+				AiAirGroup mother = ag.motherGroup();
+				if (mother != null)
 				{
-					if (enemy.Contains(mg_))
+					if (enemy.Contains(mother))
 					{
-						Point3d M = mg_.Pos();
-						if (AG_.Pos().distanceSquared(ref M) < 100000000)
+						Point3d M = mother.Pos();
+						if (ag.Pos().distanceSquared(ref M) < 100000000)
 							return;
 					}
 				}
@@ -430,9 +430,9 @@ namespace cytevan.game.world
 				// after a move of more than 10 km, and reported when the new direction's dot
 				// product with the old is below 0.7 (about 45°). A height change of more than 500
 				// is also reported.
-				if (AG_.candidates().Length + AG_.enemies().Length == 0)
+				if (ag.candidates().Length + ag.enemies().Length == 0)
 				{
-					Vector2d v = new Vector2d(AG_.Pos().x - EG.P.x, AG_.Pos().y - EG.P.y);
+					Vector2d v = new Vector2d(ag.Pos().x - EG.P.x, ag.Pos().y - EG.P.y);
 					if (v.lengthSquared() > 100000000)
 					{
 						v.normalize();
@@ -441,12 +441,12 @@ namespace cytevan.game.world
 							EG.V.set(ref v);
 							EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.COURSE);
 						}
-						EG.P.x = AG_.Pos().x;
-						EG.P.y = AG_.Pos().y;
+						EG.P.x = ag.Pos().x;
+						EG.P.y = ag.Pos().y;
 					}
-					if (Math.Abs(AG_.Pos().z - EG.P.z) > 500)
+					if (Math.Abs(ag.Pos().z - EG.P.z) > 500)
 					{
-						EG.P.z = AG_.Pos().z;
+						EG.P.z = ag.Pos().z;
 						EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.HEIGHT);
 					}
 					if (EG.ident < ident)
