@@ -225,20 +225,20 @@ namespace cytevan.game.world
 						{
 							if (br != null && LocalAppDomainTag.getTag(br) == null)
 							{
-								Bridge _br = new Bridge(this, br);
+								Bridge bridge = new Bridge(this, br);
 								Point3d P = br.Pos();
-								_br.P = new Point2d(P.x, P.y);
-								_br.R = 75;
-								LocalAppDomainTag.setTag(br, _br);
-								warObjects.Add(_br);
+								bridge.P = new Point2d(P.x, P.y);
+								bridge.R = 75;
+								LocalAppDomainTag.setTag(br, bridge);
+								warObjects.Add(bridge);
 								Transport tr = transports[i];
-								Transport tr1 = tr.CreateTransportToBridge(tr.obj1, _br);
+								Transport tr1 = tr.CreateTransportToBridge(tr.obj1, bridge);
 								if (tr1 != null)
 								{
 									tr1.calcLen();
 									transports.Add(tr1);
 								}
-								tr1 = tr.CreateTransportToBridge(tr.obj2, _br);
+								tr1 = tr.CreateTransportToBridge(tr.obj2, bridge);
 								if (tr1 != null)
 								{
 									tr1.calcLen();
