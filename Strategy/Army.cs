@@ -330,8 +330,7 @@ namespace cytevan.game.world
 					wp = new List<AiWayPoint>(tr.path.Count);
 					for (int j = tr.path.Count - 1; j >= 0; j--)
 					{
-						AiWayPoint wpoint = tr.path[j];
-						wp.Add(wpoint);
+						wp.Add(tr.path[j]);
 					}
 					cur = tr.obj1;
 				}
