@@ -515,17 +515,17 @@ namespace cytevan.game.world
 
 		internal virtual double people()
 		{
-			double summ = 0.0;
+			double sum = 0.0;
 			for(int i = 0;i < resources.Count; i++)
 			{
 				// Relies on the enum order: only CREW and STAFF come before PEOPLE and count as
 				// people, so reordering ResourceType changes this sum.
 				if(resources[i].type <= ResourceType.PEOPLE)
 				{
-					summ += resources[i].curVal;			
+					sum += resources[i].curVal;			
 				}
 			}
-			return summ;
+			return sum;
 		}
 		
 		internal virtual bool update()
