@@ -172,7 +172,7 @@ namespace cytevan.game.world
 			return ts;
 		}
 
-		internal void Add(string ID, cytevan.game.world.AiActor tech_instance)
+		internal void Add(string ID, AiActor tech_instance)
 		{
 			TechSet set = null;
 			foreach(TechSet ti in sets)
