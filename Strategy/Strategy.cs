@@ -385,10 +385,10 @@ namespace cytevan.game.world
         {
             // Player armies are 1-based. 0, or a number beyond the known armies, yields null
             // rather than an empty list.
-            int ai = player.Army();
-            if (ai == 0 || ai > army.Count) return null;
+            int playerArmy = player.Army();
+            if (playerArmy == 0 || playerArmy > army.Count) return null;
 
-            EnemyAirForceList eaf = army[ai - 1].enemy;
+            EnemyAirForceList eaf = army[playerArmy - 1].enemy;
 
             ArrayList idl = new ArrayList(eaf.Count);
             foreach (EnemyAirForce e in eaf)
