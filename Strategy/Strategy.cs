@@ -87,20 +87,20 @@ namespace cytevan.game.world
                             int[] armies = GamePlay.gpArmies();
                             foreach (int i in armies)
                             {
-                                Army ai = new Army(this);
-                                ai.army = i;
-                                army.Add(ai);
+                                Army a = new Army(this);
+                                a.army = i;
+                                army.Add(a);
                             }
                         }
                         else
                         {
-                            Army ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            Army a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
 
-                            ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
                         }
 
                         break;
@@ -150,9 +150,9 @@ namespace cytevan.game.world
                         // list position, so indices never go missing.
                         while (armyIndex >= army.Count)
                         {
-                            Army ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            Army a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
                         }
 
                         Army actorArmy = army[armyIndex];
