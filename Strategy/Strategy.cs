@@ -857,7 +857,7 @@ namespace cytevan.game.world
             bool? damagerIsEnemy = null;
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score))
                 {
                     if (score.initiator.Actor != null)
@@ -1082,7 +1082,7 @@ namespace cytevan.game.world
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score) && score.initiator.Actor != null)
                 {
                     map.Add(score, null);
@@ -1153,7 +1153,7 @@ namespace cytevan.game.world
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score) && score.initiator.Actor != null)
                 {
                     map.Add(score, null);
