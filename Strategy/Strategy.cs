@@ -851,7 +851,7 @@ namespace cytevan.game.world
         /// </summary>
         public virtual void LogServer_AircraftDead(int missionNumber, string shortName, AiAircraft aircraft)
         {
-            System.Collections.ArrayList cl = GetDamageInitiators(aircraft);
+            ArrayList cl = GetDamageInitiators(aircraft);
             Dictionary<DamagerScore, object> map = new Dictionary<DamagerScore, object>();
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             bool? damagerIsEnemy = null;
@@ -1148,7 +1148,7 @@ namespace cytevan.game.world
                     && !ship
                     && !train)
                 return;
-            System.Collections.ArrayList cl = GetDamageInitiators(actor);
+            ArrayList cl = GetDamageInitiators(actor);
             Dictionary<DamagerScore, object> map = new Dictionary<DamagerScore, object>();
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             for (int i = 0; i < cl.Count; i++)
