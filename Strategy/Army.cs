@@ -133,7 +133,7 @@ namespace cytevan.game.world
 				WarObject wo = objs[i];
 				if (wo.tech < 0)
 					continue;
-				List<TechSet> techSets = ((wo.resources[wo.tech] as Technics).GetTechSets(ID));
+				List<TechSet> techSets = (wo.resources[wo.tech] as Technics).GetTechSets(ID);
 				if (techSets == null)
 					continue;
 				foreach (TechSet ts in techSets)
