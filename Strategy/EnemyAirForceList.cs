@@ -98,12 +98,12 @@ namespace cytevan.game.world
 
         internal void calcDanger()
         {
-            AiAirGroup AG_ = AG.get();
+            AiAirGroup group = AG.get();
 
-            if (AG_ == null)
+            if (group == null)
                 return;
 
-            AG_.calcDangerType(danType);
+            group.calcDangerType(danType);
 
         }
 
