@@ -133,7 +133,7 @@ namespace cytevan.game.world
 				WarObject wo = objs[i];
 				if (wo.tech < 0)
 					continue;
-				List<TechSet> techSets = ((wo.resources[wo.tech] as Technics).GetTechSets(ID));
+				List<TechSet> techSets = (wo.resources[wo.tech] as Technics).GetTechSets(ID);
 				if (techSets == null)
 					continue;
 				foreach (TechSet ts in techSets)
@@ -225,20 +225,20 @@ namespace cytevan.game.world
 						{
 							if (br != null && LocalAppDomainTag.getTag(br) == null)
 							{
-								Bridge _br = new Bridge(this, br);
+								Bridge bridge = new Bridge(this, br);
 								Point3d P = br.Pos();
-								_br.P = new Point2d(P.x, P.y);
-								_br.R = 75;
-								LocalAppDomainTag.setTag(br, _br);
-								warObjects.Add(_br);
+								bridge.P = new Point2d(P.x, P.y);
+								bridge.R = 75;
+								LocalAppDomainTag.setTag(br, bridge);
+								warObjects.Add(bridge);
 								Transport tr = transports[i];
-								Transport tr1 = tr.CreateTransportToBridge(tr.obj1, _br);
+								Transport tr1 = tr.CreateTransportToBridge(tr.obj1, bridge);
 								if (tr1 != null)
 								{
 									tr1.calcLen();
 									transports.Add(tr1);
 								}
-								tr1 = tr.CreateTransportToBridge(tr.obj2, _br);
+								tr1 = tr.CreateTransportToBridge(tr.obj2, bridge);
 								if (tr1 != null)
 								{
 									tr1.calcLen();
@@ -330,8 +330,7 @@ namespace cytevan.game.world
 					wp = new List<AiWayPoint>(tr.path.Count);
 					for (int j = tr.path.Count - 1; j >= 0; j--)
 					{
-						AiWayPoint wpoint = tr.path[j];
-						wp.Add(wpoint);
+						wp.Add(tr.path[j]);
 					}
 					cur = tr.obj1;
 				}
@@ -353,48 +352,48 @@ namespace cytevan.game.world
 		/// <summary>
 		/// Expects ID to resolve; a null group would throw at NOfAirc.
 		/// </summary>
-		internal void updateEnemy(AirGroupID ID, IDState idenCoeff)
+		internal void updateEnemy(AirGroupID ID, IDState ident)
 		{			
-			AiAirGroup AG_ = ID.get();
+			AiAirGroup ag = ID.get();
 
-			if (AG_.NOfAirc < 1) return;
+			if (ag.NOfAirc < 1) return;
 
-			int n_ = enemy.IndexOf(AG_);
+			int index = enemy.IndexOf(ag);
 
 			EnemyAirForce EG;
 
 			// A first sighting stores a noisy position, heading and count. A NEW report is queued
 			// only for a top-level group, or for a detached group more than 10 km (100000000
 			// squared) from its tracked mother group.
-			if (n_ == -1)
+			if (index == -1)
 			{
-				enemy.Add(AG_);
+				enemy.Add(ag);
 
-				n_ = enemy.Count - 1;
+				index = enemy.Count - 1;
 
-				EG = enemy.getElem(n_);
+				EG = enemy.getElem(index);
 
-				EG.ident = idenCoeff;
-				Point3d PP = AG_.Pos();
+				EG.ident = ident;
+				Point3d PP = ag.Pos();
 				EG.P.set(ref PP);
 				EG.randomizeP();
-				if (AG_.NOfAirc > 0)
+				if (ag.NOfAirc > 0)
 				{
-					EG.V.set(AG_.Vwld().x, AG_.Vwld().y);
+					EG.V.set(ag.Vwld().x, ag.Vwld().y);
 					EG.randomizeV();
 					EG.V.normalize();
 				}
-				EG.nOfAirc = AG_.NOfAirc;
+				EG.nOfAirc = ag.NOfAirc;
 				EG.randomizeN();
 
-				AiAirGroup mg_ = AG_.motherGroup();
+				AiAirGroup mother = ag.motherGroup();
 
-				if (mg_ != null)
+				if (mother != null)
 				{
-					if (enemy.Contains(mg_))
+					if (enemy.Contains(mother))
 					{
-						Point3d M = mg_.Pos();
-						if (AG_.Pos().distanceSquared(ref M) > 100000000)
+						Point3d M = mother.Pos();
+						if (ag.Pos().distanceSquared(ref M) > 100000000)
 						{
 							EG.setMessage(Strategy.THIS.Time.current() + 70, MsgAboutEnemy.NEW);
 						}
@@ -407,21 +406,21 @@ namespace cytevan.game.world
 			}
 			else
 			{
-				EG = enemy.getElem(n_);
+				EG = enemy.getElem(index);
 
 				EG.visState = EnemyAirForce.VisState.VISIBLE;
 
 				// Stops here for groups whose task is INTERCEPT or later.
-				if (AG_.getTask() >= AiAirGroupTask.INTERCEPT)
+				if (ag.getTask() >= AiAirGroupTask.INTERCEPT)
 					return;
 
-				AiAirGroup mg_ = AG_.motherGroup();
-				if (mg_ != null)
+				AiAirGroup mother = ag.motherGroup();
+				if (mother != null)
 				{
-					if (enemy.Contains(mg_))
+					if (enemy.Contains(mother))
 					{
-						Point3d M = mg_.Pos();
-						if (AG_.Pos().distanceSquared(ref M) < 100000000)
+						Point3d M = mother.Pos();
+						if (ag.Pos().distanceSquared(ref M) < 100000000)
 							return;
 					}
 				}
@@ -430,9 +429,9 @@ namespace cytevan.game.world
 				// after a move of more than 10 km, and reported when the new direction's dot
 				// product with the old is below 0.7 (about 45°). A height change of more than 500
 				// is also reported.
-				if (AG_.candidates().Length + AG_.enemies().Length == 0)
+				if (ag.candidates().Length + ag.enemies().Length == 0)
 				{
-					Vector2d v = new Vector2d(AG_.Pos().x - EG.P.x, AG_.Pos().y - EG.P.y);
+					Vector2d v = new Vector2d(ag.Pos().x - EG.P.x, ag.Pos().y - EG.P.y);
 					if (v.lengthSquared() > 100000000)
 					{
 						v.normalize();
@@ -441,17 +440,17 @@ namespace cytevan.game.world
 							EG.V.set(ref v);
 							EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.COURSE);
 						}
-						EG.P.x = AG_.Pos().x;
-						EG.P.y = AG_.Pos().y;
+						EG.P.x = ag.Pos().x;
+						EG.P.y = ag.Pos().y;
 					}
-					if (Math.Abs(AG_.Pos().z - EG.P.z) > 500)
+					if (Math.Abs(ag.Pos().z - EG.P.z) > 500)
 					{
-						EG.P.z = AG_.Pos().z;
+						EG.P.z = ag.Pos().z;
 						EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.HEIGHT);
 					}
-					if (EG.ident < idenCoeff)
+					if (EG.ident < ident)
 					{
-						EG.ident = idenCoeff;
+						EG.ident = ident;
 						EG.setMessage(Strategy.THIS.Time.current() + 30, MsgAboutEnemy.IDENT);
 					}
 				}

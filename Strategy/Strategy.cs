@@ -87,20 +87,20 @@ namespace cytevan.game.world
                             int[] armies = GamePlay.gpArmies();
                             foreach (int i in armies)
                             {
-                                Army ai = new Army(this);
-                                ai.army = i;
-                                army.Add(ai);
+                                Army a = new Army(this);
+                                a.army = i;
+                                army.Add(a);
                             }
                         }
                         else
                         {
-                            Army ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            Army a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
 
-                            ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
                         }
 
                         break;
@@ -150,9 +150,9 @@ namespace cytevan.game.world
                         // list position, so indices never go missing.
                         while (armyIndex >= army.Count)
                         {
-                            Army ai = new Army(this);
-                            army.Add(ai);
-                            ai.army = army.IndexOf(ai);
+                            Army a = new Army(this);
+                            army.Add(a);
+                            a.army = army.IndexOf(a);
                         }
 
                         Army actorArmy = army[armyIndex];
@@ -385,10 +385,10 @@ namespace cytevan.game.world
         {
             // Player armies are 1-based. 0, or a number beyond the known armies, yields null
             // rather than an empty list.
-            int ai = player.Army();
-            if (ai == 0 || ai > army.Count) return null;
+            int playerArmy = player.Army();
+            if (playerArmy == 0 || playerArmy > army.Count) return null;
 
-            EnemyAirForceList eaf = army[ai - 1].enemy;
+            EnemyAirForceList eaf = army[playerArmy - 1].enemy;
 
             ArrayList idl = new ArrayList(eaf.Count);
             foreach (EnemyAirForce e in eaf)
@@ -851,13 +851,13 @@ namespace cytevan.game.world
         /// </summary>
         public virtual void LogServer_AircraftDead(int missionNumber, string shortName, AiAircraft aircraft)
         {
-            System.Collections.ArrayList cl = GetDamageInitiators(aircraft);
+            ArrayList cl = GetDamageInitiators(aircraft);
             Dictionary<DamagerScore, object> map = new Dictionary<DamagerScore, object>();
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             bool? damagerIsEnemy = null;
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score))
                 {
                     if (score.initiator.Actor != null)
@@ -999,9 +999,9 @@ namespace cytevan.game.world
         {
             if (person.Cart() != null)
                 return;
-            if (fromCart is AiAircraft == false)
+            if (!(fromCart is AiAircraft))
                 return;
-            if ((fromCart as AiAircraft).IsAirborne() == false)
+            if (!(fromCart as AiAircraft).IsAirborne())
                 return;
             Player player = person.Player();
             AiAircraft aircraft = fromCart as AiAircraft;
@@ -1082,7 +1082,7 @@ namespace cytevan.game.world
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score) && score.initiator.Actor != null)
                 {
                     map.Add(score, null);
@@ -1148,12 +1148,12 @@ namespace cytevan.game.world
                     && !ship
                     && !train)
                 return;
-            System.Collections.ArrayList cl = GetDamageInitiators(actor);
+            ArrayList cl = GetDamageInitiators(actor);
             Dictionary<DamagerScore, object> map = new Dictionary<DamagerScore, object>();
             List<AiDamageInitiator> list = new List<AiDamageInitiator>();
             for (int i = 0; i < cl.Count; i++)
             {
-                DamagerScore score = cl[i] as DamagerScore; // DamagerScore
+                DamagerScore score = cl[i] as DamagerScore;
                 if (!map.ContainsKey(score) && score.initiator.Actor != null)
                 {
                     map.Add(score, null);
