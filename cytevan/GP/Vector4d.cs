@@ -481,15 +481,15 @@ namespace cytevan.GP
 		*/
 		public void normalize(ref Vector4d t)
 		{
-			double norm ;
+			double invLength ;
 
 			// A zero-length t gives 1/0 = infinity and turns every component into NaN. There is no
 			// guard for this.
-			norm = (1/Math.Sqrt(lengthSquared(ref t)));
-			t.x = t.x * norm;
-			t.y = t.y * norm;
-			t.z = t.z * norm;
-			t.w = t.w * norm;
+			invLength = (1/Math.Sqrt(lengthSquared(ref t)));
+			t.x = t.x * invLength;
+			t.y = t.y * invLength;
+			t.z = t.z * invLength;
+			t.w = t.w * invLength;
 		}
 
 		/** Returns the angle in radians between vector t and the vector 
