@@ -988,38 +988,38 @@ namespace cytevan.GP
 	/// <param name="hpr"> - should be length 3 </param>
 	public void getEulers(double[] hpr)
 	{
-		double x = -m20;
-		// w is cos(pitch), recovered from sin(pitch) = -m20; it is never negative, so pitch stays
+		double sinPitch = -m20;
+		// cosPitch is recovered from sin(pitch) = -m20; it is never negative, so pitch stays
 		// within -pi/2 to pi/2.
-		double w = System.Math.Sqrt(1.0 - (x * x));
+		double cosPitch = System.Math.Sqrt(1.0 - (sinPitch * sinPitch));
 
 
-		double fTrX;
-		double fTrY;
+		double fRollX;
+		double fRollY;
 		double fYawX;
 		double fYawY;
 
 		// Near pitch of plus or minus pi/2 heading and roll share one axis; heading is then fixed
 		// at 0 and the whole turn is read from m11 and m12 as roll.
-		if (w > 0.001)
+		if (cosPitch > 0.001)
 		{
-			fTrX = m22;
-			fTrY = m21;
+			fRollX = m22;
+			fRollY = m21;
 			fYawX = m00;
 			fYawY = m10;
 		}
 		else
 		{
-			w = 0.0;
+			cosPitch = 0.0;
 			fYawX = 1.0;
 			fYawY = 0.0;
-			fTrX = m11;
-			fTrY = -m12;
+			fRollX = m11;
+			fRollY = -m12;
 		}
 
 		hpr[0] = System.Math.Atan2(fYawY, fYawX);
-		hpr[1] = System.Math.Atan2(x, w);
-		hpr[2] = System.Math.Atan2(fTrY, fTrX);
+		hpr[1] = System.Math.Atan2(sinPitch, cosPitch);
+		hpr[2] = System.Math.Atan2(fRollY, fRollX);
 	}
 
 	  /// <summary>
