@@ -575,16 +575,16 @@ namespace cytevan.GP
 	  public void mulInverse(ref Quat4d q1)
 	  {
 	    double n;
-	    double qiw;
+	    double invNorm;
 	    double mw,nx,ny,nz;
 	    // A zero norm sets the whole result to zero instead of dividing by zero.
 	    n = q1.norm();
-	    qiw = n == 0.0 ? 0.0 : 1.0/n;
+	    invNorm = n == 0.0 ? 0.0 : 1.0/n;
 
-	    mw = (this.w*q1.w + this.x*q1.x + this.y*q1.y + this.z*q1.z)*qiw;
-	    nx = (q1.w*this.x - this.w*q1.x - q1.z*this.y + this.z*q1.y)*qiw;
-	    ny = (q1.w*this.y - this.w*q1.y - this.z*q1.x + q1.z*this.x)*qiw;
-	    nz = (q1.w*this.z - this.w*q1.z - q1.y*this.x + this.y*q1.x)*qiw;
+	    mw = (this.w*q1.w + this.x*q1.x + this.y*q1.y + this.z*q1.z)*invNorm;
+	    nx = (q1.w*this.x - this.w*q1.x - q1.z*this.y + this.z*q1.y)*invNorm;
+	    ny = (q1.w*this.y - this.w*q1.y - this.z*q1.x + q1.z*this.x)*invNorm;
+	    nz = (q1.w*this.z - this.w*q1.z - q1.y*this.x + this.y*q1.x)*invNorm;
 
 	    this.x = nx;
 	    this.y = ny;
@@ -600,15 +600,15 @@ namespace cytevan.GP
 	  public void mulInverse(ref Quat4d q1, ref Quat4d q2)
 	  {
 	    double n;
-	    double qiw;
+	    double invNorm;
 	    double mw,nx,ny,nz;
 	    n = q2.norm();
-	    qiw = n == 0.0 ? 0.0 : 1.0/n;
+	    invNorm = n == 0.0 ? 0.0 : 1.0/n;
 
-	    mw = (q1.w*q2.w + q1.x*q2.x + q1.y*q2.y + q1.z*q2.z)*qiw;
-	    nx = (q2.w*q1.x - q1.w*q2.x - q2.z*q1.y + q1.z*q2.y)*qiw;
-	    ny = (q2.w*q1.y - q1.w*q2.y - q1.z*q2.x + q2.z*q1.x)*qiw;
-	    nz = (q2.w*q1.z - q1.w*q2.z - q2.y*q1.x + q1.y*q2.x)*qiw;
+	    mw = (q1.w*q2.w + q1.x*q2.x + q1.y*q2.y + q1.z*q2.z)*invNorm;
+	    nx = (q2.w*q1.x - q1.w*q2.x - q2.z*q1.y + q1.z*q2.y)*invNorm;
+	    ny = (q2.w*q1.y - q1.w*q2.y - q1.z*q2.x + q2.z*q1.x)*invNorm;
+	    nz = (q2.w*q1.z - q1.w*q2.z - q2.y*q1.x + q1.y*q2.x)*invNorm;
 
 	    this.x = nx;
 	    this.y = ny;
