@@ -115,18 +115,18 @@ namespace cytevan.GP
 		*/
 		public void set(ref Vector3f v)
 		{
-			double a, b, c;
-			// The tiny offset keeps c from being zero, so a zero vector gives sin(~0)/~0 ≈ 0.5
+			double axisScale, halfAngle, angle;
+			// The tiny offset keeps angle from being zero, so a zero vector gives sin(~0)/~0 ≈ 0.5
 			// rather than 0/0. The result is then the identity quaternion.
-			c = Module1.sqrtf(v.lengthSquared()) + 1e-35d;
-			b = c * 0.5d;
-			// Uses sin(θ/2)/θ so that v*a equals unit_axis*sin(θ/2). For example, θ=π gives a=1/π,
-			// and a vector of length π then has an xyz part of length 1.
-			a = Math.Sin(b) / c;
-			this.x = v.x * a;
-			this.y = v.y * a;
-			this.z = v.z * a;
-			this.w = Math.Cos(b);
+			angle = Module1.sqrtf(v.lengthSquared()) + 1e-35d;
+			halfAngle = angle * 0.5d;
+			// Uses sin(θ/2)/θ so that v*axisScale equals unit_axis*sin(θ/2). For example, θ=π gives
+			// axisScale=1/π, and a vector of length π then has an xyz part of length 1.
+			axisScale = Math.Sin(halfAngle) / angle;
+			this.x = v.x * axisScale;
+			this.y = v.y * axisScale;
+			this.z = v.z * axisScale;
+			this.w = Math.Cos(halfAngle);
 		}
 
 		/**
@@ -703,12 +703,12 @@ namespace cytevan.GP
 	    
 		// The axis need not be unit length, because dividing by its length normalises it. A zero
 		// axis gives NaN components.
-		double l = angle * 0.5;      
-      double c = Math.Sin(l)/Math.Sqrt(_x*_x + _y*_y + _z*_z);
-	    this.x = _x*c;
-	    this.y = _y*c;
-	    this.z = _z*c;
-	    this.w = Math.Cos(l);
+		double halfAngle = angle * 0.5;      
+      double axisScale = Math.Sin(halfAngle)/Math.Sqrt(_x*_x + _y*_y + _z*_z);
+	    this.x = _x*axisScale;
+	    this.y = _y*axisScale;
+	    this.z = _z*axisScale;
+	    this.w = Math.Cos(halfAngle);
 	  }
 
 	  /**
