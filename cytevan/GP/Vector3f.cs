@@ -406,10 +406,10 @@ namespace cytevan.GP
 			float tx = x;
 			float cy = (float)((double)vx * tz - (double)tx * vz);
 			float cz = (float)((double)tx * vy - (double)vx * ty);
-			double d = cz;
-			double d1 = cx;
-			double d2 = cy;
-			float crossLength = Module1.sqrtf((float)(d1 * d1 + d2 * d2 + d * d));
+			double czWide = cz;
+			double cxWide = cx;
+			double cyWide = cy;
+			float crossLength = Module1.sqrtf((float)(cxWide * cxWide + cyWide * cyWide + czWide * czWide));
 			float dotValue = dot(ref v1);
 			return Math.Abs(Module1.atan2f(crossLength, dotValue));
 		}
