@@ -157,7 +157,7 @@ namespace cytevan.GP
         public bool Equals(ref Point2f t1)
         {
             // NaN is unequal to itself and -0 equals +0.
-            return (this.x != t1.x ? false : this.y == t1.y);
+            return this.x == t1.x && this.y == t1.y;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -165,7 +165,7 @@ namespace cytevan.GP
         {
             // Each difference is rounded to float before the comparison, so the test is a per-axis
             // box of half-width epsilon.
-            return (Math.Abs((float)((double)t1.x - this.x)) <= epsilon ? Math.Abs((float)((double)t1.y - this.y)) <= epsilon : false);
+            return Math.Abs((float)((double)t1.x - this.x)) <= epsilon && Math.Abs((float)((double)t1.y - this.y)) <= epsilon;
         }
 
         public override string ToString()

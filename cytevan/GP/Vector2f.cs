@@ -157,13 +157,13 @@ namespace cytevan.GP
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Equals(ref Vector2f t1)
         {
-            return (this.x != t1.x ? false : this.y == t1.y);
+            return this.x == t1.x && this.y == t1.y;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool epsilonEquals(ref Vector2f t1, float epsilon)
         {
-            return (Math.Abs((float)((double)t1.x - this.x)) <= epsilon ? Math.Abs((float)((double)t1.y - this.y)) <= epsilon : false);
+            return Math.Abs((float)((double)t1.x - this.x)) <= epsilon && Math.Abs((float)((double)t1.y - this.y)) <= epsilon;
         }
 
         public override string ToString()

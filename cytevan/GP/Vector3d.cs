@@ -307,7 +307,7 @@ namespace cytevan.GP
         {
             // Exact floating-point comparison: NaN never equals itself, and 0.0 and -0.0 are
             // equal.
-            return (this.x != t1.x || this.y != t1.y ? false : this.z == t1.z);
+            return this.x == t1.x && this.y == t1.y && this.z == t1.z;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -315,7 +315,7 @@ namespace cytevan.GP
         {
             // Each component is checked on its own against epsilon (a box test, not a distance
             // test); a NaN in either vector makes the result false.
-            return (Math.Abs(t1.x - this.x) <= epsilon && Math.Abs(t1.y - this.y) <= epsilon ? Math.Abs(t1.z - this.z) <= epsilon : false);
+            return Math.Abs(t1.x - this.x) <= epsilon && Math.Abs(t1.y - this.y) <= epsilon && Math.Abs(t1.z - this.z) <= epsilon;
         }
 
         public override string ToString()
