@@ -27,14 +27,7 @@ namespace cytevan.GP
 		/// </summary>
 		public bool isValid()
 		{ 
-			if (x < double.MaxValue)
-			{ 
-				return true;
-			}
-			else
-			{ 
-				return false;
-			}
+			return x < double.MaxValue;
 		}
 
 		/// <summary>
