@@ -414,7 +414,7 @@ namespace cytevan.GP
 	  	/**
 	   * Performs a component by component linear interpolation <i>between</i>
 	   * a Point4d <i>t1</i> and Point4d <i>t2</i> with the 
-	   * parameter <i>a</i>, placing the result into this point.
+	   * parameter <i>alpha</i>, placing the result into this point.
 	   * @param t1  the first point.
 	   * @param t2  the second point.
 	   * @param alpha  the alpha interpolation parameter.

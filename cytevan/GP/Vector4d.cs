@@ -433,7 +433,7 @@ namespace cytevan.GP
 	  	/**
 	   * Performs a component by component linear interpolation <i>between</i>
 	   * a Vector4d <i>t1</i> and Vector4d <i>t2</i> with the 
-	   * parameter <i>a</i>, placing the result into this vector.
+	   * parameter <i>alpha</i>, placing the result into this vector.
 	   * @param t1  the first vector.
 	   * @param t2  the second vector.
 	   * @param alpha  the alpha interpolation parameter.
