@@ -761,9 +761,7 @@ namespace cytevan.GP
 	  /// </summary>
 	  public override int GetHashCode()
 	  {
-			int hashcode = 0;
-
-			hashcode = m00.GetHashCode();
+			int hashcode = m00.GetHashCode();
 			hashcode ^= m01.GetHashCode();
 			hashcode ^= m02.GetHashCode();
 
