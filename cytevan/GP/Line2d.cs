@@ -170,12 +170,12 @@ namespace cytevan.GP
 		/// </summary>
 		public void crossXsubYc(double xy, ref Point2d @out)
 		{
-			double d = Normal.y;
-			double d1 = (-(d * xy) - Offset) / (Normal.x + d);
-			if (Math.Abs(d1) < 9.999999616903162E+35)
+			double normalY = Normal.y;
+			double crossX = (-(normalY * xy) - Offset) / (Normal.x + normalY);
+			if (Math.Abs(crossX) < 9.999999616903162E+35)
 			{
-				@out.x = d1;
-				@out.y = d1 + xy;
+				@out.x = crossX;
+				@out.y = crossX + xy;
 				return ;
 			}
 			@out.y = 9.999999616903162E+35;
@@ -187,12 +187,12 @@ namespace cytevan.GP
 		/// </summary>
 		public void crossXaddYc(double xy, ref Point2d @out)
 		{
-			double d = Normal.y;
-			double d1 = (Offset + d * xy) / (d - Normal.x);
-			if (Math.Abs(d1) < 9.999999616903162E+35)
+			double normalY = Normal.y;
+			double crossX = (Offset + normalY * xy) / (normalY - Normal.x);
+			if (Math.Abs(crossX) < 9.999999616903162E+35)
 			{
-				@out.x = d1;
-				@out.y = xy - d1;
+				@out.x = crossX;
+				@out.y = xy - crossX;
 				return ;
 			}
 			@out.y = 9.999999616903162E+35;
