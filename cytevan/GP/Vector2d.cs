@@ -274,16 +274,12 @@ namespace cytevan.GP
 
 		public double length()
 		{ 
-			double py = y;
-			double px = x;
-			return Math.Sqrt(px * px + py * py);
+			return Math.Sqrt(x * x + y * y);
 		}
 
 		public double lengthSquared()
 		{ 
-			double py = y;
-			double px = x;
-			return px * px + py * py;
+			return x * x + y * y;
 		}
 
 		/// <summary>

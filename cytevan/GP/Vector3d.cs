@@ -473,10 +473,7 @@ namespace cytevan.GP
 
         public double lengthSquared()
         {
-            double zValue = this.z;
-            double yValue = this.y;
-            double xValue = this.x;
-            return xValue * xValue + yValue * yValue + zValue * zValue;
+            return this.x * this.x + this.y * this.y + this.z * this.z;
         }
 
         public double length()
