@@ -980,8 +980,7 @@ namespace cytevan.GP
 	  }
 
 	  /// <summary>
-	/// getEulers
-	/// 
+	/// Reads heading, pitch and roll, in the order setEulers takes them, back into hpr.
 	/// </summary>
 	/// <param name="hpr"> - should be length 3 </param>
 	public void getEulers(double[] hpr)
