@@ -928,18 +928,18 @@ namespace cytevan.GP
 			m11 = y * y * t + c;
 			m22 = z * z * t + c;
 
-			double tmp1 = x * y * t;
-			double tmp2 = z * s;
-			m01 = tmp1 - tmp2;
-			m10 = tmp1 + tmp2;
-			tmp1 = x * z * t;
-			tmp2 = y * s;
-			m02 = tmp1 + tmp2;
-			m20 = tmp1 - tmp2;
-			tmp1 = y * z * t;
-			tmp2 = x * s;
-			m12 = tmp1 - tmp2;
-			m21 = tmp1 + tmp2;
+			double symmetric = x * y * t;
+			double skew = z * s;
+			m01 = symmetric - skew;
+			m10 = symmetric + skew;
+			symmetric = x * z * t;
+			skew = y * s;
+			m02 = symmetric + skew;
+			m20 = symmetric - skew;
+			symmetric = y * z * t;
+			skew = x * s;
+			m12 = symmetric - skew;
+			m21 = symmetric + skew;
 	  }
 
 	  /// <summary>
