@@ -115,18 +115,18 @@ namespace cytevan.GP
 		*/
 		public void set(ref Vector3f v)
 		{
-			double a, b, c;
-			// The tiny offset keeps c from being zero, so a zero vector gives sin(~0)/~0 ≈ 0.5
+			double axisScale, halfAngle, angle;
+			// The tiny offset keeps angle from being zero, so a zero vector gives sin(~0)/~0 ≈ 0.5
 			// rather than 0/0. The result is then the identity quaternion.
-			c = Module1.sqrtf(v.lengthSquared()) + 1e-35d;
-			b = c * 0.5d;
-			// Uses sin(θ/2)/θ so that v*a equals unit_axis*sin(θ/2). For example, θ=π gives a=1/π,
-			// and a vector of length π then has an xyz part of length 1.
-			a = Math.Sin(b) / c;
-			this.x = v.x * a;
-			this.y = v.y * a;
-			this.z = v.z * a;
-			this.w = Math.Cos(b);
+			angle = Module1.sqrtf(v.lengthSquared()) + 1e-35d;
+			halfAngle = angle * 0.5d;
+			// Uses sin(θ/2)/θ so that v*axisScale equals unit_axis*sin(θ/2). For example, θ=π gives
+			// axisScale=1/π, and a vector of length π then has an xyz part of length 1.
+			axisScale = Math.Sin(halfAngle) / angle;
+			this.x = v.x * axisScale;
+			this.y = v.y * axisScale;
+			this.z = v.z * axisScale;
+			this.w = Math.Cos(halfAngle);
 		}
 
 		/**
@@ -575,16 +575,16 @@ namespace cytevan.GP
 	  public void mulInverse(ref Quat4d q1)
 	  {
 	    double n;
-	    double qiw;
+	    double invNorm;
 	    double mw,nx,ny,nz;
 	    // A zero norm sets the whole result to zero instead of dividing by zero.
 	    n = q1.norm();
-	    qiw = n == 0.0 ? 0.0 : 1.0/n;
+	    invNorm = n == 0.0 ? 0.0 : 1.0/n;
 
-	    mw = (this.w*q1.w + this.x*q1.x + this.y*q1.y + this.z*q1.z)*qiw;
-	    nx = (q1.w*this.x - this.w*q1.x - q1.z*this.y + this.z*q1.y)*qiw;
-	    ny = (q1.w*this.y - this.w*q1.y - this.z*q1.x + q1.z*this.x)*qiw;
-	    nz = (q1.w*this.z - this.w*q1.z - q1.y*this.x + this.y*q1.x)*qiw;
+	    mw = (this.w*q1.w + this.x*q1.x + this.y*q1.y + this.z*q1.z)*invNorm;
+	    nx = (q1.w*this.x - this.w*q1.x - q1.z*this.y + this.z*q1.y)*invNorm;
+	    ny = (q1.w*this.y - this.w*q1.y - this.z*q1.x + q1.z*this.x)*invNorm;
+	    nz = (q1.w*this.z - this.w*q1.z - q1.y*this.x + this.y*q1.x)*invNorm;
 
 	    this.x = nx;
 	    this.y = ny;
@@ -600,15 +600,15 @@ namespace cytevan.GP
 	  public void mulInverse(ref Quat4d q1, ref Quat4d q2)
 	  {
 	    double n;
-	    double qiw;
+	    double invNorm;
 	    double mw,nx,ny,nz;
 	    n = q2.norm();
-	    qiw = n == 0.0 ? 0.0 : 1.0/n;
+	    invNorm = n == 0.0 ? 0.0 : 1.0/n;
 
-	    mw = (q1.w*q2.w + q1.x*q2.x + q1.y*q2.y + q1.z*q2.z)*qiw;
-	    nx = (q2.w*q1.x - q1.w*q2.x - q2.z*q1.y + q1.z*q2.y)*qiw;
-	    ny = (q2.w*q1.y - q1.w*q2.y - q1.z*q2.x + q2.z*q1.x)*qiw;
-	    nz = (q2.w*q1.z - q1.w*q2.z - q2.y*q1.x + q1.y*q2.x)*qiw;
+	    mw = (q1.w*q2.w + q1.x*q2.x + q1.y*q2.y + q1.z*q2.z)*invNorm;
+	    nx = (q2.w*q1.x - q1.w*q2.x - q2.z*q1.y + q1.z*q2.y)*invNorm;
+	    ny = (q2.w*q1.y - q1.w*q2.y - q1.z*q2.x + q2.z*q1.x)*invNorm;
+	    nz = (q2.w*q1.z - q1.w*q2.z - q2.y*q1.x + q1.y*q2.x)*invNorm;
 
 	    this.x = nx;
 	    this.y = ny;
@@ -703,12 +703,12 @@ namespace cytevan.GP
 	    
 		// The axis need not be unit length, because dividing by its length normalises it. A zero
 		// axis gives NaN components.
-		double l = angle * 0.5;      
-      double c = Math.Sin(l)/Math.Sqrt(_x*_x + _y*_y + _z*_z);
-	    this.x = _x*c;
-	    this.y = _y*c;
-	    this.z = _z*c;
-	    this.w = Math.Cos(l);
+		double halfAngle = angle * 0.5;      
+      double axisScale = Math.Sin(halfAngle)/Math.Sqrt(_x*_x + _y*_y + _z*_z);
+	    this.x = _x*axisScale;
+	    this.y = _y*axisScale;
+	    this.z = _z*axisScale;
+	    this.w = Math.Cos(halfAngle);
 	  }
 
 	  /**

@@ -433,7 +433,7 @@ namespace cytevan.GP
 	  	/**
 	   * Performs a component by component linear interpolation <i>between</i>
 	   * a Vector4d <i>t1</i> and Vector4d <i>t2</i> with the 
-	   * parameter <i>a</i>, placing the result into this vector.
+	   * parameter <i>alpha</i>, placing the result into this vector.
 	   * @param t1  the first vector.
 	   * @param t2  the second vector.
 	   * @param alpha  the alpha interpolation parameter.
@@ -481,15 +481,15 @@ namespace cytevan.GP
 		*/
 		public void normalize(ref Vector4d t)
 		{
-			double norm ;
+			double invLength ;
 
 			// A zero-length t gives 1/0 = infinity and turns every component into NaN. There is no
 			// guard for this.
-			norm = (1/Math.Sqrt(lengthSquared(ref t)));
-			t.x = t.x * norm;
-			t.y = t.y * norm;
-			t.z = t.z * norm;
-			t.w = t.w * norm;
+			invLength = (1/Math.Sqrt(lengthSquared(ref t)));
+			t.x = t.x * invLength;
+			t.y = t.y * invLength;
+			t.z = t.z * invLength;
+			t.w = t.w * invLength;
 		}
 
 		/** Returns the angle in radians between vector t and the vector 
